@@ -1,0 +1,21 @@
+namespace Syritia.GraphicData.Internal
+{
+  /// <summary>
+  /// Interface for functionblocks in a MulticonnectionWorksheet
+  /// </summary>
+  public interface IGraphicSafeFunctionBlock : IGraphicFunctionBlock
+  {
+    /// <summary>
+    /// Full name (including path) of Library of this FunctionBlock
+    /// </summary>
+    string FullName { get; set; }
+    /// <summary>
+    /// Full path and name of the imge of this FunctionBlock
+    /// </summary>
+    string ImagePath { get; set; }
+    /// <summary>
+    /// HelpID of this FunctionBlock
+    /// </summary>
+    long HelpId { get; set; }
+  }
+}

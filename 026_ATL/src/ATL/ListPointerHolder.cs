@@ -1,0 +1,9 @@
+using System.Runtime.InteropServices;
+
+namespace ATL
+{
+    [StructLayout(LayoutKind.Sequential, Size = 4)]
+    internal partial struct ListPointerHolder
+    {
+    }
+}
