@@ -114,6 +114,8 @@ namespace Syritia.SecurityManager
                         }
                         else
                         {
+                            this.SetListOfUser(buffer);
+
                             status = HRESULTs.S_OK;
                         }
                     }
