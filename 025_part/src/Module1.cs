@@ -33,850 +33,850 @@ internal unsafe partial class Module1
     [FixedAddressValueType]
     internal static int sw;
 
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [return: MarshalAs(UnmanagedType.U1)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern bool ahr(ATL.w* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* ahs(ATL.v* p0, ATL.w* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aht(ATL.v* p0, sbyte p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* ahu(ATL.v* p0, ATL.v* p1, int p2);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ahv(ATL.w* p0, sbyte* p1, int p2, sbyte* p3, int p4);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* ahw(ATL.v* p0, ATL.IAtlStringMgr* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.IAtlStringMgr* ahx(ATL.v* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int tn(CDialog* p0, sbyte* p1, CWnd* p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ahy(CWnd* p0, tagHELPINFO* p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void UtlHelpRequest(HWND__* p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ahz(CDialog* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CWinThread* AfxGetThread();
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aia(CWnd* p0, sbyte* p1, sbyte* p2, uint p3);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int _access(sbyte* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int _splitpath_s(sbyte* p0, sbyte* p1, uint p2, sbyte* p3, uint p4, sbyte* p5, uint p6, sbyte* p7, uint p8);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aic(CWnd* p0, ATL.v* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aid(CWnd* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* aie(CFileDialog* p0, ATL.v* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aif(CFileDialog* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern sbyte* aig(ATL.w* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern tagOFNA* aih(CFileDialog* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* aii(ATL.v* p0, ATL.v* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aij(ATL.v* p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* ahw(ATL.v* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aik(CFileDialog* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CFileDialog* ail(CFileDialog* p0, int p1, sbyte* p2, sbyte* p3, uint p4, sbyte* p5, CWnd* p6, uint p7, int p8);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aim(CWnd* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ain(CWnd* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CWnd* aio(CWnd* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int SendMessageA(HWND__* p0, uint p1, uint p2, int p3);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aip(CDialog* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void DDX_Text(CDataExchange* p0, int p1, ATL.v* p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void DDX_Control(CDataExchange* p0, int p1, CWnd* p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aiq(ATL.w* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int air(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* aii(ATL.v* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ais(ATL.v* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* ahw(ATL.v* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ait(CStatic* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aiu(CEdit* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CWnd* aiv(CWnd* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aiw(CWnd* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aix(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aiy(CButton* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void delete(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int EnableWindow(HWND__* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aiz(CDialog* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CDialog* aja(CDialog* p0, uint p1, CWnd* p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HDC__* ajb(CDC* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ajc(CDC* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ajd(CDC* p0, int p1, int p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CPoint* aje(CDC* p0, CPoint* p1, int p2, int p3);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CPen* ajf(CDC* p0, CPen* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CPen* ajg(CPen* p0, int p1, int p2, uint p3);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetTextExtentPoint32A(HDC__* p0, sbyte* p1, int p2, tagSIZE* p3);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int FillRect(HDC__* p0, tagRECT* p1, HBRUSH__* p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint GetSysColor(int p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CBrush* ajh(CBrush* p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ajf(CDC* p0, CRgn* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aji(CGdiObject* p0, void* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HRGN__* CreateRectRgnIndirect(tagRECT* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ajj(CGdiObject* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __CxxDetectRethrow(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int AfxMessageBox(sbyte* p0, uint p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ajk(CDC* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int CopyRect(tagRECT* p0, tagRECT* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ajl(CDC* p0, HDC__* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ajm(CDC* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CDC* ajn(CDC* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int InvalidateRect(HWND__* p0, tagRECT* p1, int p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ajo(CHeaderCtrl* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern sbyte* ajp(ATL.w* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ajq(ATL.v* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint ajr(CArchive* p0, void* p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowArchiveException(int p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ajs(CArchive* p0, void* p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowInvalidArgException();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CPlex* ajt(CPlex** p0, uint p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint aju(CArchive* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ajv(CArchive* p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ajw(CPlex* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint ajx(CListCtrl* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ajy(ATL.w* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern AFX_MAINTAIN_STATE2* ajz(AFX_MAINTAIN_STATE2* p0, AFX_MODULE_STATE* p1);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern AFX_MODULE_STATE* AfxGetStaticModuleState();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int AfxDeactivateActCtx(uint p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aka(ATL.v* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* memset(void* p0, int p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.v* aii(ATL.v* p0, char* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void akb(CCmdTarget* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void akc(CCmdTarget* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern AFX_MODULE_STATE* AfxGetModuleState();
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akd(CWnd* p0, HWND__* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HWND__* GetDlgItem(HWND__* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.w* ake(ATL.w* p0, ATL.IAtlStringMgr* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern ATL.IAtlStringMgr* AfxGetStringManager();
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void akf(ATL.w* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void akg(CListCtrl* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akh(ATL.v* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void aki(CDialog* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akj(CAuthenticator* p0, sbyte* p1, int* p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akk(CAuthenticator* p0, sbyte* p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CAuthenticator* akl(CAuthenticator* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akm(CWnd* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int KillTimer(HWND__* p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CWnd* akn(CWnd* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern sbyte* prdGetProductName();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HICON__* LoadIconA(HINSTANCE__* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HINSTANCE__* AfxFindResourceHandle(sbyte* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ako(CDialog* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetApplicationProperties(IMwtProperties** p0, [MarshalAs(UnmanagedType.U1)] bool p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern short GetKeyState(int p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akp(CWnd* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void DDV_MaxChars(CDataExchange* p0, ATL.v* p1, int p2);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint akq(sbyte* p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetSinglePropertyLptStr(uint p0, sbyte* p1, int p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void akr(ATL.w* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern sbyte* aks(ATL.w* p0, int p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akt(CDialog* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetObjectA(void* p0, int p1, void* p2);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int strcmp(sbyte* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetClassNameA(HWND__* p0, sbyte* p1, int p2);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HBRUSH__* aku(CWnd* p0, CDC* p1, CWnd* p2, uint p3);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HBRUSH__* CreateSolidBrush(uint p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* @new(uint p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akv(ATL.v* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akw(CListCtrl* p0, int p1, sbyte* p2, int p3, int p4, int p5);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetClientRect(HWND__* p0, tagRECT* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akx(CListCtrl* p0, int p1, uint p2, uint p3);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int SetWindowTextA(HWND__* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void zl(CWnd* p0, int p1, int p2, int p3, int p4, int p5);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int GetWindowRect(HWND__* p0, tagRECT* p1);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int aky(CWnd* p0, tagWINDOWPLACEMENT* p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int akz(int p0, void** p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void DDX_CBString(CDataExchange* p0, int p1, ATL.v* p2);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int _mbsicmp(byte* p0, byte* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void SysFreeString(char* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowOleException(int p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void AfxThrowMemoryException();
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int memcmp(void* p0, void* p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int StringFromGUID2(_GUID* p0, char* p1, int p2);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int strcat_s(sbyte* p0, uint p1, sbyte* p2);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int strcpy_s(sbyte* p0, uint p1, sbyte* p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int LoadTypeLib(char* p0, ITypeLib** p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern char* SysAllocString(char* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int wcsncpy_s(char* p0, uint p1, char* p2, uint p3);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint SysStringLen(char* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern char* CharNextW(char* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HINSTANCE__* GetModuleHandleW(char* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void LeaveCriticalSection(_RTL_CRITICAL_SECTION* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void EnterCriticalSection(_RTL_CRITICAL_SECTION* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int AfxDllCanUnloadNow();
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int ala(CWinApp* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int alb(CWinApp* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HINSTANCE__* LoadLibraryA(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void OutputDebugStringA(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _makepath(sbyte* p0, sbyte* p1, sbyte* p2, sbyte* p3, sbyte* p4);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern sbyte* alc(CUtlModule* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ald(CUtlModule* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CUtlModule* ale(CUtlModule* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _splitpath(sbyte* p0, sbyte* p1, sbyte* p2, sbyte* p3, sbyte* p4);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void alf(CWinApp* p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern CWinApp* alg(CWinApp* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void InitializeCriticalSection(_RTL_CRITICAL_SECTION* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int InterlockedIncrement(int* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int InterlockedDecrement(int* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int CoCreateInstance(_GUID* p0, IUnknown* p1, uint p2, _GUID* p3, void** p4);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint GetModuleFileNameA(HINSTANCE__* p0, sbyte* p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* alh(uint p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* _recalloc(void* p0, uint p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HINSTANCE__* LoadLibraryExA(sbyte* p0, void* p1, uint p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HRSRC__* FindResourceA(HINSTANCE__* p0, sbyte* p1, sbyte* p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* LoadResource(HINSTANCE__* p0, HRSRC__* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint GetLastError();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern uint SizeofResource(HINSTANCE__* p0, HRSRC__* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* CoTaskMemAlloc(uint p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern byte* _mbsstr(byte* p0, byte* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int lstrlenW(char* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* CoTaskMemRealloc(void* p0, uint p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int RegDeleteValueA(HKEY__* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int RegCreateKeyExA(HKEY__* p0, sbyte* p1, uint p2, sbyte* p3, uint p4, uint p5, _SECURITY_ATTRIBUTES* p6, HKEY__** p7, uint* p8);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int IsDBCSLeadByte(byte p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int MultiByteToWideChar(uint p0, uint p1, sbyte* p2, int p3, char* p4, int p5);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int _resetstkoflw();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int VarUI4FromStr(char* p0, uint p1, uint p2, uint* p3);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void free(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* malloc(uint p0);
-    [DllImport("", CallingConvention = CallingConvention.ThisCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.ThisCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void ali(CException* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int RegSetValueExA(HKEY__* p0, sbyte* p1, uint p2, uint p3, byte* p4, uint p5);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int _mbsnbcpy_s(byte* p0, uint p1, byte* p2, uint p3);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int lstrcmpiA(sbyte* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int RegOpenKeyExA(HKEY__* p0, sbyte* p1, uint p2, uint p3, HKEY__** p4);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int RegEnumKeyExA(HKEY__* p0, uint p1, sbyte* p2, uint* p3, uint* p4, sbyte* p5, uint* p6, _FILETIME* p7);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int RegQueryInfoKeyA(HKEY__* p0, sbyte* p1, uint* p2, uint* p3, uint* p4, uint* p5, uint* p6, uint* p7, uint* p8, uint* p9, uint* p10, _FILETIME* p11);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int RegCloseKey(HKEY__* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HINSTANCE__* GetModuleHandleA(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int RegDeleteKeyA(HKEY__* p0, sbyte* p1);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int lstrlenA(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern sbyte* CharNextA(sbyte* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void CoTaskMemFree(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int FreeLibrary(HINSTANCE__* p0);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void RaiseException(uint p0, uint p1, uint p2, uint* p3);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int memcpy_s(void* p0, uint p1, void* p2, uint p3);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int InternalDllMain(HINSTANCE__* p0, uint p1, void* p2);
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int AfxIsModuleDll();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern HINSTANCE__* AfxGetInstanceHandleHelper();
@@ -886,58 +886,58 @@ internal unsafe partial class Module1
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* _getFiberPtrId();
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(int p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
-    [DllImport("", CallingConvention = CallingConvention.StdCall, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.StdCall, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void alj(string p0, Exception p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void alj(string p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void alk();
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void all(Exception p0, Exception p1);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void alm(EventHandler p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* _encode_pointer(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* _decode_pointer(void* p0);
-    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", ExactSpelling = false, SetLastError = true)]
+    [DllImport("025_part.dll", CallingConvention = CallingConvention.Cdecl, ExactSpelling = false, SetLastError = true)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     public static extern void* _encoded_null();
@@ -961,15 +961,15 @@ internal unsafe partial class Module1
         aip((CDialog*)h);
         if (ahr((ATL.w*)((nint)h + 456)))
         {
-            _ = SendMessageA(*(int*)((nint)aio((CWnd*)h, 240) + 32), 241u, 0u, 0);
-            _ = SendMessageA(*(int*)((nint)aio((CWnd*)h, 242) + 32), 241u, 1u, 0);
+            _ = SendMessageA((HWND__*)*(int*)((nint)aio((CWnd*)h, 240) + 32), 241u, 0u, 0);
+            _ = SendMessageA((HWND__*)*(int*)((nint)aio((CWnd*)h, 242) + 32), 241u, 1u, 0);
             _ = ain((CWnd*)((nint)h + 204), 0);
             _ = ain((CWnd*)((nint)h + 120), 0);
         }
         else
         {
-            _ = SendMessageA(*(int*)((nint)aio((CWnd*)h, 240) + 32), 241u, 1u, 0);
-            _ = SendMessageA(*(int*)((nint)aio((CWnd*)h, 242) + 32), 241u, 0u, 0);
+            _ = SendMessageA((HWND__*)*(int*)((nint)aio((CWnd*)h, 240) + 32), 241u, 1u, 0);
+            _ = SendMessageA((HWND__*)*(int*)((nint)aio((CWnd*)h, 242) + 32), 241u, 0u, 0);
         }
         if (*(byte*)((nint)h + 116) != 0)
         {
@@ -998,7 +998,7 @@ internal unsafe partial class Module1
 
     internal static int tl(CUserDataBaseDlg* h, tagHELPINFO* pHelpInfo)
     {
-        UtlHelpRequest(*(int*)((nint)AfxGetMainWnd() + 32), 12001u);
+        UtlHelpRequest((HWND__*)*(int*)((nint)AfxGetMainWnd() + 32), 12001u);
         return ahy((CWnd*)h, pHelpInfo);
     }
 
@@ -1009,12 +1009,12 @@ internal unsafe partial class Module1
 
     internal static int to(CButton* h)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 240u, 0u, 0);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 240u, 0u, 0);
     }
 
     internal static void tp(CButton* h, int nCheck)
     {
-        _ = SendMessageA(*(int*)((nint)h + 32), 241u, unchecked((uint)nCheck), 0);
+        _ = SendMessageA((HWND__*)*(int*)((nint)h + 32), 241u, unchecked((uint)nCheck), 0);
     }
 
     internal static void tv(CObject* h, CArchive* ar)
@@ -1035,12 +1035,12 @@ internal unsafe partial class Module1
 
     internal static void tz(CWnd* h)
     {
-        _ = EnableWindow(*(int*)((nint)h + 32), 0);
+        _ = EnableWindow((HWND__*)*(int*)((nint)h + 32), 0);
     }
 
     internal static void ua(CWnd* h)
     {
-        _ = EnableWindow(*(int*)((nint)h + 32), 1);
+        _ = EnableWindow((HWND__*)*(int*)((nint)h + 32), 1);
     }
 
     internal static AFX_MSGMAP* uf(CUserHeaderCtrl* h)
@@ -1054,22 +1054,22 @@ internal unsafe partial class Module1
         {
             return (void*)0;
         }
-        return *(int*)((nint)h + 4);
+        return (void*)(*(int*)((nint)h + 4));
     }
 
     internal static void uo(CDC* h, tagRECT* lpRect, CBrush* pBrush)
     {
-        _ = FillRect(*(int*)((nint)h + 4), lpRect, (HBRUSH__*)un((CGdiObject*)pBrush));
+        _ = FillRect((HDC__*)*(int*)((nint)h + 4), lpRect, (HBRUSH__*)un((CGdiObject*)pBrush));
     }
 
     internal static int uw(CHeaderCtrl* h, int nPos, _HD_ITEMA* pHeaderItem)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 4612u, unchecked((uint)nPos), pHeaderItem);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4612u, unchecked((uint)nPos), (int)pHeaderItem);
     }
 
     internal static int ux(CHeaderCtrl* h, int nPos, _HD_ITEMA* pHeaderItem)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 4611u, unchecked((uint)nPos), pHeaderItem);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4611u, unchecked((uint)nPos), (int)pHeaderItem);
     }
 
     internal static AFX_MSGMAP* va(CUserListCtrl* h)
@@ -1079,7 +1079,7 @@ internal unsafe partial class Module1
 
     internal static void vf(CUserListCtrl* h)
     {
-        HWND__* hWnd = GetDlgItem(*(int*)((nint)h + 32), 0);
+        HWND__* hWnd = GetDlgItem((HWND__*)*(int*)((nint)h + 32), 0);
         if (hWnd != null)
         {
             akd((CWnd*)((nint)h + 84), hWnd);
@@ -1184,7 +1184,7 @@ internal unsafe partial class Module1
         iItem = wj((CListCtrl*)h, -1, 2);
         if (iItem != -1)
         {
-            ListPos = ajx((CListCtrl*)h, iItem);
+            ListPos = (__POSITION*)ajx((CListCtrl*)h, iItem);
             if (ListPos != null)
             {
                 int iUserIndex = *(int*)((nint)ListPos + 8);
@@ -1201,7 +1201,7 @@ internal unsafe partial class Module1
         iItem = wj((CListCtrl*)h, -1, 2);
         if (iItem != -1)
         {
-            ListPos = ajx((CListCtrl*)h, iItem);
+            ListPos = (__POSITION*)ajx((CListCtrl*)h, iItem);
             if (ListPos != null)
             {
                 int iUserIndex = *(int*)((nint)ListPos + 8);
@@ -1215,14 +1215,14 @@ internal unsafe partial class Module1
     internal static bv* vs(bv* h)
     {
         IntPtr value = (nint)GCHandle.Alloc(null);
-        *(int*)h = value.ToPointer();
+        *(int*)h = (int)value.ToPointer();
         return h;
     }
 
     internal static bv* vs(bv* h, Syritia.SecurityManager.UserData t)
     {
         IntPtr value = (nint)GCHandle.Alloc(t);
-        *(int*)h = value.ToPointer();
+        *(int*)h = (int)value.ToPointer();
         return h;
     }
 
@@ -1262,12 +1262,12 @@ internal unsafe partial class Module1
     internal static void wa(bw* h)
     {
         bw.CNode* _this;
-        _this = *(int*)((nint)h + 4);
+        _this = (bw.CNode*)(*(int*)((nint)h + 4));
         if (_this != null)
         {
             do
             {
-                _this = *(int*)_this;
+                _this = (bw.CNode*)(*(int*)_this);
             }
             while (_this != null);
         }
@@ -1275,14 +1275,14 @@ internal unsafe partial class Module1
         *(int*)((nint)h + 16) = 0;
         *(int*)((nint)h + 8) = 0;
         *(int*)((nint)h + 4) = 0;
-        ajw(*(int*)((nint)h + 20));
+        ajw((CPlex*)*(int*)((nint)h + 20));
         *(int*)((nint)h + 20) = 0;
     }
 
     internal static void wg(bw* h, bw.CNode* p)
     {
         *(int*)p = *(int*)((nint)h + 16);
-        *(int*)((nint)h + 16) = p;
+        *(int*)((nint)h + 16) = (int)p;
         *(int*)((nint)h + 12) = *(int*)((nint)h + 12) + -1;
         if (*(int*)((nint)h + 12) == 0)
         {
@@ -1358,7 +1358,7 @@ internal unsafe partial class Module1
 
     internal static int wj(CListCtrl* h, int nItem, int nFlags)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 4108u, unchecked((uint)nItem), unchecked((ushort)nFlags));
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4108u, unchecked((uint)nItem), unchecked((ushort)nFlags));
     }
 
     internal static int _AfxInitManaged()
@@ -1368,27 +1368,27 @@ internal unsafe partial class Module1
 
     internal static int wl(CListCtrl* h, tagLVITEMA* pItem)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 4103u, 0u, pItem);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4103u, 0u, (int)pItem);
     }
 
     internal static void wm(CListCtrl* h, int nItems)
     {
-        _ = SendMessageA(*(int*)((nint)h + 32), 4143u, unchecked((uint)nItems), 0);
+        _ = SendMessageA((HWND__*)*(int*)((nint)h + 32), 4143u, unchecked((uint)nItems), 0);
     }
 
     internal static int wn(CListCtrl* h)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 4105u, 0u, 0);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4105u, 0u, 0);
     }
 
     internal static CWinApp* AfxGetApp()
     {
-        return *(int*)((nint)AfxGetModuleState() + 4);
+        return (CWinApp*)(*(int*)((nint)AfxGetModuleState() + 4));
     }
 
     internal static CWaitCursor* wr(CWaitCursor* h)
     {
-        akc(*(int*)((nint)AfxGetModuleState() + 4));
+        akc((CCmdTarget*)*(int*)((nint)AfxGetModuleState() + 4));
         return h;
     }
 
@@ -1421,7 +1421,7 @@ internal unsafe partial class Module1
 
     internal static int xn(CUserLogonDlg* h, tagHELPINFO* pHelpInfo)
     {
-        UtlHelpRequest(*(int*)((nint)AfxGetMainWnd() + 32), 12002u);
+        UtlHelpRequest((HWND__*)*(int*)((nint)AfxGetMainWnd() + 32), 12002u);
         return ahy((CWnd*)h, pHelpInfo);
     }
 
@@ -1434,24 +1434,24 @@ internal unsafe partial class Module1
     internal static int xp(CEdit* h, int nIndex, sbyte* lpszBuffer, int nMaxLength)
     {
         *(short*)lpszBuffer = unchecked((short)nMaxLength);
-        return SendMessageA(*(int*)((nint)h + 32), 196u, unchecked((uint)nIndex), lpszBuffer);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 196u, unchecked((uint)nIndex), (int)lpszBuffer);
     }
 
     internal static HICON__* xq(CWnd* h, HICON__* hIcon, int bBigIcon)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 128u, unchecked((uint)bBigIcon), hIcon);
+        return (HICON__*)SendMessageA((HWND__*)*(int*)((nint)h + 32), 128u, unchecked((uint)bBigIcon), (int)hIcon);
     }
 
     internal static HICON__* xr(CWinApp* h, uint nIDResource)
     {
         ushort gap = unchecked((ushort)nIDResource);
-        HINSTANCE__* hInst = AfxFindResourceHandle(gap, 14);
-        return LoadIconA(hInst, gap);
+        HINSTANCE__* hInst = AfxFindResourceHandle((sbyte*)gap, (sbyte*)14);
+        return LoadIconA(hInst, (sbyte*)gap);
     }
 
     internal static void xs(CDialog* h, CWnd* pWndCtrl)
     {
-        _ = SendMessageA(*(int*)((nint)h + 32), 40u, unchecked((uint)(*(int*)((nint)pWndCtrl + 32))), 1);
+        _ = SendMessageA((HWND__*)*(int*)((nint)h + 32), 40u, unchecked((uint)(*(int*)((nint)pWndCtrl + 32))), 1);
     }
 
     internal static void xt(void* p)
@@ -1468,14 +1468,14 @@ internal unsafe partial class Module1
         }
         else
         {
-            p = *(int*)((nint)h + 4);
+            p = (void*)(*(int*)((nint)h + 4));
         }
-        return p;
+        return (HBRUSH__*)p;
     }
 
     internal static int xv(CBrush* h, tagLOGBRUSH* pLogBrush)
     {
-        return GetObjectA(*(int*)((nint)h + 4), 12, pLogBrush);
+        return GetObjectA((void*)*(int*)((nint)h + 4), 12, pLogBrush);
     }
 
     internal static void xz(CUserManagerDlg* h, CDataExchange* pDX)
@@ -1511,14 +1511,14 @@ internal unsafe partial class Module1
 
     internal static int ym(CUserManagerDlg* h, tagHELPINFO* pHelpInfo)
     {
-        UtlHelpRequest(*(int*)((nint)AfxGetMainWnd() + 32), 12000u);
+        UtlHelpRequest((HWND__*)*(int*)((nint)AfxGetMainWnd() + 32), 12000u);
         return ahy((CWnd*)h, pHelpInfo);
     }
 
     internal static cj* yn(cj* h, Syritia.SecurityManager.User t)
     {
         IntPtr value = (nint)GCHandle.Alloc(t);
-        *(int*)h = value.ToPointer();
+        *(int*)h = (int)value.ToPointer();
         return h;
     }
 
@@ -1547,27 +1547,27 @@ internal unsafe partial class Module1
 
     internal static __POSITION* yr(CListCtrl* h)
     {
-        return wj(h, -1, 2) + 1;
+        return (__POSITION*)(wj(h, -1, 2) + 1);
     }
 
     internal static uint ys(CListCtrl* h, uint dwNewStyle)
     {
-        return unchecked((uint)SendMessageA(*(int*)((nint)h + 32), 4150u, 0u, unchecked((int)dwNewStyle)));
+        return unchecked((uint)SendMessageA((HWND__*)*(int*)((nint)h + 32), 4150u, 0u, unchecked((int)dwNewStyle)));
     }
 
     internal static uint yt(CListCtrl* h)
     {
-        return unchecked((uint)SendMessageA(*(int*)((nint)h + 32), 4151u, 0u, 0));
+        return unchecked((uint)SendMessageA((HWND__*)*(int*)((nint)h + 32), 4151u, 0u, 0));
     }
 
     internal static int yu(CListCtrl* h, int nCol, int cx)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 4126u, unchecked((uint)nCol), unchecked((ushort)cx));
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4126u, unchecked((uint)nCol), unchecked((ushort)cx));
     }
 
     internal static int yv(CListCtrl* h)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 4100u, 0u, 0);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4100u, 0u, 0);
     }
 
     internal static void yy(CUserPropertiesDlg* h, CDataExchange* pDX)
@@ -1642,11 +1642,11 @@ internal unsafe partial class Module1
     {
         if (*(byte*)((nint)h + 116) != 0)
         {
-            UtlHelpRequest(*(int*)((nint)AfxGetMainWnd() + 32), 12004u);
+            UtlHelpRequest((HWND__*)*(int*)((nint)AfxGetMainWnd() + 32), 12004u);
         }
         else
         {
-            UtlHelpRequest(*(int*)((nint)AfxGetMainWnd() + 32), 12003u);
+            UtlHelpRequest((HWND__*)*(int*)((nint)AfxGetMainWnd() + 32), 12003u);
         }
         return ahy((CWnd*)h, pHelpInfo);
     }
@@ -1655,7 +1655,7 @@ internal unsafe partial class Module1
     internal static cj* yn(cj* h)
     {
         IntPtr value = (nint)GCHandle.Alloc(null);
-        *(int*)h = value.ToPointer();
+        *(int*)h = (int)value.ToPointer();
         return h;
     }
 
@@ -1679,22 +1679,22 @@ internal unsafe partial class Module1
 
     internal static int zm(CEdit* h, int bReadOnly)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 207u, unchecked((uint)bReadOnly), 0);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 207u, unchecked((uint)bReadOnly), 0);
     }
 
     internal static int zn(CComboBox* h, int nSelect)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 334u, unchecked((uint)nSelect), 0);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 334u, unchecked((uint)nSelect), 0);
     }
 
     internal static int zo(CComboBox* h, int nIndexStart, sbyte* lpszFind)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 344u, unchecked((uint)nIndexStart), lpszFind);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 344u, unchecked((uint)nIndexStart), (int)lpszFind);
     }
 
     internal static int zp(CComboBox* h, sbyte* lpszString)
     {
-        return SendMessageA(*(int*)((nint)h + 32), 323u, 0u, lpszString);
+        return SendMessageA((HWND__*)*(int*)((nint)h + 32), 323u, 0u, (int)lpszString);
     }
 
     internal static void zq(int hr)
@@ -1708,7 +1708,7 @@ internal unsafe partial class Module1
 
     internal static void zr(ATL.CComBSTR* h)
     {
-        SysFreeString(*(int*)h);
+        SysFreeString((char*)*(int*)h);
     }
 
     internal static void zt()
@@ -1721,7 +1721,7 @@ internal unsafe partial class Module1
         int result = *(int*)h;
         *(int*)h = 0;
         *(int*)((nint)h + 4) = 0;
-        return result;
+        return (HKEY__*)result;
     }
 
     internal static AFX_MSGMAP* aae(CUserManApp* h)
@@ -1826,14 +1826,14 @@ internal unsafe partial class Module1
     {
         if (*(byte*)((nint)h + 4) != 0)
         {
-            LeaveCriticalSection(*(int*)h);
+            LeaveCriticalSection((_RTL_CRITICAL_SECTION*)*(int*)h);
             *(sbyte*)((nint)h + 4) = 0;
         }
     }
 
     internal static int abf(ATL.db* h)
     {
-        EnterCriticalSection(*(int*)h);
+        EnterCriticalSection((_RTL_CRITICAL_SECTION*)*(int*)h);
         *(sbyte*)((nint)h + 4) = 1;
         return 0;
     }
@@ -1950,10 +1950,10 @@ internal unsafe partial class Module1
     {
         if (nIndex >= 0 && nIndex < *(int*)((nint)h + 8))
         {
-            return nIndex * 4 + *(int*)h;
+            return (sbyte**)(nIndex * 4 + *(int*)h);
         }
         RaiseException(3221225612u, 1u, 0u, null);
-        return 0;
+        return (sbyte**)0;
     }
 
     internal static void aci(ATL.cq* h)
@@ -1961,13 +1961,13 @@ internal unsafe partial class Module1
         uint num = unchecked((uint)(*(int*)h));
         if (num != 0)
         {
-            free(num);
+            free((void*)num);
             *(int*)h = 0;
         }
         uint num2 = unchecked((uint)(*(int*)((nint)h + 4)));
         if (num2 != 0)
         {
-            free(num2);
+            free((void*)num2);
             *(int*)((nint)h + 4) = 0;
         }
         *(int*)((nint)h + 8) = 0;
@@ -1980,8 +1980,8 @@ internal unsafe partial class Module1
         {
             do
             {
-                aix(*(int*)ach((ATL.cq*)h, num));
-                aix(*(int*)adi((ATL.cq*)h, num));
+                aix((void*)*(int*)ach((ATL.cq*)h, num));
+                aix((void*)*(int*)adi((ATL.cq*)h, num));
                 num++;
             }
             while (num < *(int*)((nint)h + 8));
@@ -2038,7 +2038,7 @@ internal unsafe partial class Module1
 
     internal static void acn(ATL.ct* h)
     {
-        aix(*(int*)h);
+        aix((void*)*(int*)h);
         *(int*)h = 0;
     }
 
@@ -2049,7 +2049,7 @@ internal unsafe partial class Module1
 
     internal static void aco(ATL.cu* h)
     {
-        aix(*(int*)h);
+        aix((void*)*(int*)h);
         *(int*)h = 0;
     }
 
@@ -2063,7 +2063,7 @@ internal unsafe partial class Module1
 
     internal static void acs(ATL.cq* h, int nIndex, sbyte** key, char** val)
     {
-        sbyte** ppszKey = nIndex * 4 + *(int*)h;
+        sbyte** ppszKey = (sbyte**)(nIndex * 4 + *(int*)h);
         bool inited = false;
         try
         {
@@ -2081,10 +2081,10 @@ internal unsafe partial class Module1
         {
             if (!inited)
             {
-                acq((void*)ppszKey, nIndex * 4 + *(int*)h);
+                acq((void*)ppszKey, (sbyte**)(nIndex * 4 + *(int*)h));
             }
         }
-        ATL.cq.cs* ppszVal = *(int*)((nint)h + 4) + nIndex * 4;
+        ATL.cq.cs* ppszVal = (ATL.cq.cs*)(*(int*)((nint)h + 4) + nIndex * 4);
         bool inited_ = false;
         try
         {
@@ -2102,25 +2102,25 @@ internal unsafe partial class Module1
         {
             if (!inited_)
             {
-                acr((void*)ppszVal, nIndex * 4 + *(int*)((nint)h + 4));
+                acr((void*)ppszVal, (char**)(nIndex * 4 + *(int*)((nint)h + 4)));
             }
         }
     }
 
     internal static int act(ATL.cq* h, sbyte** key, char** val)
     {
-        sbyte** ppszKey = (sbyte**)_recalloc(*(int*)h, unchecked((uint)(*(int*)((nint)h + 8) + 1)), 4u);
+        sbyte** ppszKey = (sbyte**)_recalloc((void*)*(int*)h, unchecked((uint)(*(int*)((nint)h + 8) + 1)), 4u);
         if (ppszKey == null)
         {
             return 0;
         }
-        *(int*)h = ppszKey;
-        char** ppszVal = (char**)_recalloc(*(int*)((nint)h + 4), unchecked((uint)(*(int*)((nint)h + 8) + 1)), 4u);
+        *(int*)h = (int)ppszKey;
+        char** ppszVal = (char**)_recalloc((void*)*(int*)((nint)h + 4), unchecked((uint)(*(int*)((nint)h + 8) + 1)), 4u);
         if (ppszVal == null)
         {
             return 0;
         }
-        *(int*)((nint)h + 4) = ppszVal;
+        *(int*)((nint)h + 4) = (int)ppszVal;
         acs(h, *(int*)((nint)h + 8), key, val);
         *(int*)((nint)h + 8) = *(int*)((nint)h + 8) + 1;
         return 1;
@@ -2128,7 +2128,7 @@ internal unsafe partial class Module1
 
     internal static void acx(ATL.cv* h)
     {
-        free(*(int*)h);
+        free((void*)*(int*)h);
     }
 
     internal static void acy(ATL.cv* h)
@@ -2161,7 +2161,7 @@ internal unsafe partial class Module1
         {
             zq(-2147024882);
         }
-        *(int*)h = result;
+        *(int*)h = (int)result;
     }
 
     internal static sbyte* adb(ATL.cv* h, uint nBytes)
@@ -2174,7 +2174,7 @@ internal unsafe partial class Module1
         {
             *(int*)h = (int)((nint)h + 4);
         }
-        return *(int*)h;
+        return (sbyte*)(*(int*)h);
     }
 
     internal static sbyte* adc(ATL.cv* h, uint nElements)
@@ -2191,7 +2191,7 @@ internal unsafe partial class Module1
         *(int*)h = 0;
         *(int*)((nint)h + 4) = nInitial;
         sbyte* pBuf = (sbyte*)syritia(unchecked((uint)nInitial), 1u);
-        *(int*)((nint)h + 8) = pBuf;
+        *(int*)((nint)h + 8) = (int)pBuf;
         if (pBuf != null)
         {
             *pBuf = 0;
@@ -2201,7 +2201,7 @@ internal unsafe partial class Module1
 
     internal static void adg(ATL.CRegParser.CParseBuffer* h)
     {
-        CoTaskMemFree(*(int*)((nint)h + 8));
+        CoTaskMemFree((void*)*(int*)((nint)h + 8));
     }
 
     internal static sbyte* _tcsstr(sbyte* _S, sbyte* _P)
@@ -2213,10 +2213,10 @@ internal unsafe partial class Module1
     {
         if (nIndex >= 0 && nIndex < *(int*)((nint)h + 8))
         {
-            return nIndex * 4 + *(int*)((nint)h + 4);
+            return (char**)(nIndex * 4 + *(int*)((nint)h + 4));
         }
         RaiseException(3221225612u, 1u, 0u, null);
-        return 0;
+        return (char**)0;
     }
 
     internal static char* adj(ATL.cq* h, sbyte** key)
@@ -2226,7 +2226,7 @@ internal unsafe partial class Module1
         {
             return null;
         }
-        return *(int*)adi(h, num);
+        return (char*)(*(int*)adi(h, num));
     }
 
     internal static int adm(uint* piResult, uint iLeft, uint iRight)
@@ -2282,12 +2282,12 @@ internal unsafe partial class Module1
         {
             return 13;
         }
-        return RegSetValueExA(*(int*)h, pszValueName, 0u, dwType, (byte*)pszValue, unchecked((uint)(lstrlenA(pszValue) + 1)));
+        return RegSetValueExA((HKEY__*)*(int*)h, pszValueName, 0u, dwType, (byte*)pszValue, unchecked((uint)(lstrlenA(pszValue) + 1)));
     }
 
     internal static void adx(ATL.cw* h)
     {
-        free(*(int*)h);
+        free((void*)*(int*)h);
     }
 
     internal static void ady(ATL.cw* h)
@@ -2305,7 +2305,7 @@ internal unsafe partial class Module1
         {
             zq(-2147024882);
         }
-        *(int*)h = result;
+        *(int*)h = (int)result;
     }
 
     internal static sbyte* aea(ATL.cw* h, uint nBytes)
@@ -2318,7 +2318,7 @@ internal unsafe partial class Module1
         {
             *(int*)h = (int)((nint)h + 4);
         }
-        return *(int*)h;
+        return (sbyte*)(*(int*)h);
     }
 
     internal static sbyte* aeb(ATL.cw* h, uint nElements)
@@ -2342,7 +2342,7 @@ internal unsafe partial class Module1
             num2 = unchecked(num + num2);
         }
         while (num != 1u);
-        return RegSetValueExA(*(int*)h, pszValueName, 0u, 7u, (byte*)pszValue, num2);
+        return RegSetValueExA((HKEY__*)*(int*)h, pszValueName, 0u, 7u, (byte*)pszValue, num2);
     }
 
     internal static int aee(int* piResult, int iLeft, int iRight)
@@ -2389,13 +2389,13 @@ internal unsafe partial class Module1
             return null;
         }
         *(int*)pNode = *(int*)h;
-        *(int*)h = pNode;
+        *(int*)h = (int)pNode;
         return (void*)((nint)pNode + 8);
     }
 
     internal static void aek(ATL.cy* h)
     {
-        free(*(int*)h);
+        free((void*)*(int*)h);
     }
 
     internal static void ael(ATL.cy* h)
@@ -2413,7 +2413,7 @@ internal unsafe partial class Module1
         {
             zq(-2147024882);
         }
-        *(int*)h = result;
+        *(int*)h = (int)result;
     }
 
     internal static byte* aen(ATL.cy* h, uint nBytes)
@@ -2426,7 +2426,7 @@ internal unsafe partial class Module1
         {
             *(int*)h = (int)((nint)h + 4);
         }
-        return *(int*)h;
+        return (byte*)(*(int*)h);
     }
 
     internal static int aeo(uint* piResult, uint iLeft, uint iRight)
@@ -2496,7 +2496,7 @@ internal unsafe partial class Module1
         uint hKey = unchecked((uint)(*(int*)h));
         if (hKey != 0)
         {
-            result = RegCloseKey(hKey);
+            result = RegCloseKey((HKEY__*)hKey);
             *(int*)h = 0;
         }
         *(int*)((nint)h + 4) = 0;
@@ -2567,7 +2567,7 @@ internal unsafe partial class Module1
         *(int*)h = 0;
         *(int*)h = AfxIsModuleDll();
         HINSTANCE__* h2 = AfxGetInstanceHandleHelper();
-        *(int*)((nint)h + 4) = h2;
+        *(int*)((nint)h + 4) = (int)h2;
         if (*(int*)h != 0)
         {
             _ = InternalDllMain(h2, 1u, null);
@@ -2579,7 +2579,7 @@ internal unsafe partial class Module1
     {
         if (*(int*)h != 0)
         {
-            _ = InternalDllMain(*(int*)((nint)h + 4), 0u, null);
+            _ = InternalDllMain((HINSTANCE__*)*(int*)((nint)h + 4), 0u, null);
         }
     }
 
@@ -2788,7 +2788,7 @@ internal unsafe partial class Module1
     internal static dy* aha(dy* h)
     {
         IntPtr value = (nint)GCHandle.Alloc(null);
-        *(int*)h = value.ToPointer();
+        *(int*)h = (int)value.ToPointer();
         return h;
     }
 

@@ -636,8 +636,8 @@ internal partial class Module1
   internal static unsafe int bva( CPrmTree* h, IMwtUnknown* pInterface, IPrmNode** pIPrmNode )
   {
     int iVar2;
-    CPrmNode* CPrmNode;
-    CPrmNode* pIVar3;
+    global::CPrmNode* CPrmNode;
+    global::CPrmNode* pIVar3;
 
     iVar2 = -2147467259;
     if ( pInterface != null )
@@ -645,7 +645,7 @@ internal partial class Module1
       CPrmNode = cpn( *(int*)( (nint)h + 124 ), pInterface );
       if ( CPrmNode != null )
       {
-        pIVar3 = (CPrmNode*)( (nint)CPrmNode + 28 );
+        pIVar3 = (global::CPrmNode*)( (nint)CPrmNode + 28 );
       }
       else
       {
@@ -727,7 +727,7 @@ internal partial class Module1
       return -2147024809;
     }
     int iVar2;
-    CPrmNode* CPrmNode;
+    global::CPrmNode* CPrmNode;
 
     iVar2 = 1;
     if ( cto( *(int*)( (nint)h + 116 ), p ) == 0 )
@@ -927,14 +927,14 @@ internal partial class Module1
   internal static unsafe int byb( CPrmTree* h, IPrmNode* pIPrmNode, ATL.ba* strNodePath )
   {
     int iVar1;
-    CPrmNode* CPrmNode;
+    global::CPrmNode* CPrmNode;
 
     iVar1 = -2147467259;
     if ( pIPrmNode != null )
     {
       // Reverses the +28 used when node interfaces are handed out. A pointer obtained any other
       // way would land on the wrong object.
-      CPrmNode = (CPrmNode*)( (nint)pIPrmNode - 28 );
+      CPrmNode = (global::CPrmNode*)( (nint)pIPrmNode - 28 );
       if ( cle( (CPrmTree*)( (nint)h - 416 ), CPrmNode, strNodePath ) )
       {
         iVar1 = 0;
