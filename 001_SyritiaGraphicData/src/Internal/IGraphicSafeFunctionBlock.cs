@@ -17,5 +17,13 @@ namespace Syritia.GraphicData.Internal
     /// HelpID of this FunctionBlock
     /// </summary>
     long HelpId { get; set; }
+    /// <summary>
+    /// Indexes of input pins that have no representative in the safety library.
+    /// </summary>
+    int[] InDummyPositions { get; set; }
+    /// <summary>
+    /// Indexes of output pins that have no representative in the safety library.
+    /// </summary>
+    int[] OutDummyPositions { get; set; }
   }
 }

@@ -1,0 +1,10 @@
+namespace Syritia.GraphicData.Interfaces
+{
+  /// <summary>
+  /// Public surface of GraphicPowerRail.
+  /// </summary>
+  public interface IGraphicPowerRail : IGraphicObject
+  {
+    bool LeftPR { get; set; }
+  }
+}

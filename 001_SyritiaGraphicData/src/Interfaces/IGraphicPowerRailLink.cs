@@ -1,0 +1,9 @@
+namespace Syritia.GraphicData.Interfaces
+{
+  /// <summary>
+  /// Public surface of GraphicPowerRailLink; it adds nothing to IGraphicObject.
+  /// </summary>
+  public interface IGraphicPowerRailLink : IGraphicObject
+  {
+  }
+}
