@@ -5,7 +5,6 @@ using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics;
 using Syritia.PlcOnlineDriver;
-using Syritia.Utilities;
 using Syritia.UtlCLibServiceProvider;
 using Syritia.VirtSafeOSManager;
 
@@ -31,9 +30,9 @@ namespace Syritia.VirtSafeOSManagerImpl
         private const int ControlCodeAddressBlockCrcIndex = 18;     // Index of Address Block CRC32 (2 WORDs long)
         private const int ControlCodeAddressBlockCrcLengthInWords = 2;  // length of CRC32 in WORD (16-bit) length (2)
         private const int ControlCodeCodeSizeIndex = 22;            // Index of Code Size
-        private const int ControlCodeFirmwareVersionIndex = 23;     // Index of Firmware version number + compatibility ID
+        internal const int ControlCodeFirmwareVersionIndex = 23;    // Index of Firmware version number + compatibility ID
         private const int ControlCodeMaximumCyleTimeIndex = 24;     // Index of Maximum Cycle Time
-        private const int ControlCodeCurrentCyleTimeIndex = 25;     // Index of Current Cycle Time
+        internal const int ControlCodeCurrentCyleTimeIndex = 25;    // Index of Current Cycle Time
         private const int ControlCodeDeviceDiagCodeStartIndex = 26; // Index of Device Diagnostic code - for any type of device diag codes
         private const int ControlCodeDeviceDiagCodeEndIndex = 42;   // Index of Device Diagnostic code - for any type of device diag codes
         private const int ControlCodePlcStateIndex = 43;            // PLC-state is included in device diag code - this led indexing is set properly

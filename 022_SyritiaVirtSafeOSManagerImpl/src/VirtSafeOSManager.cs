@@ -8,7 +8,6 @@ using Syritia.SafeOSProtocolParser;
 using Syritia.VirtSafeOSManager;
 using Syritia.ST.AFIntegration;
 using Syritia.PlcOnlineDriver;
-using Syritia.Utilities;
 using Syritia.UtlCLibServiceProvider;
 using Syritia.SecurityManager;
 
@@ -369,7 +368,7 @@ namespace Syritia.VirtSafeOSManagerImpl
         internal static bool IsUserAuthorized()
         {                               
             bool success = false;           
-            ISecurityManager iSecurityManager = UtlSecurityManager.ServiceProvider.GetService(typeof(ISecurityManager)) as ISecurityManager;
+            ISecurityManager iSecurityManager = UtlSecurityManager.ServiceProvider?.GetService(typeof(ISecurityManager)) as ISecurityManager;
             // When no security manager is available, the default WriteExecute is not full rights,
             // so access is denied.
             Authorization authorization = Authorization.WriteExecute;
