@@ -230,7 +230,8 @@ namespace Syritia.Utilities
             //Placeholder for the exit code of the command
 	    	int exitCode = -1;
 
-            deleg.BeginInvoke(cmd, out exitCode, parseLogType, cb, new object());
+            // the delegate travels with the call, so its own EndInvoke ends it even when commands overlap
+            deleg.BeginInvoke(cmd, out exitCode, parseLogType, cb, deleg);
          }
 
 
@@ -375,12 +376,13 @@ namespace Syritia.Utilities
                 //Redirect the output of the commandline call to the stream reader for easy parsing
                 StreamReader ticketReader = procHelp.StandardOutput;
 
+                // read before waiting: a tool blocked on a full pipe would never exit
+                output = ticketReader.ReadToEnd();
                 procHelp.WaitForExit();
 
                 // handle the exit code from the process
                 if(procHelp.HasExited)
                 {
-                    output = ticketReader.ReadToEnd();
                     TSFlashLog += output;
                     ParseTSFlashLog(parseLogType, output);
                     exitCode = procHelp.ExitCode;
@@ -404,7 +406,7 @@ namespace Syritia.Utilities
         private void TSFlashCallback(IAsyncResult ar)
         {
             int exitCode = -1;
-            deleg.EndInvoke(out exitCode, ar);
+            ((TSFlashDelegate)ar.AsyncState).EndInvoke(out exitCode, ar);
 
             // raise event
             if (tsFlashEventHandler != null)

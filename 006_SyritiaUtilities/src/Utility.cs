@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Syritia.ST.Graphic.GraphicSafeEditor.CRC32;
 
 namespace Syritia.Utilities
 {

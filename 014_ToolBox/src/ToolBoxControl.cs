@@ -1815,7 +1815,7 @@ namespace ToolBox
                     string changedItemName = string.Empty;
 
                     // Edit Properties ...
-                    bool changesApplied = this.templateManager.EditTemplateProperties(itemName, ref changedItemName);
+                    bool changesApplied = this.templateManager.EditTemplateProperties(itemName, out changedItemName);
                     if (changesApplied)
                     {
                         // Rebuilds the template category first, so the renamed template exists as
