@@ -1,0 +1,45 @@
+// Stand-in for the host's part in the library jobs (see Program.cs): the main frame's Library menu
+// opens the library manager's dialogs, and the open project tells the manager which libraries its
+// device supports and which it references, and takes back the selection when it was changed.
+namespace Host
+{
+    using System;
+    using System.Collections.Generic;
+    using Syritia.ST.AFIntegration;
+    using Syritia.ST.CommonServices.LibraryManager;
+
+    public partial class MainForm
+    {
+        /// <summary>The libraries the stand-in project references (unique names).</summary>
+        private List<string> projectLibraries = new List<string> { "ValveMonitoring" };
+
+        private ILibraryManager libraryManager;
+
+        partial void AddLibraryJobs()
+        {
+            this.AddJob("Library", "Manage libraries", () => this.LibraryManager().ShowManagementDialog());
+            this.AddJob("Library", "Update libraries", () => this.LibraryManager().ShowUpdateDialog(true));
+        }
+
+        private ILibraryManager LibraryManager()
+        {
+            if (this.libraryManager == null)
+            {
+                this.libraryManager = (ILibraryManager)AFHost.GetService(typeof(ILibraryManager));
+                foreach (ILibraryData library in this.libraryManager.AvailableLibraries)
+                {
+                    library.SupportByDevice = DeviceSupport.Supported;
+                    library.IsReferencedInProject = this.projectLibraries.Contains(library.UniqueName);
+                }
+
+                this.libraryManager.ChangesApplied += (sender, e) =>
+                {
+                    this.projectLibraries = new List<string>(this.libraryManager.SelectedLibraries);
+                    this.StatusText = "Project libraries: " + string.Join(", ", this.projectLibraries);
+                };
+            }
+
+            return this.libraryManager;
+        }
+    }
+}
