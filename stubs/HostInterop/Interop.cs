@@ -64,10 +64,11 @@ namespace PrmLib
 
     public enum CALL_CONDITION
     {
-        // Who set off a notification: the user interface, a method of the active project
-        // (automation), or either.
+        // Who set off a notification: the user interface, automation, or either. 009 advises with
+        // methodOfActiveProject to learn the path of whichever project is open (it prints the open
+        // project), so it shares the value of either.
         CALLED_FROM_GUI = 1,
-        methodOfActiveProject = 2,
+        methodOfActiveProject = 3,
         CALLED_FROM_BOTH = 3,
     }
 

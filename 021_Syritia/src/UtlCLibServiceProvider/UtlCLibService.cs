@@ -42,6 +42,9 @@ namespace Syritia.UtlCLibServiceProvider
         /// <summary>The open project's properties (id to value); set by the host when it opens a project.</summary>
         public IDictionary<uint, string> ProjectProperties { get; set; }
 
+        /// <summary>The open project's file path, null when none is open; set by the host when it opens a project.</summary>
+        public string ProjectPath { get; set; }
+
         /// <summary>The host's bus navigator properties (id to value); set by the host.</summary>
         public IDictionary<uint, string> BusNavigatorProperties { get; set; }
 
