@@ -1188,7 +1188,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static int DisplaySignalView([In][Out] CSignalInfo* e, IUnknown* pObject, uint ulScope, uint ulIndex)
 	{
-		CSignalInfoViewController.DisplayView(*(int*)((nint)e + 44), (int)ulIndex);
+		CSignalInfoViewController.DisplayView((CSIData*)*(int*)((nint)e + 44), (int)ulIndex);
 		return 0;
 	}
 

@@ -611,7 +611,7 @@ namespace SignalInfoView
             // Authorization is checked again on every paint, so the editable state follows the
             // user's current rights while the dialog is open. If no security manager is
             // registered, the access stays Undefined and the dialog is read-only.
-            Syritia.SecurityManager.ISecurityManager securityManager = Syritia.UtlCLibServiceProvider.UtlSecurityManager.ServiceProvider.GetService(typeof(Syritia.SecurityManager.ISecurityManager)) as Syritia.SecurityManager.ISecurityManager;
+            Syritia.SecurityManager.ISecurityManager securityManager = Syritia.UtlCLibServiceProvider.UtlSecurityManager.ServiceProvider?.GetService(typeof(Syritia.SecurityManager.ISecurityManager)) as Syritia.SecurityManager.ISecurityManager;
             Authorization grantedAccess = Authorization.Undefined;
             if (securityManager != null)
             {

@@ -483,13 +483,13 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             this.Row = new GridRecordRow(this);
         }
 
-        public bool IsExpanded { get; private set; }
-
         internal GridRecordRow Row { get; private set; }
 
         internal GridGroup Group;
 
         internal int Position;
+
+        internal bool IsExpanded;
 
         /// <summary>Expands the record's own nested rows; a record of a flat list has none.</summary>
         public void SetExpanded(bool expanded, bool recurse, bool setCurrentRecord)
@@ -523,6 +523,8 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
             this.Records = new RecordsCollection();
             this.Rows = new List<Element>();
         }
+
+        internal event EventHandler LayoutChanging;
 
         internal event EventHandler LayoutChanged;
 
@@ -681,6 +683,11 @@ namespace Syncfusion.Windows.Forms.Grid.Grouping
 
         private void Layout()
         {
+            if (this.LayoutChanging != null)
+            {
+                this.LayoutChanging(this, EventArgs.Empty);
+            }
+
             this.Rows.Clear();
             this.AddRows(this.root);
             if (this.LayoutChanged != null)

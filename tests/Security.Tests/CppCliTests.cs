@@ -1,5 +1,6 @@
 extern alias UserMan;
 extern alias PrmManager;
+extern alias SignalInfoAddIn;
 using System;
 using System.Runtime.InteropServices;
 using CydaLin;
@@ -54,6 +55,12 @@ namespace Security.Tests
             Guid a = Guid.NewGuid(), b = a, c = Guid.NewGuid();
             Assert.Equal(1, PrmManager::Module1.IsEqualGUID((PrmManager::_GUID*)&a, (PrmManager::_GUID*)&b));
             Assert.Equal(0, PrmManager::Module1.IsEqualGUID((PrmManager::_GUID*)&a, (PrmManager::_GUID*)&c));
+        }
+
+        [Fact]
+        public void SignalInfoControllerIgnoresRightsChangesWithoutAView()
+        {
+            SignalInfoAddIn::CSignalInfoViewController.OnUserRightsChanged();
         }
 
         [Fact]
