@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using Syritia.UtlCLibProvider;
+using Syritia.UtlCLibServiceProvider;
 using Syritia.ST.CommonServices;
 
 using NORLAVAN.OSD.NetAPI.OSDAPI;
