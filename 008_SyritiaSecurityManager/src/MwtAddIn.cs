@@ -21,6 +21,8 @@ namespace Syritia.SecurityManager
   using mwt_DisconnectMode = MULTIPROG.mwt_DisconnectMode;
   using mwt_LoadBehaviour = MULTIPROG.mwt_LoadBehaviour;
   using MWT_NOTIFICATION_PRIO = PrmLib.MWT_NOTIFICATION_PRIO;
+  using HRESULT = Syritia.SecurityManager.HRESULTs;
+  using IMwtProjectSink = Syritia.TranslationManager.IMwtProjectSink;
 
   /// <summary>
   /// Class representing an Addin in Multiprog.
@@ -343,11 +345,11 @@ namespace Syritia.SecurityManager
     [SuppressMessage("Microsoft.Naming", "CA1725:ParameterNamesShouldMatchBaseDeclaration", MessageId = "0#")]
     public void Click(object item, uint scope, uint index)
     {
-      // An index outside the last fetched entries is ignored. The global index, not one local to
-      // the component, is forwarded to the owner.
+      // An index outside the last fetched entries is ignored. The owner gets the index within its
+      // own entries, which GetEntries stored side by side.
       if (index < this.contextMenuExtensions.Count)
       {
-        this.contextMenuExtensions[(int)index].Click(item, scope, index);
+        this.contextMenuExtensions[(int)index].Click(item, scope, index - (uint)this.contextMenuExtensions.IndexOf(this.contextMenuExtensions[(int)index]));
       }
     }
 
