@@ -75,6 +75,7 @@ namespace Host
                     if (this.ComponentManagement.Notifications.ProjectOpen(CALL_CONDITION.CALLED_FROM_GUI, dialog.FileName))
                     {
                         this.openProject = dialog.FileName;
+                        UtlCLibService.Instance.ProjectPath = dialog.FileName;
                         this.Text = "Security - " + Path.GetFileName(this.openProject);
                         this.ShowCurrentUser();
                     }
@@ -92,6 +93,7 @@ namespace Host
             {
                 this.ComponentManagement.Notifications.ProjectClose(CALL_CONDITION.CALLED_FROM_GUI);
                 this.openProject = null;
+                UtlCLibService.Instance.ProjectPath = null;
                 this.Text = "Security";
                 this.ShowCurrentUser();
             }
