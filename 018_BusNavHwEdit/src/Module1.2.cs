@@ -930,7 +930,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe void SetOnline(CDeviceEntity* self, [System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool bIsOnline) {
-		self->m_bIsOnline = bIsOnline;
+		self->m_bIsOnline = bIsOnline ? 1 : 0;
 	}
 
 	[return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]

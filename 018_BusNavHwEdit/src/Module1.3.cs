@@ -938,7 +938,7 @@ internal partial class Module1
     internal static unsafe MapIteratorValue* BeginMapIterator(NodeMap* b, MapIteratorValue* e)
     {
         MapHeader* map = (MapHeader*)((byte*)b + 8);
-        InitListIterator((MapIterator*)e, *(std.MapNodes._Node**)((byte*)map + 20), map);
+        InitListIterator((std.ListEntries.ConstIterator*)(MapIterator*)e, (std.ListEntryNodes._Node*)*(std.MapNodes._Node**)((byte*)map + 20), (std.ListEntries*)map);
         return e;
     }
 
@@ -980,7 +980,7 @@ internal partial class Module1
 
     internal static unsafe MapIteratorValue* GetMapIteratorAt(NodeMap* b, MapIteratorValue* e, NodeMap._List_position* _Pos)
     {
-        InitListIterator((MapIterator*)e, *(std.MapNodes._Node**)((byte*)_Pos + 4), (MapHeader*)((byte*)b + 8));
+        InitListIterator((std.ListEntries.ConstIterator*)(MapIterator*)e, (std.ListEntryNodes._Node*)*(std.MapNodes._Node**)((byte*)_Pos + 4), (std.ListEntries*)(MapHeader*)((byte*)b + 8));
         return e;
     }
 

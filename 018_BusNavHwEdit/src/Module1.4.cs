@@ -879,7 +879,7 @@ internal partial class Module1
 
   internal static unsafe int GetExtent(ATL.PersistRectHost* self, uint dwDrawAspect, tagSIZE* psizel)
   {
-    return GetControlExtent((ATL.CComControlBase*) (((self != null)? (byte*) self - 120: null) + 4), dwDrawAspect, psizel);
+    return GetControlExtent((ATL.ControlSite*)(ATL.CComControlBase*) (((self != null)? (byte*) self - 120: null) + 4), dwDrawAspect, psizel);
   }
 
   internal static unsafe int Advise(ATL.PersistRectHost* self, IAdviseSink* pAdvSink, uint* pdwConnection)

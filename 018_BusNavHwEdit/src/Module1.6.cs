@@ -18,7 +18,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int FrameSetActiveObject(ATL.CAxFrameWindow* b, IOleInPlaceActiveObject* pActiveObject, char* __unnamed001) {
-		Module1.AssignActiveObject((ATL.ActiveObjectPtr*)((byte*)b + (IntPtr)2 * 4), pActiveObject);
+		Module1.AssignActiveObject((ATL.ActiveObjectPtr*)((byte*)b + (nint)2 * 4), pActiveObject);
 		return 0;
 	}
 
@@ -55,8 +55,8 @@ internal partial class Module1 {
 	/// skipped.
 	/// </summary>
 	internal static unsafe void FrameDestroy(ATL.CAxFrameWindow* b) {
-		Module1.ReleaseActiveObjectRef((ATL.EventObject*)((byte*)b + (IntPtr)11 * 4));
-		uint num = (uint)(*(int*)((byte*)b + (IntPtr)1 * 4));
+		Module1.ReleaseActiveObjectRef((ATL.EventObject*)((byte*)b + (nint)11 * 4));
+		uint num = (uint)(*(int*)((byte*)b + (nint)1 * 4));
 		if (num != 0u) {
 			DestroyWindow((HWND__*)num);
 		}
@@ -72,8 +72,8 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe uint UIAddRef(ATL.UIWindowObject* b) {
-		*(int*)((byte*)b + (IntPtr)1 * 4) = *(int*)((byte*)b + (IntPtr)1 * 4) + 1;
-		return (uint)(*(int*)((byte*)b + (IntPtr)1 * 4));
+		*(int*)((byte*)b + (nint)1 * 4) = *(int*)((byte*)b + (nint)1 * 4) + 1;
+		return (uint)(*(int*)((byte*)b + (nint)1 * 4));
 	}
 
 	internal static unsafe void UISetParentWindow(ATL.HostBase* b, HWND__* e) {
@@ -112,7 +112,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int UISetActiveObject(ATL.CAxUIWindow* b, IOleInPlaceActiveObject* pActiveObject, char* __unnamed001) {
-		Module1.AssignActiveObject((ATL.ActiveObjectPtr*)((byte*)b + (IntPtr)2 * 4), pActiveObject);
+		Module1.AssignActiveObject((ATL.ActiveObjectPtr*)((byte*)b + (nint)2 * 4), pActiveObject);
 		return 0;
 	}
 
@@ -121,8 +121,8 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe void UIDestroy(ATL.CAxUIWindow* b) {
-		Module1.ReleaseActiveObjectRef((ATL.EventObject*)((byte*)b + (IntPtr)11 * 4));
-		uint num = (uint)(*(int*)((byte*)b + (IntPtr)1 * 4));
+		Module1.ReleaseActiveObjectRef((ATL.EventObject*)((byte*)b + (nint)11 * 4));
+		uint num = (uint)(*(int*)((byte*)b + (nint)1 * 4));
 		if (num != 0u) {
 			DestroyWindow((HWND__*)num);
 		}
@@ -133,7 +133,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int HostSetInPlaceActive(ATL.CAxHostWindow* b, int e) {
-		*(int*)((byte*)b + (IntPtr)27 * 4) = *(int*)((byte*)b + (IntPtr)27 * 4) & -3;
+		*(int*)((byte*)b + (nint)27 * 4) = *(int*)((byte*)b + (nint)27 * 4) & -3;
 		return 0;
 	}
 
@@ -152,13 +152,13 @@ internal partial class Module1 {
 	internal static unsafe int HostGetUIActive(ATL.CAxHostWindow* b) {
 		// Returns 1 when bit 0 of that word is clear, so the result is the inverse of the stored
 		// bit.
-		return (int)(~(int)(*(int*)((byte*)b + (IntPtr)39 * 4)) & 1);
+		return (int)(~(int)(*(int*)((byte*)b + (nint)39 * 4)) & 1);
 	}
 
 	internal static unsafe int HostGetCaptured(ATL.CAxHostWindow* b) {
 		// Bit 4 of the flags word is set by HostSetCapture, so a capture in progress reads back as
 		// 0 here.
-		return (int)(~(int)((uint)(*(int*)((byte*)b + (IntPtr)27 * 4)) >> 4) & 1);
+		return (int)(~(int)((uint)(*(int*)((byte*)b + (nint)27 * 4)) >> 4) & 1);
 	}
 
 	/// <summary>
@@ -167,29 +167,29 @@ internal partial class Module1 {
 	/// </summary>
 	internal static unsafe int HostSetCapture(ATL.CAxHostWindow* b, int fCapture) {
 		if (fCapture != 0) {
-			SetCapture((HWND__*)(*(int*)((byte*)b - (IntPtr)10 * 4)));
-			*(int*)((byte*)b + (IntPtr)27 * 4) = *(int*)((byte*)b + (IntPtr)27 * 4) | 16;
+			SetCapture((HWND__*)(*(int*)((byte*)b - (nint)10 * 4)));
+			*(int*)((byte*)b + (nint)27 * 4) = *(int*)((byte*)b + (nint)27 * 4) | 16;
 		} else {
 			ReleaseCapture();
-			*(int*)((byte*)b + (IntPtr)27 * 4) = *(int*)((byte*)b + (IntPtr)27 * 4) & -17;
+			*(int*)((byte*)b + (nint)27 * 4) = *(int*)((byte*)b + (nint)27 * 4) & -17;
 		}
 		return 0;
 	}
 
 	internal static unsafe int HostGetFocusFlag(ATL.CAxHostWindow* b) {
-		return (int)(~(int)((uint)(*(int*)((byte*)b + (IntPtr)27 * 4)) >> 5) & 1);
+		return (int)(~(int)((uint)(*(int*)((byte*)b + (nint)27 * 4)) >> 5) & 1);
 	}
 
 	/// <summary>
 	/// Copies bit 0 of fGotFocus into bit 5 of the flags word and leaves every other bit unchanged.
 	/// </summary>
 	internal static unsafe int HostSetGotFocus(ATL.CAxHostWindow* b, int fGotFocus) {
-		*(int*)((byte*)b + (IntPtr)27 * 4) = *(int*)((byte*)b + (IntPtr)27 * 4) ^ (fGotFocus << 5 ^ *(int*)((byte*)b + (IntPtr)27 * 4)) & 32;
+		*(int*)((byte*)b + (nint)27 * 4) = *(int*)((byte*)b + (nint)27 * 4) ^ (fGotFocus << 5 ^ *(int*)((byte*)b + (nint)27 * 4)) & 32;
 		return 0;
 	}
 
 	internal static unsafe int HostInvalidateRegion(ATL.CAxHostWindow* b, HRGN__* hRGN, int fErase) {
-		InvalidateRgn((HWND__*)(*(int*)((byte*)b - (IntPtr)10 * 4)), hRGN, fErase);
+		InvalidateRgn((HWND__*)(*(int*)((byte*)b - (nint)10 * 4)), hRGN, fErase);
 		return 0;
 	}
 
@@ -202,7 +202,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int CallPreviousWindowProc(ATL.HostBase* b, uint uMsg, uint wParam, int lParam) {
-		return CallWindowProcA(*(int*)((byte*)b + (IntPtr)8 * 4), *(int*)((byte*)b + (IntPtr)1 * 4), uMsg, wParam, lParam);
+		return CallWindowProcA(*(int*)((byte*)b + (nint)8 * 4), *(int*)((byte*)b + (nint)1 * 4), uMsg, wParam, lParam);
 	}
 
 	/// <summary>
@@ -210,7 +210,7 @@ internal partial class Module1 {
 	/// reached by stepping back first.
 	/// </summary>
 	internal static unsafe int HostCallPreviousWindowProc(ATL.CAxHostWindow* b, uint msg, uint wParam, int lParam, int* plResult) {
-		*plResult = CallWindowProcA(*(int*)((byte*)b - (IntPtr)11 * 4 + (IntPtr)8 * 4), *(int*)((byte*)b - (IntPtr)11 * 4 + (IntPtr)1 * 4), msg, wParam, lParam);
+		*plResult = CallWindowProcA(*(int*)((byte*)b - (nint)11 * 4 + (nint)8 * 4), *(int*)((byte*)b - (nint)11 * 4 + (nint)1 * 4), msg, wParam, lParam);
 		return 0;
 	}
 
@@ -231,7 +231,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int HostSetFocusFlag(ATL.CAxHostWindow* b, int fGotFocus) {
-		*(int*)((byte*)b + (IntPtr)26 * 4) = *(int*)((byte*)b + (IntPtr)26 * 4) ^ (fGotFocus << 5 ^ *(int*)((byte*)b + (IntPtr)26 * 4)) & 32;
+		*(int*)((byte*)b + (nint)26 * 4) = *(int*)((byte*)b + (nint)26 * 4) ^ (fGotFocus << 5 ^ *(int*)((byte*)b + (nint)26 * 4)) & 32;
 		return 0;
 	}
 
@@ -244,8 +244,8 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe uint IncrementRefCount(ATL.RefCountedObject* b) {
-		*(int*)((byte*)b + (IntPtr)6 * 4) = *(int*)((byte*)b + (IntPtr)6 * 4) + 1;
-		return (uint)(*(int*)((byte*)b + (IntPtr)6 * 4));
+		*(int*)((byte*)b + (nint)6 * 4) = *(int*)((byte*)b + (nint)6 * 4) + 1;
+		return (uint)(*(int*)((byte*)b + (nint)6 * 4));
 	}
 
 	/// <summary>
@@ -264,9 +264,9 @@ internal partial class Module1 {
 		if (rgelt == null || (celt != 1u && pceltFetched == null)) {
 			return -2147467261;
 		}
-		int begin = *(int*)((byte*)b + (IntPtr)2 * 4);
-		int end = *(int*)((byte*)b + (IntPtr)3 * 4);
-		int current = *(int*)((byte*)b + (IntPtr)4 * 4);
+		int begin = *(int*)((byte*)b + (nint)2 * 4);
+		int end = *(int*)((byte*)b + (nint)3 * 4);
+		int current = *(int*)((byte*)b + (nint)4 * 4);
 		if (begin == 0 || end == 0 || current == 0) {
 			return -2147467259;
 		}
@@ -283,21 +283,21 @@ internal partial class Module1 {
 		}
 		IUnknown** target = rgelt;
 		for (uint i = 0u; i < count; i++) {
-			int hr = Module1.CopyUnknown(target, *(int*)((byte*)b + (IntPtr)4 * 4));
+			int hr = Module1.CopyUnknown(target, *(int*)((byte*)b + (nint)4 * 4));
 			if (hr < 0) {
 				// When a copy fails, the elements already copied are destroyed and the fetched
 				// count is reset, so the caller never receives a partial result.
 				while ((void*)rgelt < (void*)target) {
 					Module1.DestroyUnknown(rgelt);
-					rgelt = (IUnknown**)((byte*)rgelt + (IntPtr)1 * 4);
+					rgelt = (IUnknown**)((byte*)rgelt + (nint)1 * 4);
 				}
 				if (pceltFetched != null) {
 					*pceltFetched = 0u;
 				}
 				return hr;
 			}
-			target = (IUnknown**)((byte*)target + (IntPtr)1 * 4);
-			*(int*)((byte*)b + (IntPtr)4 * 4) = *(int*)((byte*)b + (IntPtr)4 * 4) + 4;
+			target = (IUnknown**)((byte*)target + (nint)1 * 4);
+			*(int*)((byte*)b + (nint)4 * 4) = *(int*)((byte*)b + (nint)4 * 4) + 4;
 		}
 		return result;
 	}
@@ -311,15 +311,15 @@ internal partial class Module1 {
 		if (flag) {
 			result = -2147024809;
 		} else {
-			int num = *(int*)((byte*)b + (IntPtr)4 * 4);
-			uint num2 = (uint)(*(int*)((byte*)b + (IntPtr)3 * 4) - num >> 2);
+			int num = *(int*)((byte*)b + (nint)4 * 4);
+			uint num2 = (uint)(*(int*)((byte*)b + (nint)3 * 4) - num >> 2);
 			uint num3;
 			if (celt > num2) {
 				num3 = num2;
 			} else {
 				num3 = celt;
 			}
-			*(int*)((byte*)b + (IntPtr)4 * 4) = (int)num3 * 4 + num;
+			*(int*)((byte*)b + (nint)4 * 4) = (int)num3 * 4 + num;
 			bool flag2 = celt != num3;
 			int num4;
 			if (flag2) {
@@ -333,7 +333,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int EnumReset(ATL.UnknownEnumerator* b) {
-		*(int*)((byte*)b + (IntPtr)4 * 4) = *(int*)((byte*)b + (IntPtr)2 * 4);
+		*(int*)((byte*)b + (nint)4 * 4) = *(int*)((byte*)b + (nint)2 * 4);
 		return 0;
 	}
 
@@ -342,7 +342,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int HostSetLocked(ATL.CAxHostWindow* b, int fLock) {
-		*(int*)((byte*)b + (IntPtr)25 * 4) = *(int*)((byte*)b + (IntPtr)25 * 4) ^ (fLock << 7 ^ *(int*)((byte*)b + (IntPtr)25 * 4)) & 128;
+		*(int*)((byte*)b + (nint)25 * 4) = *(int*)((byte*)b + (nint)25 * 4) ^ (fLock << 7 ^ *(int*)((byte*)b + (nint)25 * 4)) & 128;
 		return 0;
 	}
 
@@ -387,7 +387,7 @@ internal partial class Module1 {
 
 	internal static unsafe int GetTypeInfoLoaded(ATL.CComTypeInfoHolder* b, uint lcid) {
 		int num = 0;
-		bool flag = *(int*)((byte*)b + (IntPtr)3 * 4) == 0 || *(int*)((byte*)b + (IntPtr)5 * 4) == 0;
+		bool flag = *(int*)((byte*)b + (nint)3 * 4) == 0 || *(int*)((byte*)b + (nint)5 * 4) == 0;
 		if (flag) {
 			num = Module1.LoadTypeInfo(b, lcid);
 		}
@@ -399,7 +399,7 @@ internal partial class Module1 {
 	/// display as default, 3 message reflect, 5 context menu, 6 show UI.
 	/// </summary>
 	internal static unsafe int SetAllowWindowless(ATL.CAxHostWindow* b, short bAllowWindowless) {
-		*(int*)((byte*)b + (IntPtr)31 * 4) = (*(int*)((byte*)b + (IntPtr)31 * 4) ^ ((int)bAllowWindowless ^ *(int*)((byte*)b + (IntPtr)31 * 4)) & 1);
+		*(int*)((byte*)b + (nint)31 * 4) = (*(int*)((byte*)b + (nint)31 * 4) ^ ((int)bAllowWindowless ^ *(int*)((byte*)b + (nint)31 * 4)) & 1);
 		return 0;
 	}
 
@@ -412,7 +412,7 @@ internal partial class Module1 {
 			// A set bit is returned as -1 and a clear bit as 0, matching VARIANT_BOOL true and
 			// false.
 			int num = -1;
-			bool flag2 = (*(int*)((byte*)b + (IntPtr)31 * 4) & 1) == 0;
+			bool flag2 = (*(int*)((byte*)b + (nint)31 * 4) & 1) == 0;
 			if (flag2) {
 				num = ~num;
 			}
@@ -424,7 +424,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int HostInvalidateRect(ATL.CAxHostWindow* b, tagRECT* pRect, int fErase) {
-		InvalidateRect((HWND__*)(*(int*)((byte*)b - (IntPtr)10 * 4)), pRect, fErase);
+		InvalidateRect((HWND__*)(*(int*)((byte*)b - (nint)10 * 4)), pRect, fErase);
 		return 0;
 	}
 
@@ -434,7 +434,7 @@ internal partial class Module1 {
 		if (flag) {
 			result = -2147467261;
 		} else {
-			*pclrBackground = (uint)(*(int*)((byte*)b + (IntPtr)32 * 4));
+			*pclrBackground = (uint)(*(int*)((byte*)b + (nint)32 * 4));
 			result = 0;
 		}
 		return result;
@@ -445,8 +445,8 @@ internal partial class Module1 {
 	/// is found by stepping back.
 	/// </summary>
 	internal static unsafe int SetForeColor(ATL.CAxHostWindow* b, uint clrForeground) {
-		*(int*)((byte*)b + (IntPtr)33 * 4) = (int)clrForeground;
-		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (IntPtr)19 * 4), -704);
+		*(int*)((byte*)b + (nint)33 * 4) = (int)clrForeground;
+		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (nint)19 * 4), -704);
 		return 0;
 	}
 
@@ -456,15 +456,15 @@ internal partial class Module1 {
 		if (flag) {
 			result = -2147467261;
 		} else {
-			*pclrForeground = (uint)(*(int*)((byte*)b + (IntPtr)33 * 4));
+			*pclrForeground = (uint)(*(int*)((byte*)b + (nint)33 * 4));
 			result = 0;
 		}
 		return result;
 	}
 
 	internal static unsafe int SetLocaleId(ATL.CAxHostWindow* b, uint lcidLocaleID) {
-		*(int*)((byte*)b + (IntPtr)34 * 4) = (int)lcidLocaleID;
-		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (IntPtr)19 * 4), -705);
+		*(int*)((byte*)b + (nint)34 * 4) = (int)lcidLocaleID;
+		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (nint)19 * 4), -705);
 		return 0;
 	}
 
@@ -474,15 +474,15 @@ internal partial class Module1 {
 		if (flag) {
 			result = -2147467261;
 		} else {
-			*plcidLocaleID = (uint)(*(int*)((byte*)b + (IntPtr)34 * 4));
+			*plcidLocaleID = (uint)(*(int*)((byte*)b + (nint)34 * 4));
 			result = 0;
 		}
 		return result;
 	}
 
 	internal static unsafe int SetUserMode(ATL.CAxHostWindow* b, short bUserMode) {
-		*(int*)((byte*)b + (IntPtr)31 * 4) = (*(int*)((byte*)b + (IntPtr)31 * 4) ^ ((int)bUserMode << 1 ^ *(int*)((byte*)b + (IntPtr)31 * 4)) & 2);
-		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (IntPtr)19 * 4), -709);
+		*(int*)((byte*)b + (nint)31 * 4) = (*(int*)((byte*)b + (nint)31 * 4) ^ ((int)bUserMode << 1 ^ *(int*)((byte*)b + (nint)31 * 4)) & 2);
+		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (nint)19 * 4), -709);
 		return 0;
 	}
 
@@ -493,7 +493,7 @@ internal partial class Module1 {
 			result = -2147467261;
 		} else {
 			int num = -1;
-			bool flag2 = (*(int*)((byte*)b + (IntPtr)31 * 4) & 2) == 0;
+			bool flag2 = (*(int*)((byte*)b + (nint)31 * 4) & 2) == 0;
 			if (flag2) {
 				num = ~num;
 			}
@@ -505,8 +505,8 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int SetDisplayAsDefault(ATL.CAxHostWindow* b, short bDisplayAsDefault) {
-		*(int*)((byte*)b + (IntPtr)31 * 4) = (*(int*)((byte*)b + (IntPtr)31 * 4) ^ ((int)bDisplayAsDefault << 2 ^ *(int*)((byte*)b + (IntPtr)31 * 4)) & 4);
-		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (IntPtr)19 * 4), -713);
+		*(int*)((byte*)b + (nint)31 * 4) = (*(int*)((byte*)b + (nint)31 * 4) ^ ((int)bDisplayAsDefault << 2 ^ *(int*)((byte*)b + (nint)31 * 4)) & 4);
+		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (nint)19 * 4), -713);
 		return 0;
 	}
 
@@ -517,7 +517,7 @@ internal partial class Module1 {
 			result = -2147467261;
 		} else {
 			int num = -1;
-			bool flag2 = (*(int*)((byte*)b + (IntPtr)31 * 4) & 4) == 0;
+			bool flag2 = (*(int*)((byte*)b + (nint)31 * 4) & 4) == 0;
 			if (flag2) {
 				num = ~num;
 			}
@@ -541,14 +541,14 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int SetFont(ATL.CAxHostWindow* b, IFontDisp* pFont) {
-		Module1.AssignFont((ATL.FontPtr*)((byte*)b + (IntPtr)35 * 4), pFont);
-		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (IntPtr)19 * 4), -703);
+		Module1.AssignFont((ATL.FontPtr*)((byte*)b + (nint)35 * 4), pFont);
+		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (nint)19 * 4), -703);
 		return 0;
 	}
 
 	internal static unsafe int SetMessageReflect(ATL.CAxHostWindow* b, short bMessageReflect) {
-		*(int*)((byte*)b + (IntPtr)31 * 4) = (*(int*)((byte*)b + (IntPtr)31 * 4) ^ ((int)bMessageReflect << 3 ^ *(int*)((byte*)b + (IntPtr)31 * 4)) & 8);
-		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (IntPtr)19 * 4), -706);
+		*(int*)((byte*)b + (nint)31 * 4) = (*(int*)((byte*)b + (nint)31 * 4) ^ ((int)bMessageReflect << 3 ^ *(int*)((byte*)b + (nint)31 * 4)) & 8);
+		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (nint)19 * 4), -706);
 		return 0;
 	}
 
@@ -559,7 +559,7 @@ internal partial class Module1 {
 			result = -2147467261;
 		} else {
 			int num = -1;
-			bool flag2 = (*(int*)((byte*)b + (IntPtr)31 * 4) & 8) == 0;
+			bool flag2 = (*(int*)((byte*)b + (nint)31 * 4) & 8) == 0;
 			if (flag2) {
 				num = ~num;
 			}
@@ -599,8 +599,8 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int SetDocHostFlags(ATL.CAxHostWindow* b, uint dwDocHostFlags) {
-		*(int*)((byte*)b + (IntPtr)37 * 4) = (int)dwDocHostFlags;
-		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (IntPtr)19 * 4), -1);
+		*(int*)((byte*)b + (nint)37 * 4) = (int)dwDocHostFlags;
+		Module1.FireAmbientPropertyChange((ATL.CAxHostWindow*)((byte*)b - (nint)19 * 4), -1);
 		return 0;
 	}
 
@@ -610,14 +610,14 @@ internal partial class Module1 {
 		if (flag) {
 			result = -2147467261;
 		} else {
-			*pdwDocHostFlags = (uint)(*(int*)((byte*)b + (IntPtr)37 * 4));
+			*pdwDocHostFlags = (uint)(*(int*)((byte*)b + (nint)37 * 4));
 			result = 0;
 		}
 		return result;
 	}
 
 	internal static unsafe int SetDocHostDoubleClickFlags(ATL.CAxHostWindow* b, uint dwDocHostDoubleClickFlags) {
-		*(int*)((byte*)b + (IntPtr)38 * 4) = (int)dwDocHostDoubleClickFlags;
+		*(int*)((byte*)b + (nint)38 * 4) = (int)dwDocHostDoubleClickFlags;
 		return 0;
 	}
 
@@ -627,14 +627,14 @@ internal partial class Module1 {
 		if (flag) {
 			result = -2147467261;
 		} else {
-			*pdwDocHostDoubleClickFlags = (uint)(*(int*)((byte*)b + (IntPtr)38 * 4));
+			*pdwDocHostDoubleClickFlags = (uint)(*(int*)((byte*)b + (nint)38 * 4));
 			result = 0;
 		}
 		return result;
 	}
 
 	internal static unsafe int SetAllowContextMenu(ATL.CAxHostWindow* b, short bAllowContextMenu) {
-		*(int*)((byte*)b + (IntPtr)31 * 4) = (*(int*)((byte*)b + (IntPtr)31 * 4) ^ ((int)bAllowContextMenu << 5 ^ *(int*)((byte*)b + (IntPtr)31 * 4)) & 32);
+		*(int*)((byte*)b + (nint)31 * 4) = (*(int*)((byte*)b + (nint)31 * 4) ^ ((int)bAllowContextMenu << 5 ^ *(int*)((byte*)b + (nint)31 * 4)) & 32);
 		return 0;
 	}
 
@@ -645,7 +645,7 @@ internal partial class Module1 {
 			result = -2147467261;
 		} else {
 			int num = -1;
-			bool flag2 = (*(int*)((byte*)b + (IntPtr)31 * 4) & 32) == 0;
+			bool flag2 = (*(int*)((byte*)b + (nint)31 * 4) & 32) == 0;
 			if (flag2) {
 				num = ~num;
 			}
@@ -657,7 +657,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int SetAllowShowUI(ATL.CAxHostWindow* b, short bAllowShowUI) {
-		*(int*)((byte*)b + (IntPtr)31 * 4) = (*(int*)((byte*)b + (IntPtr)31 * 4) ^ ((int)bAllowShowUI << 6 ^ *(int*)((byte*)b + (IntPtr)31 * 4)) & 64);
+		*(int*)((byte*)b + (nint)31 * 4) = (*(int*)((byte*)b + (nint)31 * 4) ^ ((int)bAllowShowUI << 6 ^ *(int*)((byte*)b + (nint)31 * 4)) & 64);
 		return 0;
 	}
 
@@ -668,7 +668,7 @@ internal partial class Module1 {
 			result = -2147467261;
 		} else {
 			int num = -1;
-			bool flag2 = (*(int*)((byte*)b + (IntPtr)31 * 4) & 64) == 0;
+			bool flag2 = (*(int*)((byte*)b + (nint)31 * 4) & 64) == 0;
 			if (flag2) {
 				num = ~num;
 			}
@@ -705,7 +705,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int SetOptionKeyPath(ATL.CAxHostWindow* b, char* bstrOptionKeyPath) {
-		Module1.AssignBstr((ATL.BstrHolder*)((byte*)b + (IntPtr)39 * 4), bstrOptionKeyPath);
+		Module1.AssignBstr((ATL.BstrHolder*)((byte*)b + (nint)39 * 4), bstrOptionKeyPath);
 		return 0;
 	}
 
@@ -719,7 +719,7 @@ internal partial class Module1 {
 		if (flag) {
 			result = -2147467261;
 		} else {
-			char* chars = (char*)(*(int*)((byte*)b + (IntPtr)39 * 4));
+			char* chars = (char*)(*(int*)((byte*)b + (nint)39 * 4));
 			char* value = SysAllocString(chars);
 			*(int*)pbstrOptionKeyPath = (int)((IntPtr)((void*)value));
 			result = 0;
@@ -745,13 +745,13 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe int SetDispatch(ATL.CAxHostWindow* b, IDispatch* pDispatch) {
-		Module1.AssignDispatch((ATL.AmbientHost*)((byte*)b + (IntPtr)2 * 4), pDispatch);
+		Module1.AssignDispatch((ATL.AmbientHost*)((byte*)b + (nint)2 * 4), pDispatch);
 		return 0;
 	}
 
 	internal static unsafe uint AddRefObject(ATL.RefObject* b) {
-		*(int*)((byte*)b + (IntPtr)1 * 4) = *(int*)((byte*)b + (IntPtr)1 * 4) + 1;
-		return (uint)(*(int*)((byte*)b + (IntPtr)1 * 4));
+		*(int*)((byte*)b + (nint)1 * 4) = *(int*)((byte*)b + (nint)1 * 4) + 1;
+		return (uint)(*(int*)((byte*)b + (nint)1 * 4));
 	}
 
 	internal static unsafe void ReleaseObject(ATL.ControlLink* b) {
@@ -759,7 +759,7 @@ internal partial class Module1 {
 	}
 
 	internal static unsafe void ReleaseSite(ATL.HostPointer* b) {
-		ATL.HostInner* b2 = (ATL.HostInner*)((byte*)b + (IntPtr)1 * 4);
+		ATL.HostInner* b2 = (ATL.HostInner*)((byte*)b + (nint)1 * 4);
 		Module1.ReleaseUnknownBase((ATL.UnknownPtrBase*)b2);
 	}
 
@@ -844,7 +844,7 @@ internal partial class Module1 {
 	/// </summary>
 	internal static unsafe ATL.CComSafeDeleteCriticalSection* InitCriticalSection(ATL.CComSafeDeleteCriticalSection* b) {
 		memset((void*)b, 0, 24u);
-		*(sbyte*)((byte*)b + (IntPtr)24 * 1) = 0;
+		*(sbyte*)((byte*)b + (nint)24 * 1) = 0;
 		return b;
 	}
 
@@ -852,15 +852,15 @@ internal partial class Module1 {
 	/// The flag is cleared before deletion so a second call does nothing.
 	/// </summary>
 	internal static unsafe void DeleteCriticalSectionIfInit(ATL.CComSafeDeleteCriticalSection* b) {
-		bool flag = *(sbyte*)((byte*)b + (IntPtr)24 * 1) != 0;
+		bool flag = *(sbyte*)((byte*)b + (nint)24 * 1) != 0;
 		if (flag) {
-			*(sbyte*)((byte*)b + (IntPtr)24 * 1) = 0;
+			*(sbyte*)((byte*)b + (nint)24 * 1) = 0;
 			DeleteCriticalSection((_RTL_CRITICAL_SECTION*)b);
 		}
 	}
 
 	internal static unsafe void DeleteAutoCriticalSection(ATL.SafeCritSection* b) {
-		ATL.CComAutoDeleteCriticalSection* b2 = (ATL.CComAutoDeleteCriticalSection*)((byte*)b + (IntPtr)1 * 4);
+		ATL.CComAutoDeleteCriticalSection* b2 = (ATL.CComAutoDeleteCriticalSection*)((byte*)b + (nint)1 * 4);
 		Module1.DeleteCriticalSectionIfInit((ATL.CComSafeDeleteCriticalSection*)b2);
 	}
 
@@ -937,7 +937,7 @@ internal partial class Module1 {
 		if (flag) {
 			num = 1;
 		}
-		bool flag2 = Module1.IsInPlaceVerb(b, iVerb) != 0 && *(int*)((byte*)b + (IntPtr)6 * 4) == 0;
+		bool flag2 = Module1.IsInPlaceVerb(b, iVerb) != 0 && *(int*)((byte*)b + (nint)6 * 4) == 0;
 		if (flag2) {
 			num = 1;
 		}
@@ -971,7 +971,7 @@ internal partial class Module1 {
 		int num = Module1.InitCriticalSectionCore((ATL.CComCriticalSection*)b);
 		bool flag = num >= 0;
 		if (flag) {
-			*(sbyte*)((byte*)b + (IntPtr)24 * 1) = 1;
+			*(sbyte*)((byte*)b + (nint)24 * 1) = 1;
 		}
 		return num;
 	}
@@ -992,21 +992,21 @@ internal partial class Module1 {
 		// words; otherwise it is a zero-terminated UTF-16 string skipped up to and including the
 		// terminator.
 		if (*ptr == 65535) {
-			ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 2);
+			ptr = (ushort*)((byte*)ptr + (nint)2 * 2);
 		} else {
 			do {
 				ch = *ptr;
-				ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 1);
+				ptr = (ushort*)((byte*)ptr + (nint)2 * 1);
 			}
 			while (ch != 0);
 		}
 		// The title field has the same ordinal-or-string encoding as the class field.
 		if (*ptr == 65535) {
-			ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 2);
+			ptr = (ushort*)((byte*)ptr + (nint)2 * 2);
 		} else {
 			do {
 				ch = *ptr;
-				ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 1);
+				ptr = (ushort*)((byte*)ptr + (nint)2 * 1);
 			}
 			while (ch != 0);
 		}
@@ -1014,7 +1014,7 @@ internal partial class Module1 {
 		// nonzero count includes the count word itself, so two bytes are taken off before
 		// skipping.
 		ushort num5 = *ptr;
-		ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 1);
+		ptr = (ushort*)((byte*)ptr + (nint)2 * 1);
 		bool flag3 = num5 != 0 && bDialogEx == 0;
 		if (flag3) {
 			num5 -= 2;
@@ -1087,31 +1087,31 @@ internal partial class Module1 {
 		// The extended form is detected by 0xFFFF in the second word of the header; its style then
 		// sits at byte offset 12 and the variable fields start at byte 26, against offset 0 and
 		// byte 18 in the classic form.
-		if (*(ushort*)((byte*)pTemplate + (IntPtr)2) == 65535) {
+		if (*(ushort*)((byte*)pTemplate + (nint)2) == 65535) {
 			dialogEx = 1;
-			ptr = (ushort*)((byte*)pTemplate + (IntPtr)13 * 2);
-			style = (uint)(*(int*)((byte*)pTemplate + (IntPtr)3 * 4));
+			ptr = (ushort*)((byte*)pTemplate + (nint)13 * 2);
+			style = (uint)(*(int*)((byte*)pTemplate + (nint)3 * 4));
 		} else {
 			dialogEx = 0;
-			ptr = (ushort*)((byte*)pTemplate + (IntPtr)9 * 2);
+			ptr = (ushort*)((byte*)pTemplate + (nint)9 * 2);
 			style = (uint)(*(int*)pTemplate);
 		}
 		ushort ch;
 		if (*ptr == 65535) {
-			ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 2);
+			ptr = (ushort*)((byte*)ptr + (nint)2 * 2);
 		} else {
 			do {
 				ch = *ptr;
-				ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 1);
+				ptr = (ushort*)((byte*)ptr + (nint)2 * 1);
 			}
 			while (ch != 0);
 		}
 		if (*ptr == 65535) {
-			ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 2);
+			ptr = (ushort*)((byte*)ptr + (nint)2 * 2);
 		} else {
 			do {
 				ch = *ptr;
-				ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 1);
+				ptr = (ushort*)((byte*)ptr + (nint)2 * 1);
 			}
 			while (ch != 0);
 		}
@@ -1119,7 +1119,7 @@ internal partial class Module1 {
 		// zero-terminated text.
 		do {
 			ch = *ptr;
-			ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 1);
+			ptr = (ushort*)((byte*)ptr + (nint)2 * 1);
 		}
 		while (ch != 0);
 		// Style bit 0x40 means the header carries font data: a point size, plus weight, italic and
@@ -1128,13 +1128,13 @@ internal partial class Module1 {
 		if (flag3) {
 			bool flag4 = dialogEx != 0;
 			if (flag4) {
-				ptr = (ushort*)((byte*)ptr + (IntPtr)3 * 2);
+				ptr = (ushort*)((byte*)ptr + (nint)3 * 2);
 			} else {
-				ptr = (ushort*)((byte*)ptr + (IntPtr)1 * 2);
+				ptr = (ushort*)((byte*)ptr + (nint)1 * 2);
 			}
 			do {
 				ch = *ptr;
-				ptr = (ushort*)((byte*)ptr + (IntPtr)2 * 1);
+				ptr = (ushort*)((byte*)ptr + (nint)2 * 1);
 			}
 			while (ch != 0);
 		}

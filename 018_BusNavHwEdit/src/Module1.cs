@@ -348,7 +348,7 @@ internal partial class Module1 {
 
 	internal static unsafe ATL.CComVariant* VariantCreate(ATL.CComVariant* variant, sbyte* lpszSrc) {
 		*(short*)variant = 0;
-		SetVariantString(variant, lpszSrc);
+		SetVariantString(variant, (char*)lpszSrc);
 		return variant;
 	}
 

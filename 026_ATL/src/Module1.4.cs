@@ -915,7 +915,7 @@ internal partial class Module1
             CEdit* edit = (CEdit*)GetDialogItem((CWnd*)page, 637);
             if (edit != null)
             {
-                FocusWindow((CWnd*)edit);
+                FocusWindow((CWindow*)(CWnd*)edit);
             }
             return 0;
         }
@@ -924,7 +924,7 @@ internal partial class Module1
             CEdit* edit = (CEdit*)GetDialogItem((CWnd*)page, 639);
             if (edit != null)
             {
-                FocusWindow((CWnd*)edit);
+                FocusWindow((CWindow*)(CWnd*)edit);
             }
             return 0;
         }

@@ -1152,7 +1152,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CFont * GetWindowFont(CWnd *b)
     {
-        return (CFont*)GdiObjectFromHandle(SendMessageA(*(int*)((int)b + 32), 0x31, 0, 0));
+        return (CFont*)GdiObjectFromHandle((void*)SendMessageA(*(int*)((int)b + 32), 0x31, 0, 0));
     }
 
     /// <summary>
@@ -1306,7 +1306,7 @@ internal partial class Module1
     {
         if (*(int*)((int)b + 312) != 0)
         {
-            DestroyDialog((CDialog*)b);
+            DestroyDialog((CPlcPwdDlg*)(CDialog*)b);
         }
     }
 

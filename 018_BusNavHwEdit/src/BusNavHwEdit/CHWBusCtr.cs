@@ -70,7 +70,7 @@ namespace BusNavHwEdit
 				width[(int)colId] = text[(int)colId].Length;
 
 			// 各デバイスのデータを取得して、テーブルに追加
-            CP210xHelper helper = new CP210xHelper();
+            PLCDriver.CP210xHelper helper = new PLCDriver.CP210xHelper();
 
 
             int instCnt = helper.getNumDevices();
