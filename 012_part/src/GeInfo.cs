@@ -7,7 +7,7 @@ using Syritia.ST.Graphic.GraphicSafeEditor;
 /// Passes editor events from the managed side to the native editor window it was built with. Every
 /// window call is skipped when that pointer is null.
 /// </summary>
-internal sealed class GeInfo : IGeInfo
+internal sealed partial class GeInfo : IGeInfo
 {
   /// <summary>
   /// Posted to the view window, whose handler opens the debug dialog for the object number in

@@ -1,9 +1,9 @@
 using Syritia.ST.Graphic.GraphicSafeEditor;
 
 /// <summary>
-/// Satisfies IPouInfo and has no members of its own.
+/// Satisfies IPouInfo; its members (GeInfo.Host.cs) ask the native host.
 /// </summary>
-internal class GePouInfo : IPouInfo
+internal partial class GePouInfo : IPouInfo
 {
   public GePouInfo()
   {}

@@ -13,8 +13,8 @@ internal sealed class GeTest : INetGETest
   public unsafe void ModifyDataForArrangeOnPages()
   {
     // Does nothing when no global wrapper exists.
-    if (NativeMethods.g_pGeWrapper != null)
-      NativeMethods.ReArrangePages(NativeMethods.g_pGeWrapper->vdde_window,
+    if (Module1.g_pGeWrapper != null)
+      NativeMethods.ReArrangePages(Module1.g_pGeWrapper->vdde_window,
               ArrangementDataKind.ge_ArrangementDataKindNone);
   }
 }

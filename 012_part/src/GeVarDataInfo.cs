@@ -1,9 +1,9 @@
 using Syritia.ST.Graphic.GraphicSafeEditor;
 
 /// <summary>
-/// Keeps a native view pointer for IVarDataInfo and makes no calls.
+/// Keeps a native view pointer for IVarDataInfo; its members (GeInfo.Host.cs) ask the native host.
 /// </summary>
-internal class GeVarDataInfo : IVarDataInfo
+internal partial class GeVarDataInfo : IVarDataInfo
 {
   private unsafe GeWindow* m_pView;
 

@@ -854,7 +854,7 @@ internal unsafe partial class Module1
 
   internal unsafe static gd.GdObjectTyp GetObjectType(GdObject* gdObject)
   {
-    return (gd.GdObjectTyp) *(int*) ((byte*) gdObject + 88);
+    return (gd.GdObjectTyp)(*(int*) ((byte*) gdObject + 88));
   }
 
   /// <summary>

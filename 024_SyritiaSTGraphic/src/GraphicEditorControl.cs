@@ -8,7 +8,6 @@ using System.Diagnostics.CodeAnalysis; //Code analyses
 using Northwoods.Go;
 
 using Syritia.GraphicData;
-using Syritia.GraphicResources;
 
 #pragma warning disable 1591
 namespace Syritia.ST.Graphic

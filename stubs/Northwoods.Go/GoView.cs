@@ -361,7 +361,7 @@ namespace Northwoods.Go
             return new Rectangle(a, new Size((int)Math.Ceiling(r.Width * this.docScale), (int)Math.Ceiling(r.Height * this.docScale)));
         }
 
-        internal RectangleF ConvertViewToDoc(Rectangle r) { return new RectangleF(this.ConvertViewToDoc(r.Location), this.ConvertViewToDoc(r.Size)); }
+        public RectangleF ConvertViewToDoc(Rectangle r) { return new RectangleF(this.ConvertViewToDoc(r.Location), this.ConvertViewToDoc(r.Size)); }
 
         // Scroll bar values are in view units: the document position times the scale.
         public void UpdateScrollBars()
@@ -480,6 +480,10 @@ namespace Northwoods.Go
 
         protected override void OnPaint(PaintEventArgs e)
         {
+            // Windows paints no window that isn't shown; Mono paints on Update() (the overview's
+            // scroll bars) even inside a hidden form.
+            if (!this.Visible)
+                return;
             Graphics g = e.Graphics;
             g.SmoothingMode = this.SmoothingMode;
             g.TextRenderingHint = this.TextRenderingHint;
@@ -841,6 +845,9 @@ namespace Northwoods.Go
         protected override void OnDragOver(DragEventArgs e)
         {
             this.SetDragInput(e);
+            // A drag from outside may copy in where the view accepts inserts; handlers may refuse.
+            if (!this.IsInternalDragDrop(e))
+                e.Effect = this.CanInsertObjects() ? e.AllowedEffect & DragDropEffects.Copy : DragDropEffects.None;
             base.OnDragOver(e);
         }
 

@@ -5,7 +5,6 @@ namespace Syritia.ST.Graphic.DataValidation
     using Syritia.GraphicData;
     using Syritia.ST.Graphic.GraphicEditorBase;
     using Syritia.ST.Graphic.GraphicSafeEditor;
-    using GraphicResources.Exceptions;
     using Northwoods.Go;
 
     /// <summary>

@@ -12,7 +12,6 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
     using System.Xml.Serialization;
     using Syritia.GraphicData;
     using Syritia.ST.Graphic.GraphicSafeEditor;
-    using Syritia.ST.Graphic.GraphicSafeEditor.Library;
     using Northwoods.Go;
 
     /// <summary>
@@ -1489,9 +1488,9 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                     this.CurrentRoutingTool.ProtectionList.Add((byte)255, sP);
                 }
             }
-            // The destination is tested the other way round. Only LinkType.None puts it on the end
+            // The destination is tested the other way round. Only LinkType.In puts it on the end
             // side, and any other type puts it on the start side.
-            if (temp == LinkType.None)
+            if (temp == LinkType.In)
             {
                 if (!endObjectList.Contains(destinationObjNumber))
                 {

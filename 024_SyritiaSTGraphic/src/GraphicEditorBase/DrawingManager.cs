@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Syritia.GraphicData;
 using Northwoods.Go;
-using Syritia.ST.AFIntegration.AFBasedLib;
-using Syritia.ST.AFIntegration.SharedData;
 
 namespace Syritia.ST.Graphic.GraphicEditorBase {
 	/// <summary>

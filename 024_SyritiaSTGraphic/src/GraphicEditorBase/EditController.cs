@@ -9,16 +9,10 @@ using System.Globalization;
 using System.Text;
 using System.Windows.Forms;
 using Northwoods.Go;
-using Syritia.EasyClip.CrossView.TreeView;
 using Syritia.GraphicData;
-using Syritia.GraphicData.SFCC;
-using Syritia.GraphicDataService;
 using Syritia.ST.AFIntegration;
 using Syritia.ST.Graphic;
-using Syritia.ST.Graphic.RoutingTool;
 using Syritia.UtlCLibServiceProvider;
-using toolBox.jezierski.util.addwatch;
-using toolBox.ToolBoxControls;
 namespace Syritia.ST.Graphic.GraphicEditorBase
 {
 	// types

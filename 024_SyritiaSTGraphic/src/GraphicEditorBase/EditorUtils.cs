@@ -12,7 +12,6 @@ using System.Xml.Serialization;
 
 using Northwoods.Go;
 
-using Syritia.ST.Graphic.GraphicData;
 using Syritia.ST.Graphic.GraphicSafeEditor;
 
 namespace Syritia.ST.Graphic.GraphicEditorBase

@@ -230,7 +230,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                 {
                     // Removes the object-number text; it is added again later by the base class
                     // logic and would otherwise appear twice.
-                    if (child as SafeObjectText != null && ((SafeObjectText) child).TextType == TextType.ObjectText)
+                    if (child as SafeObjectText != null && ((SafeObjectText) child).TextType == ObjectTextType.ObjNumberText)
                     {
                         copy.Remove(child);
                     }

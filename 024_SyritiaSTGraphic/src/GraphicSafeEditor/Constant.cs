@@ -22,6 +22,9 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
 
         private ObjectText text;
 
+        // The node's text is its name label, as the data validation reads it.
+        public override string Text { get { return this.text == null ? null : this.text.Text; } }
+
         private GraphicComboBox comboBox;
 
         internal Constant(SafeEditorController controller, IGraphicSafeParameter iParameter, FunctionBlock fbParent)

@@ -5,6 +5,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
 
+using Syritia.GraphicData;
 using Syritia.ST.Graphic.GraphicEditorBase;
 
 using Northwoods.Go;

@@ -65,6 +65,9 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
             get { return this.text; }
         }
 
+        // The node's text is its name label, as the data validation reads it.
+        public override string Text { get { return this.text == null ? null : this.text.Text; } }
+
         /// <summary>Gets the rectangle.</summary>
         internal GoRectangle Rectangle
         {

@@ -14,12 +14,8 @@ using Syritia.GraphicData;
 using Syritia.GraphicData.Internal;
 using GraphicResources.Dialogs;
 using Syritia.ST.Graphic.GraphicEditorBase;
-using Syritia.Projects.Scan;
-using Syritia.UtilityClassLibrary;
-using Syritia.ServiceProvider;
 using Syritia.ST.AFIntegration;
 using Syritia.UtlCLibServiceProvider;
-using ST.EasyClip;
 
 #endregion
 

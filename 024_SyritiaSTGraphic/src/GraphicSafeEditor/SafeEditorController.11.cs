@@ -6,10 +6,8 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
 
 	using Syritia.GraphicData;
 	using Syritia.GraphicData.Internal;
-	using Syritia.GraphicData.VarEditing;
 	using Syritia.ST.AFIntegration;
 	using Syritia.ST.CommonServices;
-	using Syritia.ST.CommonServices.NetglobalTest;
 	using Syritia.ST.CommonServices.LibraryManager;
 	using Syritia.ST.Graphic.GraphicEditorBase;
 

@@ -10,7 +10,6 @@ using System.Security;
 using System.Text;
 using System.Windows.Forms;
 using Syritia.GraphicData;
-using Syritia.GraphicData.RWGraphicData;
 using Syritia.ST.Graphic.GraphicEditorBase;
 using Syritia.ST.AFIntegration;
 using Syritia.ST.CommonServices.LibraryManager;

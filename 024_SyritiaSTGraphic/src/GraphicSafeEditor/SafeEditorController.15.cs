@@ -64,7 +64,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
         #endregion
 
         #region Online Stuff
-        internal static ushort GetFpStatus(IGraphicSafeParameter iParam)
+        internal ushort GetFpStatus(IGraphicSafeParameter iParam)
         {
             // Bit 0x80 is always set; the other bits are ORed in from the parameter flags.
             // Example: a negated constant parameter with a rising edge gives 0x80|0x8|0x40|0x1000

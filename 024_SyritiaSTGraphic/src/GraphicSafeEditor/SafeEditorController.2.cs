@@ -13,11 +13,9 @@ using System.IO;
 using Northwoods.Go;
 
 using Syritia.GraphicData;
-using Syritia.GraphicData.Clipboard;
 using Syritia.GraphicData.Internal;
 using Syritia.ST.Graphic.GraphicEditorBase;
 using GraphicResources.Dialogs;
-using GraphicTools;
 
 namespace Syritia.ST.Graphic.GraphicSafeEditor
 {

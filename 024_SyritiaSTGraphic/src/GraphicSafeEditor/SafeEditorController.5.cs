@@ -12,7 +12,6 @@ using Syritia.GraphicData.Internal;
 using Syritia.ST.Graphic.GraphicEditorBase;
 using Syritia.ST.Graphic.GraphicEditorBase.Objects;
 using Northwoods.Go;
-using Syritia.ST.Graphic.GraphicSafeEditor.Move;
 using Microsoft.Win32;
 
 

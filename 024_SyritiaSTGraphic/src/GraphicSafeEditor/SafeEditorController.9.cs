@@ -12,15 +12,10 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
     using Syritia.GraphicData.Internal;
     using Syritia.ST.AFIntegration;
     using Syritia.ST.CommonServices;
-    using Syritia.ST.Graphic.GraphicData;
-    using Syritia.ST.Graphic.GraphicDialogs;
     using Syritia.ST.Graphic.GraphicEditorBase;
-    using Syritia.ST.Graphic.GraphicLocalisation;
-    using Syritia.ST.Graphic.GraphicResources;
-    using Syritia.UtilityClassLibrary;
 
 #region [Class: SafeEditorController]
-    internal partial class SafeEditorController : EditController, IPouInfoClient, IVarDataInfoClient, IGeInfoClient, Syritia.ST.Graphic.GraphicSafeEditor.Dialogs.INetGETestClient
+    internal partial class SafeEditorController : EditController, IPouInfoClient, IVarDataInfoClient, IGeInfoClient, INetGETestClient
     {
         #region [Method: AddAutoConnectorMS]
 

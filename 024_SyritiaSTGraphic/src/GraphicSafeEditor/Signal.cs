@@ -23,6 +23,9 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
 	internal class Signal : GraphicNode
 	{
 		private ObjectText text;
+
+        // The node's text is its name label, as the data validation reads it.
+        public override string Text { get { return this.text == null ? null : this.text.Text; } }
         private SafeConnectionPoint connectionLeft;
         private SafeConnectionPoint connectionRight;
         private ObjectText onlineText;
@@ -826,7 +829,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                         SignalData.Top = location.Y / SafeController.LineGridHeight;
  
                         return;
-                    case ChangedSignalName:
+                    case ChangedText:
                         this.SignalData.SignalName = e.GetValue(undo).ToString();
                         ToolTipText = SignalData.SignalName;
                         return;

@@ -291,10 +291,10 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
     {
       if (varProp != null)
       {
-        InOutDirection directionOfVariable = InOutDirection.Both;
+        InOutDirection directionOfVariable = InOutDirection.InOut;
         if (varProp.IsUsedAsOutput)
         {
-          directionOfVariable = InOutDirection.Out;
+          directionOfVariable = InOutDirection.Output;
         }
         this.iToolBox.AddDynamicEntry(
           categorie, // string dynamicPrototypeCategoryName
