@@ -128,7 +128,7 @@ namespace Syritia.ST.LibraryManagerImpl
                 backgroundBrush = Brushes.LightGray;
             }
 
-            var iconFile = this.library.AbsoluteLibraryPath + "\\" + this.Title + ".png";
+            var iconFile = Path.Combine(this.library.AbsoluteLibraryPath, this.Title + ".png");
             if (File.Exists(iconFile))
             {
                 var iconImage = Image.FromFile(iconFile);
