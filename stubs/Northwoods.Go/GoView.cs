@@ -938,7 +938,13 @@ namespace Northwoods.Go
             if (disposing)
             {
                 this.autoScrollTimer.Dispose();
-                this.Document = null;
+                // A view being disposed leaves its document without raising selection events.
+                if (this.document != null)
+                {
+                    this.document.Changed -= this.OnDocumentChanged;
+                    this.document.RemoveView(this);
+                    this.document = null;
+                }
             }
             base.Dispose(disposing);
         }

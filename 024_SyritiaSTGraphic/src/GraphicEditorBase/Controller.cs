@@ -1789,7 +1789,8 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
             try
             {
                 // Create device context for printing
-                this.printDevice = System.Drawing.Graphics.FromHdc(hdc, hdevice);
+                // Without a printer handle this is the one-context form (the only one Mono has).
+                this.printDevice = hdevice == IntPtr.Zero ? System.Drawing.Graphics.FromHdc(hdc) : System.Drawing.Graphics.FromHdc(hdc, hdevice);
             }
             catch
             {

@@ -1,0 +1,221 @@
+// Stand-in for the host's graphic editor windows (the native editor window of 012, which can't run
+// here): a worksheet window holding the graphic editor (024) joined to the host (EditorHost), and
+// the host's menu entries that call the editor's interfaces as the host's frame does. The editor's
+// own jobs (placing, connecting, safe networks, comments...) run from its mouse tools and menus.
+namespace Host
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.Reflection;
+    using System.Windows.Forms;
+    using Syritia.ST.Graphic;
+    using Syritia.ST.Graphic.GraphicSafeEditor;
+    using ToolBox;
+
+    public partial class MainForm
+    {
+        private static bool signalsInToolBox;
+
+        /// <summary>The project's libraries (as LibraryJobs.cs's project references).</summary>
+        private readonly List<string> editorLibraries = new List<string> { "ValveMonitoring" };
+
+        partial void AddEditorJobs()
+        {
+            this.AddJob("Editor", "New worksheet", () => this.OpenWorksheet(null));
+            this.AddJob("Editor", "Open worksheet...", () =>
+            {
+                using (OpenFileDialog dialog = new OpenFileDialog { Filter = "Worksheets (*.gxf)|*.gxf|All files|*.*" })
+                {
+                    if (dialog.ShowDialog(this) == DialogResult.OK)
+                    {
+                        this.OpenWorksheet(dialog.FileName);
+                    }
+                }
+            });
+            this.AddJob("Editor", "Store worksheet", () => this.StoreWorksheet(false));
+            this.AddJob("Editor", "Store worksheet as...", () => this.StoreWorksheet(true));
+            this.AddJob("Editor", "Close worksheet", () => this.ActiveMdiChild?.Close());
+            this.AddEditorJob("Undo", e => e.Undo());
+            this.AddEditorJob("Redo", e => e.Redo());
+            this.AddEditorJob("Cut", e => e.EditCut());
+            this.AddEditorJob("Copy", e => e.EditCopy());
+            this.AddEditorJob("Paste", e => e.EditPaste());
+            this.AddEditorJob("Delete", e => e.EditDelete());
+            this.AddEditorJob("Select all", e => e.SelectAll());
+            this.AddEditorJob("Zoom in", e => e.ZoomIn());
+            this.AddEditorJob("Zoom out", e => e.ZoomOut());
+            this.AddEditorJob("Zoom 100%", e => e.ZoomNorm());
+            this.AddEditorJob("Overview", e => e.ShowOverview());
+            this.AddEditorJob("Check connections", e => e.CheckConnections());
+            this.AddEditorJob("Compiler CRC", e => this.StatusText = "Compiler CRC " + e.GetCompilerCrc().ToString("X8"));
+            this.AddEditorJob("Print setup...", e => e.ShowPrintInitializeDialog());
+            this.AddEditorJob("Print preview", e => this.ShowDocument("Print preview - " + this.ActiveMdiChild.Text, PrintPreview(e)));
+            this.AddEditorJob("Print to file...", e =>
+            {
+                using (SaveFileDialog dialog = new SaveFileDialog { Filter = "PNG pages (*.png)|*.png" })
+                {
+                    if (dialog.ShowDialog(this) == DialogResult.OK)
+                    {
+                        List<Bitmap> pages = EditorHost.Print(e);
+                        for (int i = 0; i < pages.Count; i++)
+                        {
+                            pages[i].Save(dialog.FileName.Substring(0, dialog.FileName.Length - 4) + "_" + (i + 1) + ".png");
+                        }
+
+                        this.StatusText = pages.Count + " page(s) printed";
+                    }
+                }
+            });
+            this.AddEditorJob("Log on (online)", e => this.SetOnline(e, true));
+            this.AddEditorJob("Log off", e => this.SetOnline(e, false));
+        }
+
+        private void AddEditorJob(string text, Action<GraphicEditorControl> job)
+        {
+            this.AddJob("Editor", text, () =>
+            {
+                GraphicEditorControl editor = this.ActiveMdiChild?.Controls.Count == 1 ? this.ActiveMdiChild.Controls[0] as GraphicEditorControl : null;
+                if (editor != null)
+                {
+                    job(editor);
+                }
+            });
+        }
+
+        /// <summary>Opens a worksheet window: a new worksheet, or the one stored in the file.</summary>
+        private GraphicEditorControl OpenWorksheet(string file)
+        {
+            EditorHost host = new EditorHost(this.editorLibraries);
+            GraphicEditorControl editor = host.CreateEditor();
+            if (file == null)
+            {
+                editor.CreateNewWorkSheet();
+            }
+            else
+            {
+                editor.LoadData(file);
+            }
+
+            AddSignalsToToolBox();
+            Form window = this.ShowDocument(file == null ? "Worksheet" : System.IO.Path.GetFileName(file), editor);
+            window.Tag = host;
+            window.WindowState = FormWindowState.Maximized;
+            host.Status += s => this.StatusText = s;
+            // The signal info view of SignalInfoJobs.cs (looked up: a build of the Editor area alone lacks it).
+            host.SignalInfoRequested += name =>
+            {
+                MethodInfo view = typeof(MainForm).GetMethod("DisplaySignalView", BindingFlags.Instance | BindingFlags.NonPublic);
+                view?.Invoke(this, new object[] { name });
+            };
+            window.AccessibleDescription = file; // the worksheet's file
+            window.FormClosing += (s, e) => editor.BeforeCloseEditor();
+            return editor;
+        }
+
+        /// <summary>Stores the active worksheet; the editor refuses when its CRCs or validation fail.</summary>
+        private void StoreWorksheet(bool askFile)
+        {
+            Form window = this.ActiveMdiChild;
+            EditorHost host = window?.Tag as EditorHost;
+            if (host == null)
+            {
+                return;
+            }
+
+            string file = window.AccessibleDescription;
+            if (askFile || string.IsNullOrEmpty(file))
+            {
+                using (SaveFileDialog dialog = new SaveFileDialog { Filter = "Worksheets (*.gxf)|*.gxf", DefaultExt = "gxf" })
+                {
+                    if (dialog.ShowDialog(this) != DialogResult.OK)
+                    {
+                        return;
+                    }
+
+                    file = dialog.FileName;
+                }
+            }
+
+            ((GraphicEditorControl)window.Controls[0]).StoreData(file);
+            if (host.ExitMessage != null)
+            {
+                MessageBox.Show(this, host.ExitMessage, "Store worksheet", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
+
+            window.AccessibleDescription = file;
+            window.Text = System.IO.Path.GetFileName(file);
+            this.StatusText = "Stored " + file;
+        }
+
+        /// <summary>
+        /// As the host on controller log on/off: the editor goes online and the host refreshes the
+        /// shown values each second (the project's inputs 1, outputs 0), or goes offline.
+        /// </summary>
+        private void SetOnline(GraphicEditorControl editor, bool on)
+        {
+            EditorHost host = (EditorHost)this.ActiveMdiChild.Tag;
+            host.PlcLoggedOn = on;
+            if (on)
+            {
+                foreach (string[] signal in EditorHost.ProjectSignals)
+                {
+                    host.OnlineValues[signal[0]] = signal[1].StartsWith("%I", StringComparison.Ordinal) ? "1" : "0";
+                }
+
+                editor.SwitchOnline();
+                Timer timer = new Timer { Interval = 1000 };
+                timer.Tick += (s, e) =>
+                {
+                    if (!host.PlcLoggedOn || editor.IsDisposed)
+                    {
+                        timer.Dispose();
+                        return;
+                    }
+
+                    host.RefreshOnlineValues(editor);
+                };
+                timer.Start();
+                host.RefreshOnlineValues(editor);
+            }
+            else
+            {
+                editor.SwitchOffline();
+            }
+        }
+
+        /// <summary>The project's signals in the ToolBox, as the host's ToolBox join adds them.</summary>
+        private static void AddSignalsToToolBox()
+        {
+            IToolBox box = ToolBoxControl.Instance;
+            if (box == null || signalsInToolBox)
+            {
+                return;
+            }
+
+            signalsInToolBox = true;
+
+            box.BeginChangeEntries();
+            foreach (string[] signal in EditorHost.ProjectSignals)
+            {
+                bool input = signal[1].StartsWith("%I", StringComparison.Ordinal);
+                string drag = signal[1] + "\n-\n" + signal[1] + "\nSAFEBOOL\nSAFE\n" + (input ? "INPUT" : "OUTPUT");
+                box.AddDynamicEntry("Signals", "Signals", signal[0], signal[0], string.Empty, signal[2], true, false, false, input ? InOutDirection.Input : InOutDirection.Output, true, 0, false, drag);
+            }
+
+            box.EndChangeEntries();
+        }
+
+        private static Control PrintPreview(GraphicEditorControl editor)
+        {
+            FlowLayoutPanel preview = new FlowLayoutPanel { AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = Color.DimGray };
+            foreach (Bitmap page in EditorHost.Print(editor))
+            {
+                preview.Controls.Add(new PictureBox { Image = page, SizeMode = PictureBoxSizeMode.AutoSize, Margin = new Padding(10) });
+            }
+
+            return preview;
+        }
+    }
+}

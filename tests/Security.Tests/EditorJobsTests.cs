@@ -1,0 +1,209 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Host;
+using Syritia.GraphicData;
+using Syritia.GraphicData.Internal;
+using Syritia.ST.Graphic;
+using Syritia.ST.Graphic.GraphicSafeEditor;
+using ToolBox;
+using Xunit;
+
+namespace Security.Tests
+{
+    public class EditorJobsTests
+    {
+        // A worksheet window as the host opens it: the ToolBox docked, the editor from EditorHost in a window.
+        static GraphicEditorControl Open(EditorHost host, string file = null)
+        {
+            string plc = Path.Combine(Application.StartupPath, "plc");
+            Directory.CreateDirectory(plc);
+            if (!File.Exists(Path.Combine(plc, "IECResources.dll")))
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IECResources.dll"), Path.Combine(plc, "IECResources.dll"));
+            if (ToolBoxControl.Instance == null)
+            {
+                var box = new ToolBoxControl();
+                box.SetUserAppDataPath(Path.GetTempPath());
+                box.Initialize();
+            }
+            GraphicEditorControl editor = host.CreateEditor();
+            if (file == null) editor.CreateNewWorkSheet(); else editor.LoadData(file);
+            var form = new Form { Size = new Size(900, 700) };
+            form.Controls.Add(editor);
+            editor.Dock = DockStyle.Fill;
+            form.Show();
+            return editor;
+        }
+
+        static void Raise(Control c, string name, object e) =>
+            typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new[] { e });
+
+        // Drags ToolBox data onto the editor at a view point, as the ToolBox's DoDragDrop does.
+        static void Drop(GraphicEditorControl editor, string data, int x, int y)
+        {
+            Point p = editor.PointToScreen(new Point(x, y));
+            var e = new DragEventArgs(new DataObject(Process.GetCurrentProcess().Id + "\n" + data), 1, p.X, p.Y, DragDropEffects.All, DragDropEffects.Copy);
+            Raise(editor, "OnDragEnter", e);
+            Raise(editor, "OnDragOver", e);
+            Raise(editor, "OnDragDrop", e);
+        }
+
+        // Presses the left button at one view point, moves and releases at another.
+        static void Drag(GraphicEditorControl editor, int x1, int y1, int x2, int y2)
+        {
+            Raise(editor, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x1, y1, 0));
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, (x1 + x2) / 2, (y1 + y2) / 2, 0));
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, x2, y2, 0));
+            Raise(editor, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x2, y2, 0));
+        }
+
+        static int Count<T>(GraphicEditorControl editor) => editor.Data.ObjectsHashTable.Values.OfType<T>().Count();
+
+        // Two blocks and an input signal from the ToolBox, pins connected with the mouse.
+        static GraphicEditorControl Filled(EditorHost host)
+        {
+            GraphicEditorControl editor = Open(host);
+            Drop(editor, "TON_S", 200, 150);
+            Drop(editor, "AND_S", 400, 150);
+            Drop(editor, "%IX0.0\n-\n%IX0.0\nSAFEBOOL\nSAFE\nINPUT", 100, 157);
+            Drag(editor, 345, 162, 404, 162);
+            Drag(editor, 145, 162, 204, 162);
+            return editor;
+        }
+
+        static int Blocks(GraphicEditorControl editor) => editor.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Count(b => !b.Deleted);
+
+        // The host's job: a new worksheet filled, stored, closed and loaded back equal.
+        [Fact]
+        public void WorksheetWithBlocksAndSignalsIsStoredAndLoadedBackEqual()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            Assert.Equal(new[] { "AND_S", "TON_S" }, editor.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Select(b => b.FBName).OrderBy(n => n));
+            Assert.Equal("EStop_1", editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().SignalName);
+            Assert.Equal(2, editor.Data.ConnectionList.Count);
+
+            string file = Path.GetTempFileName(), again = Path.GetTempFileName();
+            editor.StoreData(file);
+            editor.BeforeCloseEditor();
+            editor.FindForm().Close();
+            Open(host, file).StoreData(again);
+            Assert.Null(host.ExitMessage);
+            // Loading has the host check the signals: EStop_1 is the project's signal at that address.
+            Assert.Equal(File.ReadAllText(file).Replace("<HWState>NoHW", "<HWState>Equal"), File.ReadAllText(again));
+        }
+
+        [Fact]
+        public void StoreIsRefusedWhenTheDataNoLongerMatchesItsCrc()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().SignalName = "EStop_2";
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gxf");
+            editor.StoreData(file);
+            Assert.False(File.Exists(file));
+            Assert.NotNull(host.ExitMessage);
+        }
+
+        // Copying fails for now (the copied nodes lose their data in GraphDocument.CopyFromCollection).
+        [Fact]
+        public void DeleteUndoAndRedoChangeTheWorksheet()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            Drag(editor, 90, 140, 470, 215);
+            editor.EditDelete();
+            Assert.Equal(0, Blocks(editor));
+            editor.Undo();
+            Assert.Equal(2, Blocks(editor));
+            editor.Redo();
+            Assert.Equal(0, Blocks(editor));
+            Assert.Null(host.ExitMessage);
+        }
+
+        [Fact]
+        public void ZoomOverviewAndPrintShowTheWorksheet()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            editor.ZoomIn();
+            Assert.True(editor.DocScale > 1);
+            editor.ZoomNorm();
+            Assert.Equal(1f, editor.DocScale);
+            editor.ShowOverview();
+            Assert.True(editor.OverviewIsVisible());
+
+            var pages = EditorHost.Print(editor);
+            Assert.Single(pages);
+            Assert.NotEqual(Color.White.ToArgb(), pages[0].GetPixel(205, 130).ToArgb());
+            host.ArrangeObjectsForPrint = true;
+            Assert.Single(EditorHost.Print(editor));
+            Assert.Null(host.ExitMessage);
+        }
+
+        [Fact]
+        public void OnlineShowsTheControllersValuesAndForcing()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" }) { PlcLoggedOn = true };
+            GraphicEditorControl editor = Filled(host);
+            Assert.True(editor.SwitchOnline());
+            host.OnlineValues["EStop_1"] = "0";
+            host.RefreshOnlineValues(editor);
+            var controller = (SafeEditorController)editor.ActiveController;
+            var signal = (Northwoods.Go.GoGroup)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
+            Func<bool> shows = () => signal.OfType<Northwoods.Go.GoText>().Any(t => t.Text == "True");
+            Assert.True(signal.OfType<Northwoods.Go.GoText>().Any(t => t.Text == "False"));
+            Assert.True(host.ForceDiagnosticSignalToTrue("%IX0.0"));
+            host.RefreshOnlineValues(editor);
+            Assert.True(shows());
+            editor.SwitchOffline();
+        }
+
+        [Fact]
+        public void NewVariableIsPushedIntoTheToolBox()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            Drop(editor, "SafeVariable\n" + ToolBoxControl.Instance.PrototypePrefixForDynamics + "SafeVar\nSafeVariable\nSAFEBOOL\nSAFE\nINOUT\nTRUE\nVariables", 100, 182);
+            IGraphicSignal variable = editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single(s => s.LocalVariableNumber != 0);
+            Assert.True(ToolBoxControl.Instance.EntryExists("Variables", variable.SignalName));
+        }
+
+        [Fact]
+        public void NetworkLockedFromItsMenuIsStoredAndLoadedLocked()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            ((SafeEditorController)editor.ActiveController).ActualSafeNetworkManager.GetNetworkFromNumber(1).Locked_Command(null, EventArgs.Empty);
+            editor.CheckConnections();
+            string file = Path.GetTempFileName();
+            editor.StoreData(file);
+            var loaded = (SafeEditorController)Open(host, file).ActiveController;
+            Assert.True(loaded.ActualSafeNetworkManager.GetNetworkFromNumber(1).Locked);
+            Assert.Null(host.ExitMessage);
+        }
+
+        [Fact]
+        public void SignalInfoCommentShowsTheProjectsDescriptionAndAsksTheHostForTheSignalInfo()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            var controller = (SafeEditorController)editor.ActiveController;
+            var signal = (GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
+            signal.menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
+            IGraphicComment comment = editor.Data.ObjectsHashTable.Values.OfType<IGraphicComment>().Single();
+            Assert.True(comment.IsSignalDescription);
+            Assert.Contains("Emergency stop, channel 1", comment.Text);
+
+            string asked = null;
+            host.SignalInfoRequested += name => asked = name;
+            ((GraphicNode)controller.GetGraphicNode(comment.ObjNumber)).menuItemEditSignalInfoComment_Click(null, EventArgs.Empty);
+            Assert.Equal("EStop_1", asked);
+            Assert.Null(host.ExitMessage);
+        }
+    }
+}
