@@ -163,8 +163,15 @@ namespace Security.Tests
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(open => open != page.FindForm()).ToArray())
                 {
                     Control[] all = All(dialog).ToArray();
-                    all.OfType<ComboBox>().First(box => box.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                    all.OfType<Button>().First(button => button.Text.Replace("&", string.Empty) == "Open").PerformClick();
+                    ComboBox name = all.OfType<ComboBox>().FirstOrDefault(box => box.DropDownStyle == ComboBoxStyle.DropDown);
+                    Button open = all.OfType<Button>().FirstOrDefault(button => button.Text.Replace("&", string.Empty) == "Open");
+                    if (name == null || open == null)
+                    {
+                        continue;
+                    }
+
+                    name.Text = path;
+                    open.PerformClick();
                     timer.Stop();
                 }
             };

@@ -183,7 +183,15 @@ namespace Security.Tests
                 },
                 f =>
                 {
-                    Form prompt = Application.OpenForms.Cast<Form>().First(o => o != f && o.Modal);
+                    Form prompt = null;
+                    for (int wait = 0; wait < 100 && prompt == null; wait++)
+                    {
+                        Application.DoEvents();
+                        prompt = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o != f && o.Modal && o.Visible);
+                        if (prompt == null)
+                            System.Threading.Thread.Sleep(50);
+                    }
+
                     question = prompt.Text + ": " + string.Join("|", prompt.Controls.Cast<Control>().Select(c => c.Text));
                     prompt.Close();
                 });
