@@ -109,7 +109,6 @@ namespace Security.Tests
             Assert.NotNull(host.ExitMessage);
         }
 
-        // Copying fails for now (the copied nodes lose their data in GraphDocument.CopyFromCollection).
         [Fact]
         public void DeleteUndoAndRedoChangeTheWorksheet()
         {
@@ -122,6 +121,32 @@ namespace Security.Tests
             Assert.Equal(2, Blocks(editor));
             editor.Redo();
             Assert.Equal(0, Blocks(editor));
+            Assert.Null(host.ExitMessage);
+        }
+
+        // Copied blocks and connections are pasted as new ones (own numbers and instance names) that undo takes away; cut ones are pasted back.
+        [Fact]
+        public void CopyPasteAndCutPasteBlocksWithTheirConnections()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            Func<int> connections = () => editor.Data.ConnectionList.Cast<IGraphicConnection>().Count(c => !c.Deleted);
+            Drag(editor, 90, 140, 470, 215);
+            editor.EditCopy();
+            editor.EditPaste();
+            var tons = editor.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Where(b => b.FBName == "TON_S").OrderBy(b => b.ObjNumber).ToList();
+            Assert.Equal(new[] { "TON_S_1", "TON_S_2" }, tons.Select(b => b.InstanceName));
+            Assert.Equal(4, Blocks(editor));
+            Assert.Equal(4, connections());
+            editor.Undo();
+            Assert.Equal(2, Blocks(editor));
+            Assert.Equal(2, connections());
+            Drag(editor, 90, 140, 470, 215);
+            editor.EditCut();
+            Assert.Equal(0, Blocks(editor));
+            editor.EditPaste();
+            Assert.Equal(2, Blocks(editor));
+            Assert.Equal(2, connections());
             Assert.Null(host.ExitMessage);
         }
 

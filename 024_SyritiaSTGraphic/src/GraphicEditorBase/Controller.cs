@@ -1102,14 +1102,14 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                     foreach (var oldN in oldInS)
                     {
                         // An old number without a mapping is dropped, since the object it named
-                        // was not part of the copy. Mapped numbers are added with direction In
-                        // here and with direction Out in the loop below.
+                        // was not part of the copy. Mapped numbers are added with direction left
+                        // (their inputs) here and right (their outputs) in the loop below.
                         foreach (var noa in tempNewObjectNumberAllocationList)
                         {
                             if (noa.OldObjectNumber == oldN)
                             {
                                 oneMs.IConnection.InObjects.Add(noa.NewObjectNumber);
-                                oneMs.IConnection.InObjectsDir.Add((byte)LinkType.In);
+                                oneMs.IConnection.InObjectsDir.Add(LinkDirection.left);
                                 break;
                             }
                         }
@@ -1121,7 +1121,7 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                             if (noa.OldObjectNumber == oldN)
                             {
                                 oneMs.IConnection.OutObjects.Add(noa.NewObjectNumber);
-                                oneMs.IConnection.OutObjectsDir.Add((byte)LinkType.Out);
+                                oneMs.IConnection.OutObjectsDir.Add(LinkDirection.right);
                                 break;
                             }
                         }

@@ -24,6 +24,8 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
         /// Copy to clipboard
         /// </summary>
         CopyToClipboard = 2,
+        // GraphDocument's copy without a controller: only copies into a detached (clipboard) document.
+        CutAndPaste = CopyToClipboard,
         
         /// <summary>
         /// Paste from clipboard

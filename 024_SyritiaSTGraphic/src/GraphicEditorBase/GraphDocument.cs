@@ -214,9 +214,9 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
         // Add a copy of everything in the collection to the document.
         public override GoCopyDictionary CopyFromCollection(IGoCollection coll, bool copyableOnly, bool dragging, SizeF offset, GoCopyDictionary env)
         {
-            // Without a controller, no copy mode applies, which only matters for the mode branches
-            // below.
-            CopyAction action = this.Controller != null ? this.Controller.CopyAction : CopyAction.None; ;
+            // Without a controller, the copy is treated as cut and paste, which only matters for
+            // the mode branches below.
+            CopyAction action = this.Controller != null ? this.Controller.CopyAction : CopyAction.CutAndPaste; ;
             if (env == null)
             {
                 env = new GoCopyDictionary();
