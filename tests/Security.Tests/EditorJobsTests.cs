@@ -230,5 +230,35 @@ namespace Security.Tests
             Assert.Equal("EStop_1", asked);
             Assert.Null(host.ExitMessage);
         }
+
+        // Split below the blocks from the worksheet's menu and merged back from the new network's menu (the editor CRC back as before);
+        // then network 1 locked and certified, keeping the CRC taken at locking.
+        [Fact]
+        public void NetworkIsSplitMergedBackAndCertified()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            var controller = (SafeEditorController)editor.ActiveController;
+            Func<int> networks = () => controller.DefaultLayer.OfType<SafeNetwork>().Count(n => !n.Deleted);
+            int count = networks();
+            uint crc = controller.ActualCRC;
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 300, 300, 0));
+            typeof(SafeEditorController).GetMethod("menuItemSplitSafeNetwork_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { null, EventArgs.Empty });
+            Assert.Equal(count + 1, networks());
+            Assert.NotEqual(crc, controller.ActualCRC);
+            controller.ActualSafeNetworkManager.GetNetworkFromVertPos(300).MergeSafeNetwork_Command(null, EventArgs.Empty);
+            Assert.Equal(count, networks());
+            Assert.Equal(crc, controller.ActualCRC);
+
+            SafeNetwork network = controller.ActualSafeNetworkManager.GetNetworkFromNumber(1);
+            network.Locked_Command(null, EventArgs.Empty);
+            uint locked = network.SafeNetworkData.NetworkCrc;
+            network.Certified_Command(null, EventArgs.Empty);
+            Assert.True(network.Certified && network.Locked);
+            Assert.NotEqual(0u, locked);
+            Assert.Equal(locked, network.SafeNetworkData.NetworkCrc);
+            Assert.True(controller.ActualSafeNetworkManager.TestNetworksCRC());
+            Assert.Null(host.ExitMessage);
+        }
     }
 }
