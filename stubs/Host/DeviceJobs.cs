@@ -14,9 +14,7 @@ namespace Host
     {
         partial void AddDeviceJobs()
         {
-            // Windows finds a program beside the start first (ts-flash.exe); Mono looks in PATH.
             string start = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-            Environment.SetEnvironmentVariable("PATH", start + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
 
             // What the host's bus navigator knows: the device description folder (with the
             // ErrorMessages texts) and the names of the device types.

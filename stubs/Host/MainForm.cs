@@ -20,6 +20,9 @@ namespace Host
 
         public MainForm()
         {
+            // Windows finds a program beside the start first (ts-flash.exe); Mono looks in PATH.
+            string start = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
+            Environment.SetEnvironmentVariable("PATH", start + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
             this.Text = "Security";
             this.Size = new Size(1024, 768);
             this.IsMdiContainer = true;

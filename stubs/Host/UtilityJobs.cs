@@ -11,10 +11,6 @@ namespace Host
     {
         partial void AddUtilityJobs()
         {
-            // Windows finds a program beside the start first (ts-flash.exe); Mono looks in PATH.
-            string start = Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
-            Environment.SetEnvironmentVariable("PATH", start + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
-
             // Connects to the bootloader on COM1, then reads and shows the device's hardware info.
             this.AddJob("Utility", "Device info", () =>
             {

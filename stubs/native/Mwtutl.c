@@ -82,3 +82,20 @@ int GetIconHandle(int resourceId, int width, int height, void **iconHandle)
     *iconHandle = NULL;
     return -1;
 }
+
+/* The look functions the ToolBox (014) asks for: the host's default look, base style 2 (Office
+ * 2007; 0 is Explorer bar, 1 Outlook bar) in blue. Colours are Windows COLORREF values, 0x00BBGGRR. */
+
+int GetBaseStyle(void) { return 2; }
+
+int GetStyleColor1(void) { return 0x00F2D8BF; }          /* RGB(191, 216, 242) */
+
+int GetStyleColor2(void) { return 0x00FFF4E8; }          /* RGB(232, 244, 255) */
+
+int GetHighlightStyleColor1(void) { return 0x008CD5FF; } /* RGB(255, 213, 140) */
+
+int GetHighlightStyleColor2(void) { return 0x00D1F0FF; } /* RGB(255, 240, 209) */
+
+int GetNormalTextColor(void) { return 0x008B4215; }      /* RGB(21, 66, 139) */
+
+int GetHighlightTextColor(void) { return 0x00000000; }   /* black */
