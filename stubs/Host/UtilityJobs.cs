@@ -2,7 +2,6 @@
 namespace Host
 {
     using System;
-    using System.IO;
     using System.Windows.Forms;
     using Syritia.ST.AFIntegration;
     using Syritia.Utilities;
