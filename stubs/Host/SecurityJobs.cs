@@ -28,6 +28,8 @@ namespace Host
         {
             this.ComponentManagement = new HostComponentManagement();
             UtlCLibService.Instance.StatusBarHandler = text => this.StatusText = text;
+            UtlCLibService.Instance.EventHandler = this.ShowSecurityEvent;
+            this.statusBar.Items.Add(this.securityEvent);
             this.statusBar.Items.Add(this.securityLevel);
             this.securityAddIn = (IMwtAddIn)MainForm.CreateByProgId("ST.SecurityManager.27s");
             this.securityAddIn.OnConnection(this.ComponentManagement, mwt_ConnectMode.mwt_CM_Load, 1);
@@ -57,6 +59,7 @@ namespace Host
                 this.ShowCurrentUser();
             });
             this.AddJob("Security", "Verify configuration", this.VerifySecurityConfiguration);
+            this.AddJob("Security", "User manager...", this.ShowUserManager);
         }
 
         private void VerifySecurityConfiguration()
