@@ -105,6 +105,51 @@ namespace Security.Tests
             UtlCLibService.Instance.StatusBarHandler = null;
         }
 
+        // The host's user manager: users added, changed and removed in UserData between LoadAndLock and Save.
+        [Fact]
+        public void UserAddedChangedAndRemovedInTheUserManagerLogsOnAccordingly()
+        {
+            Assert.Equal(HRESULTs.S_OK, ConnectWithUsers());
+            var users = new UserData();
+            Assert.Equal(HRESULTs.S_OK, users.LoadAndLock());
+            users.AddUser(new User { name = "carl", fullName = "", description = "", password = "pw1", group = User.USER_COMMISSIONING });
+            Assert.Equal(HRESULTs.S_OK, users.Save());
+            Assert.Equal(HRESULTs.S_FALSE, addIn.LogOn("carl", "pw2"));
+            Assert.Equal(HRESULTs.S_OK, addIn.LogOn("carl", "pw1"));
+            Assert.Equal(AccessLevel.CommissioningLevel, Level());
+
+            users = new UserData();
+            users.LoadAndLock();
+            users.GetUserAt(2).password = "pw2";
+            users.GetUserAt(2).group = User.USER_MAINTENANCE;
+            users.Save();
+            Assert.Equal(HRESULTs.S_FALSE, addIn.LogOn("carl", "pw1"));
+            Assert.Equal(HRESULTs.S_OK, addIn.LogOn("carl", "pw2"));
+            Assert.Equal(AccessLevel.MaintenanceLevel, Level());
+
+            users = new UserData();
+            users.LoadAndLock();
+            users.RemoveUserAt(2);
+            users.Save();
+            Assert.Equal(HRESULTs.S_FALSE, addIn.LogOn("carl", "pw2"));
+        }
+
+        // What the user manager's OK refuses: a network database in a missing folder or held by another.
+        [Fact]
+        public void NetworkDatabaseInAMissingFolderOrInUseIsNotLocked()
+        {
+            string network = Path.Combine(folder, "held-users.udb");
+            using (var holder = new UserData { NetworkDatabase = network })
+            using (var other = new UserData { NetworkDatabase = network })
+            using (var missing = new UserData { NetworkDatabase = Path.Combine(folder, "missing", "users.udb") })
+            {
+                Assert.Equal(HRESULTs.S_FALSE, missing.LockNetworkDatabase());
+                Assert.Equal(HRESULTs.S_OK, holder.LockNetworkDatabase());
+                Assert.Equal(HRESULTs.E_FAIL, other.LockNetworkDatabase());
+                Assert.False(other.IsNetworkDatabaseLocked());
+            }
+        }
+
         [Fact]
         public void AuthorizationFollowsTheUsersLevelOnceVerified()
         {
