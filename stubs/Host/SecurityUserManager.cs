@@ -15,7 +15,7 @@ namespace Host
         // 021's user database messages and dialog title (IDS_USERMAN_*).
         private static readonly ResourceManager UserManResources = new ResourceManager("Syritia.UtlCLibServiceProvider.Properties.Resource", typeof(UserData).Assembly);
 
-        private readonly ToolStripStatusLabel securityEvent = new ToolStripStatusLabel { BorderSides = ToolStripStatusLabelBorderSides.Right };
+        private readonly ToolStripStatusLabel securityEvent = new ToolStripStatusLabel();
 
         /// <summary>Shows 021's access management events (AccessManagementEvent, with user or project) in the status bar.</summary>
         private void ShowSecurityEvent(uint id, string text)
