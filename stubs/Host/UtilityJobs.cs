@@ -1,4 +1,6 @@
-// The host's entries for the utilities component (006): its device tool access.
+// The host's entries for the utilities component (006): its device tool access, and the simulation
+// start and stop of 026's frame (its ConnectSimulationEvents, StartSimulation, StopSimulation). At exit
+// the host ends the component framework (011's AFHost.Terminate), after the add-ins are disconnected.
 namespace Host
 {
     using System;
@@ -8,8 +10,27 @@ namespace Host
 
     public partial class MainForm
     {
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            AFHost.Terminate();
+        }
+
         partial void AddUtilityJobs()
         {
+            IEasySim simulation = ((IUtility)AFHost.GetService(typeof(IUtility))).Simulation;
+            simulation.UnexpectedStop += (sender, e) => this.BeginInvoke((Action)(() => this.StatusText = "Simulation stopped unexpectedly"));
+            this.AddJob("Simulation", "Start", () =>
+            {
+                simulation.Start();
+                this.StatusText = "Simulation running";
+            });
+            this.AddJob("Simulation", "Stop", () =>
+            {
+                simulation.Stop();
+                this.StatusText = "Simulation stopped";
+            });
+
             // Connects to the bootloader on COM1, then reads and shows the device's hardware info.
             this.AddJob("Utility", "Device info", () =>
             {
