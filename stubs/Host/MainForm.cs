@@ -55,6 +55,9 @@ namespace Host
         partial void AddDeviceJobs();
         partial void AddPrintJobs();
 
+        /// <summary>A job's part when the open project is closed (File > Close project, a new project, exit).</summary>
+        partial void OnProjectClosed();
+
         /// <summary>The text of the host's status bar.</summary>
         public string StatusText
         {

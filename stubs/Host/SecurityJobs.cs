@@ -76,6 +76,7 @@ namespace Host
                     {
                         this.openProject = dialog.FileName;
                         UtlCLibService.Instance.ProjectPath = dialog.FileName;
+                        UtlCLibService.Instance.ProjectProperties = new System.Collections.Generic.Dictionary<uint, string> { { 10100u, Path.GetFileNameWithoutExtension(dialog.FileName) } }; // the project's name
                         this.Text = "Security - " + Path.GetFileName(this.openProject);
                         this.ShowCurrentUser();
                     }
@@ -92,8 +93,10 @@ namespace Host
             if (this.openProject != null)
             {
                 this.ComponentManagement.Notifications.ProjectClose(CALL_CONDITION.CALLED_FROM_GUI);
+                this.OnProjectClosed();
                 this.openProject = null;
                 UtlCLibService.Instance.ProjectPath = null;
+                UtlCLibService.Instance.ProjectProperties = null;
                 this.Text = "Security";
                 this.ShowCurrentUser();
             }

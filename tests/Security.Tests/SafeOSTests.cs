@@ -121,6 +121,15 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void WithoutAnOpenProjectTheStateHasNoProjectAndTheConnectionClosesOnce()
+        {
+            manager.Init("-asmbly:PlcOnlineDriver.dll -islandNumber:1");
+            Assert.Equal(new byte[] { SafePcosConstants.PlcStateSafeRun, 0, 0, 0 }, Pcos(SafePcosConstants.PlcStateInfoService).Skip(PcosBody).Take(4));
+            Assert.True(manager.ClosePlcConnection());
+            Assert.False(manager.ClosePlcConnection());
+        }
+
+        [Fact]
         public void DriverSettingsAreEditableOnlyWithFullRightsToSwitchOnline()
         {
             UtlSecurityManager.ServiceProvider = null;
