@@ -44,6 +44,7 @@ namespace Host
                 else
                 {
                     this.busy.Text = text + " failed: the device did not answer.";
+                    this.Controls.Add(new Button { Text = "Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.Cancel });
                 }
             };
             command();
