@@ -101,6 +101,22 @@ namespace Security.Tests
             Assert.Null(Category(box, "Templates").Items[name]);
         }
 
+        // At start the ToolBox registers the template images of the common resource service (021) first.
+        [Fact]
+        public void TemplateShowsTheCommonResourceImageItNames()
+        {
+            var manager = (ITemplateManager)AFHost.GetService(typeof(ITemplateManager));
+            var box = NewToolBox(TempDir());
+            string name = "Locked " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            ITemplate template = null;
+            OnDialogs(() => template = manager.CreateNewTemplate(), Names(name));
+            template.IconResource = "EasyClipTemplateNetworkLocked";
+            template.Content = new XmlDocument { InnerXml = "<Network id=\"1\" />" }.DocumentElement;
+            Assert.True(manager.SaveTemplate(template));
+            Assert.Equal(2, Category(box, "Templates").Items[name].ImageIndex);
+            OnDialogs(() => Assert.True(manager.RemoveTemplate(name)), Click("Yes"));
+        }
+
         [Fact]
         public void FavoritesAreWrittenAndReadBackWithTheirEntries()
         {
