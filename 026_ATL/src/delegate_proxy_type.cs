@@ -31,5 +31,11 @@ unsafe partial struct CMainFrame
         {
             m_p_native_target = pNativeTarget;
         }
+
+        /// <summary>Passes the library manager's ChangesApplied on to the main frame.</summary>
+        internal void OnLibrarySelectionChanged(object sender, EventArgs e)
+        {
+            Module1.OnLibrarySelectionChanged(m_p_native_target, sender, e);
+        }
     }
 }
