@@ -17,6 +17,8 @@ namespace Host
 
         partial void AddLibraryJobs()
         {
+            // The project's libraries go to the manager at start: the ToolBox is filled from them.
+            this.LibraryManager();
             this.AddJob("Library", "Manage libraries", () => this.LibraryManager().ShowManagementDialog());
             this.AddJob("Library", "Update libraries", () => this.LibraryManager().ShowUpdateDialog(true));
         }

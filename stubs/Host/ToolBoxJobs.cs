@@ -1,24 +1,17 @@
 // Stand-in for the host's ToolBox window: 026's native half docks the ToolBox (014,
-// ToolBoxControl.Instance) at the left of the host's main window and fills it with the function
-// blocks of the project's libraries, and the editor (024) adds the worksheet's variables. Here the
-// same managed calls, with a few entries of the library 020 ships.
+// ToolBoxControl.Instance) at the left of the host's main window and fills it (ToolBoxHost.cs)
+// once the frame and its project are there, and the editor (024) adds the worksheet's variables.
 namespace Host
 {
     using System;
-    using System.Collections.Generic;
     using System.Reflection;
     using System.Windows.Forms;
+    using Syritia.ST.AFIntegration;
+    using Syritia.ST.CommonServices.LibraryManager;
     using ToolBox;
 
     public partial class MainForm
     {
-        /// <summary>Function blocks: category, category display name, name, help id.</summary>
-        private static readonly string[][] ToolBoxFunctionBlocks =
-        {
-            new[] { "ValveMonitoring", "Valve Monitoring", "SF_DoubleValveMonitoring_V1_00", "19500" },
-            new[] { "ValveMonitoring", "Valve Monitoring", "SF_SingleValveMonitoring_V1_00", "19501" },
-        };
-
         partial void AddToolBoxJobs()
         {
             ToolBoxControl toolBox = new ToolBoxControl { Dock = DockStyle.Left, Width = 230 };
@@ -29,49 +22,9 @@ namespace Host
             this.statusBar.SendToBack();
             toolBox.SetUserAppDataPath(Application.UserAppDataPath);
             toolBox.Initialize();
-            FillToolBox();
+            this.Load += (s, e) => ToolBoxHost.Follow(toolBox, (ILibraryManager)AFHost.GetService(typeof(ILibraryManager)));
             Application.AddMessageFilter(new HelpKeyFilter(toolBox));
-            this.AddJob("ToolBox", "Fill again", () =>
-            {
-                // As 026's ClearToolBoxCategories on a project change: unlock all, clear, fill.
-                IToolBox box = ToolBoxControl.Instance;
-                foreach (string category in new List<string>(box.LockedCategories))
-                {
-                    box.UnlockCategory(category);
-                }
-
-                box.ClearAll();
-                FillToolBox();
-            });
             this.AddJob("ToolBox", "Enable/disable", () => ToolBoxControl.Instance.IsEnabled = !ToolBoxControl.Instance.IsEnabled);
-        }
-
-        /// <summary>Fills the ToolBox: library function blocks, constants and variable prototypes.</summary>
-        private static void FillToolBox()
-        {
-            IToolBox box = ToolBoxControl.Instance;
-            box.BeginChangeEntries();
-            foreach (string[] fb in ToolBoxFunctionBlocks)
-            {
-                box.AddEntry(new ToolBoxEntry
-                {
-                    Category = fb[0], CategoryDisplayName = fb[1], Name = fb[2], DisplayName = fb[2], Data = fb[2],
-                    ToolTipText = fb[2], IconFileName = fb[2] + ".bmp", UseItemBackgroundImage = true, ItemIsShadowed = true,
-                    HelpId = uint.Parse(fb[3]),
-                });
-            }
-
-            // Constants drag as "TRUE\nSAFE"; variable prototypes as the editor's variable form.
-            foreach (string constant in new[] { "TRUE", "FALSE" })
-            {
-                box.AddDynamicEntry("Constants", "Constants", constant, constant, string.Empty, constant, true, true, false, InOutDirection.None, true, 0, false);
-                box.AddDynamicEntry("Constants", "Constants", constant, constant, string.Empty, constant, false, true, false, InOutDirection.None, true, 0, false);
-            }
-
-            box.AddDynamicEntry("Variables", "Variables", "SafeVariable", "Safe variable", box.PrototypePrefixForDynamics + "SafeVar", "New safe variable", true, false, true, InOutDirection.InOut, true, 0, false);
-            box.AddDynamicEntry("Variables", "Variables", "Variable", "Variable", box.PrototypePrefixForDynamics + "Var", "New variable", false, false, true, InOutDirection.InOut, true, 0, false);
-            box.EndChangeEntries();
-            box.FillToolBoxFinished();
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using Syritia.ST.CommonServices.LibraryManager;
 using Syritia.ST.LibraryManagerImpl;
 using Syritia.ST.LibraryManagerImpl.UserInterface;
 using Syritia.UtlCLibServiceProvider;
+using ToolBox;
 using Xunit;
 
 namespace Security.Tests
@@ -172,6 +173,30 @@ namespace Security.Tests
 
             Assert.False(manager.AvailableLibraries["ValveMonitoring"].IsReferencedInProject);
             Assert.Contains(RequestedActivity.AccessMaintenanceDialog, asked);
+        }
+
+        // The host's ToolBox, as 026 fills it: the IEC blocks in plc/ and the project's libraries, filled again after an update.
+        [Fact]
+        public void ToolBoxShowsTheIecAndProjectLibraryBlocksAndIsFilledAgainAfterAnUpdate()
+        {
+            var manager = NewManager(DeviceSupport.Supported, "ValveMonitoring");
+            var box = new ToolBoxControl();
+            Host.ToolBoxHost.Follow(box, manager);
+            Func<string, ListViewItem[]> items = category => box.Controls[0].Controls.OfType<ListView>().Single(v => (string)v.Tag == category).Items.Cast<ListViewItem>().ToArray();
+            Assert.Equal("TON_S (timer on delay)", items("IEC").Single(i => i.Name == "TON_S").Text);
+            Assert.Equal(new[] { "SF DoubleValveMonitoring V1 00 DISPLAYNAME", "SF SingleValveMonitoring V1 00 DISPLAYNAME" }, items("Valve Monitoring").Select(i => i.Text));
+
+            // A locked category is unlocked and cleared too.
+            Assert.True(box.LockCategory("Valve Monitoring"));
+            granted = Authorization.FULL_APPROVED;
+            OnDialog<UpdateWizard>((form, find) =>
+            {
+                ((DataGridView)find("categoryGrid")).Rows[0].Cells[3].Value = true;
+                ((Button)find("buttonNext")).PerformClick();
+                form.Refresh();
+                ((Button)find("buttonNext")).PerformClick();
+            }, () => manager.ShowUpdateDialog(true));
+            Assert.Equal(new[] { "SF_DoubleValveMonitoring_V1_00", "SF_SingleValveMonitoring_V1_00", "SF_ValveGroupControl_V1_00" }, items("Valve Monitoring").Select(i => i.Name));
         }
     }
 }
