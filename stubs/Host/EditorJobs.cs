@@ -69,6 +69,18 @@ namespace Host
             });
             this.AddEditorJob("Log on (online)", e => this.SetOnline(e, true));
             this.AddEditorJob("Log off", e => this.SetOnline(e, false));
+            if (ToolBoxControl.Instance != null)
+            {
+                // A refill of the ToolBox (on a library change) clears the Signals group: back while a worksheet is open.
+                ToolBoxControl.Instance.ToolBoxFilled += (s, e) =>
+                {
+                    signalsInToolBox = false;
+                    if (Array.Exists(this.MdiChildren, window => window.Tag is EditorHost))
+                    {
+                        AddSignalsToToolBox();
+                    }
+                };
+            }
         }
 
         private void AddEditorJob(string text, Action<GraphicEditorControl> job)
