@@ -1068,11 +1068,12 @@ internal partial class Module1
 	/// offsets must match the native layout exactly, because a wrong one reads another field
 	/// without any error. Category, group and parameter lookups all go through
 	/// GetPointerArrayElement, so an index outside the array throws an invalid-argument exception
-	/// instead of returning a stray pointer.
+	/// instead of returning a stray pointer. The arrays hold 32-bit pointers (GetPointerArrayElement
+	/// steps by 4), so an element is read as 32 bits.
 	/// </summary>
 	internal unsafe static CSICategory* GetCategoryAt([In] CSIData* e, uint ulIndex)
 	{
-		return *(CSICategory**)GetPointerArrayElement((CPtrArray*)((nint)e + 4), (int)ulIndex);
+		return (CSICategory*)(*(int*)GetPointerArrayElement((CPtrArray*)((nint)e + 4), (int)ulIndex));
 	}
 
 	internal unsafe static sbyte* GetCategoryName([In][Out] CSICategory* e)
@@ -1087,7 +1088,7 @@ internal partial class Module1
 
 	internal unsafe static CSIGroup* GetGroupAt([In] CSICategory* e, uint ulIndex)
 	{
-		return *(CSIGroup**)GetPointerArrayElement((CPtrArray*)((nint)e + 24), (int)ulIndex);
+		return (CSIGroup*)(*(int*)GetPointerArrayElement((CPtrArray*)((nint)e + 24), (int)ulIndex));
 	}
 
 	internal unsafe static sbyte* GetGroupName([In][Out] CSIGroup* e)
@@ -1111,7 +1112,7 @@ internal partial class Module1
 
 	internal unsafe static CSIParameter* GetParameterAt([In] CSIGroup* e, uint ulIndex)
 	{
-		return *(CSIParameter**)GetPointerArrayElement((CPtrArray*)((nint)e + 8), (int)ulIndex);
+		return (CSIParameter*)(*(int*)GetPointerArrayElement((CPtrArray*)((nint)e + 8), (int)ulIndex));
 	}
 
 	internal unsafe static sbyte* GetParameterName([In][Out] CSIParameter* e)
