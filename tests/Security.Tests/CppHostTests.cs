@@ -1,20 +1,25 @@
 extern alias GeWrapper;
 extern alias MainApp;
+extern alias SignalInfoAddIn;
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using BusNavHwEdit;
 using PLCDriver;
 using Syritia.ST.Graphic;
 using Syritia.Utilities;
+using Syritia.UtlCLibServiceProvider;
+using Syncfusion.Windows.Forms.Grid.Grouping;
 using ToolBox;
 using Xunit;
 
 namespace Security.Tests
 {
-    // The managed entries of the C++/CLI parts 012, 018 and 026 that run without their native half.
+    // The managed entries of the C++/CLI parts 012, 017, 018 and 026 that run without their native half.
     public unsafe class CppHostTests
     {
         // A native object of the given size whose int slots at the given offsets hold GCHandles to the targets.
@@ -24,6 +29,90 @@ namespace Security.Tests
             foreach (var slot in slots)
                 *(int*)(p + slot.offset) = (int)GCHandle.ToIntPtr(GCHandle.Alloc(slot.target));
             return p;
+        }
+
+        // 017's accessors read 32-bit pointers, as in the 32-bit host: its data lies in the lowest 2 GB.
+        [DllImport("libc")]
+        private static extern IntPtr mmap(IntPtr address, UIntPtr length, int protection, int flags, int file, IntPtr offset);
+
+        private byte* low;
+        private int lowUsed;
+
+        // A native object of the given size in low memory, with a CString (pointer to the characters)
+        // or a CPtrArray (data pointer at +4, count at +8) of the given pointers at each offset.
+        private int Low(int size, params (int offset, object value)[] fields)
+        {
+            if (low == null)
+                low = (byte*)mmap(IntPtr.Zero, (UIntPtr)65536, 3, 0x62, -1, IntPtr.Zero); // read/write, private, anonymous, 32-bit
+            byte* p = low + lowUsed;
+            lowUsed += (size + 3) & ~3;
+            foreach (var field in fields)
+            {
+                if (field.value is string text)
+                {
+                    byte[] chars = Encoding.ASCII.GetBytes(text + "\0");
+                    *(int*)(p + field.offset) = Low(chars.Length);
+                    Marshal.Copy(chars, 0, (IntPtr)(*(int*)(p + field.offset)), chars.Length);
+                }
+                else
+                {
+                    int[] items = (int[])field.value;
+                    *(int*)(p + field.offset + 4) = Low(4 * items.Length);
+                    *(int*)(p + field.offset + 8) = items.Length;
+                    Marshal.Copy(items, 0, (IntPtr)(*(int*)(p + field.offset + 4)), items.Length);
+                }
+            }
+            return (int)p;
+        }
+
+        private int Category(string name, params int[] groups) => Low(36, (4, name), (24, groups));
+        private int Group(string name, params int[] parameters) => Low(40, (8, parameters), (28, name));
+        private int Parameter(string name, string value) => Low(96, (8, name), (16, value), (20, "id_" + name));
+
+        [Fact]
+        public void SignalInfoViewShowsTheSignalDataGroupedByCategoryAndDevice()
+        {
+            StringBuilder path = new StringBuilder();
+            UtlCLibService.Instance.GetApplicationDataPath(path);
+            File.Delete(Path.Combine(path.ToString(), "SignalInfoView.xml"));
+            int door = Parameter("Door", "FALSE");
+            int data = Low(68, (4, new[]
+            {
+                Category("Inputs", Group("Controller", Parameter("EStop", "TRUE"), door)),
+                Category("Outputs", Group("Remote I/O", Parameter("Lamp", "FALSE")), Group("Controller", Parameter("Motor", "TRUE"))),
+            }));
+            var rows = new List<string>();
+            int current = 0;
+            Exception error = null;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form view = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "SignalInfoForm");
+                    if (view == null || !view.Visible)
+                        return;
+                    timer.Stop();
+                    try
+                    {
+                        var grid = (GridGroupingControl)view.Controls.Find("gridGroupingControl1", true)[0];
+                        for (int r = 1; r <= grid.TableModel.RowCount; r++)
+                            rows.Add(string.Join("|", Enumerable.Range(1, grid.TableModel.ColCount).Select(c => grid.TableModel[r, c].Text).Where(t => t != "").Distinct()));
+                        current = grid.TableControl.CurrentCell.RowIndex;
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex;
+                    }
+                    view.DialogResult = DialogResult.Cancel;
+                };
+                timer.Start();
+                SignalInfoAddIn::CSignalInfoViewController.DisplayView((SignalInfoAddIn::CSIData*)data, *(int*)(door + 8));
+            }
+            Assert.Null(error);
+            // Safe/standard (nothing in the data), category, then device numbered as first met.
+            Assert.Equal(new[] { "", "Inputs", "Controller", "EStop|TRUE", "Door|FALSE", "Outputs", "Controller", "Motor|TRUE", "Remote I/O", "Lamp|FALSE" }, rows);
+            Assert.Equal(5, current);
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Name == "SignalInfoForm");
         }
 
         [Fact]
