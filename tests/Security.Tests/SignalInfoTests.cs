@@ -54,6 +54,7 @@ namespace Security.Tests
             UtlSecurityManager.ServiceProvider = rights;
             ISignalInfoView view = SignalInfoViewFactory.CreateView();
             view.Initialize(new[] { Signal("1", "A", SignalInfoType.Input, 1, true), Signal("2", "B", SignalInfoType.Input, 1, true), Signal("3", "C", SignalInfoType.Output, 2, false) }, "Test", "A");
+            view.IsReadOnly = answer != Authorization.Granted;
             view.ListChanged += (sender, e) => changes.Add(((ISignalInfoView)sender)[e.NewIndex].Id + "=" + ((ISignalInfoView)sender)[e.NewIndex].Value);
             return view;
         }
@@ -65,6 +66,9 @@ namespace Security.Tests
             Exception error = null;
             int tick = 0;
             bool closed = false;
+            // Set as the view closes (under Mono inside the click that closes it, before its modal loop ends),
+            // so a step queued after a close that asked nothing does not run.
+            form.FormClosed += (s, e) => closed = true;
             using (Timer timer = new Timer { Interval = 50 })
             {
                 // Each step runs on its own message (BeginInvoke), so a step that opens a modal prompt
@@ -95,7 +99,6 @@ namespace Security.Tests
                 };
                 timer.Start();
                 DialogResult result = view.Show();
-                closed = true;
                 form.Dispose();
                 if (error != null)
                     System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(error).Throw();
