@@ -287,7 +287,8 @@ namespace Northwoods.Go
         }
 
         // Copies the top-most objects of the collection (children come with their parents) into
-        // the layer of the same identifier, moved by the offset.
+        // the layer of the same identifier, moved by the offset. Each copy's Location is set, even
+        // unmoved: the editor's nodes write their data's position from it.
         public virtual GoCopyDictionary CopyFromCollection(IGoCollection coll, bool copyableOnly, bool dragging, SizeF offset, GoCopyDictionary env)
         {
             if (env == null)
@@ -305,8 +306,7 @@ namespace Northwoods.Go
                 GoObject copy = env.Copy(obj);
                 if (copy == null)
                     continue;
-                if (offset.Width != 0 || offset.Height != 0)
-                    copy.Location = new PointF(copy.Location.X + offset.Width, copy.Location.Y + offset.Height);
+                copy.Location = new PointF(copy.Location.X + offset.Width, copy.Location.Y + offset.Height);
                 GoLayer layer = obj.Layer != null ? this.layers.Find(obj.Layer.Identifier) : null;
                 (layer ?? this.DefaultLayer).Add(copy);
             }

@@ -171,8 +171,8 @@ namespace Northwoods.Go
         public GoLayer Layer { get { return this.parent != null ? this.parent.Layer : this.layer; } }
         public GoDocument Document { get { GoLayer l = this.Layer; return l != null ? l.Document : null; } }
 
-        // Document objects belong to no single view.
-        public GoView View { get { return null; } }
+        // Document objects belong to no single view; a control shown over a view tells which.
+        public virtual GoView View { get { return null; } }
 
         public bool IsTopLevel { get { return this.parent == null; } }
 
@@ -616,7 +616,25 @@ namespace Northwoods.Go
     public class GoNode : GoGroup
     {
         public string ToolTipText { get; set; }
-        public virtual string Text { get; set; }
+
+        // The node's text is its label's: the first text among its parts.
+        public virtual string Text
+        {
+            get { GoText label = this.Label; return label != null ? label.Text : null; }
+            set { GoText label = this.Label; if (label != null) label.Text = value; }
+        }
+
+        private GoText Label
+        {
+            get
+            {
+                foreach (GoObject o in this)
+                    if (o is GoText)
+                        return (GoText)o;
+                return null;
+            }
+        }
+
         public GoObject ParentNode { get { GoObject o = this.Parent; while (o != null && !(o is GoNode)) o = o.Parent; return o; } }
 
         public override string GetToolTip(GoView view) { return this.ToolTipText; }

@@ -236,6 +236,18 @@ namespace Northwoods.Go
 
         public GoObject EditedObject { get; set; }
 
+        // The view the control is shown in.
+        public override GoView View
+        {
+            get
+            {
+                if (this.controls != null)
+                    foreach (GoView v in this.controls.Keys)
+                        return v;
+                return null;
+            }
+        }
+
         public Control GetControl(GoView view)
         {
             if (view == null)

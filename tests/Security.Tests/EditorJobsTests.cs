@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -8,6 +9,8 @@ using System.Windows.Forms;
 using Host;
 using Syritia.GraphicData;
 using Syritia.GraphicData.Internal;
+using Syritia.EasyClip;
+using Syritia.ST.AFIntegration;
 using Syritia.ST.Graphic;
 using Syritia.ST.Graphic.GraphicSafeEditor;
 using ToolBox;
@@ -76,6 +79,22 @@ namespace Security.Tests
         }
 
         static int Blocks(GraphicEditorControl editor) => editor.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Count(b => !b.Deleted);
+
+        // Runs the job, handing each modal form it opens to the step.
+        static void OnModal(Action job, Action<Form> step)
+        {
+            var seen = new HashSet<Form>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && seen.Add(f)).ToList())
+                        step(f);
+                };
+                timer.Start();
+                job();
+            }
+        }
 
         // The host's job: a new worksheet filled, stored, closed and loaded back equal.
         [Fact]
@@ -289,6 +308,64 @@ namespace Security.Tests
             Assert.True(shown);
             Assert.True(comment.Deleted);
             Assert.Null(host.ExitMessage);
+        }
+
+        // A comment added from the worksheet's menu and typed ends its edit when the text box loses the focus and is stored;
+        // a signal's info comment is drawn with its text.
+        [Fact]
+        public void CommentsAreStoredAndDrawnWithTheirText()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            var controller = (SafeEditorController)editor.ActiveController;
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 300, 250, 0));
+            typeof(SafeEditorController).GetMethod("menuItemComment_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { null, EventArgs.Empty });
+            TextBox box = controller.MyView.Controls.OfType<TextBox>().Single();
+            box.Text = "Door guard check";
+            Raise(box, "OnLostFocus", EventArgs.Empty);
+            Assert.Equal(0, controller.MyView.Document.UndoManager.TransactionLevel);
+            string file = Path.GetTempFileName();
+            editor.StoreData(file);
+            Assert.Contains("<Text>Door guard check</Text>", File.ReadAllText(file));
+
+            ((GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber)).menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
+            IGraphicComment info = editor.Data.ObjectsHashTable.Values.OfType<IGraphicComment>().Single(c => c.IsSignalDescription);
+            Assert.Contains(((Northwoods.Go.GoGroup)controller.GetGraphicNode(info.ObjNumber)).OfType<Northwoods.Go.GoText>(), t => t.Text.Contains("Emergency stop, channel 1"));
+            Assert.Null(host.ExitMessage);
+        }
+
+        [Fact]
+        public void PrintSetupListsTheNetworksByName()
+        {
+            GraphicEditorControl editor = Filled(new EditorHost(new[] { "ValveMonitoring" }));
+            string[] rows = null;
+            OnModal(editor.ShowPrintInitializeDialog, f =>
+            {
+                rows = f.Controls.Find("NetworkSelectionList", true).OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+                f.DialogResult = DialogResult.Cancel;
+            });
+            Assert.Equal(new[] { "1 Network Comment" }, rows);
+        }
+
+        // A network stored as an EasyClip template and dropped from the ToolBox inserts its blocks and connections.
+        [Fact]
+        public void NetworkStoredAsTemplateIsInsertedWhenDropped()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            var manager = (ITemplateManager)AFHost.GetService(typeof(ITemplateManager));
+            string name = "Net " + Guid.NewGuid().ToString("N").Substring(0, 6);
+            Action<Form> confirm = f =>
+            {
+                foreach (Control c in f.Controls.Find("textBoxName", true)) c.Text = name;
+                f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "OK" || b.Text.Replace("&", "") == "Yes").PerformClick();
+            };
+            OnModal(() => ((SafeEditorController)editor.ActiveController).ActualSafeNetworkManager.GetNetworkFromNumber(1).ExportNetwork_Command(null, EventArgs.Empty), confirm);
+            Drop(editor, "Template: " + manager.Templates.Single(t => t.Name == name).Content.OuterXml, 100, 400);
+            OnModal(() => manager.RemoveTemplate(name), confirm);
+            Assert.Null(host.ExitMessage);
+            Assert.Equal(4, Blocks(editor));
+            Assert.Equal(4, editor.Data.ConnectionList.Cast<IGraphicConnection>().Count(c => !c.Deleted));
         }
     }
 }
