@@ -221,5 +221,22 @@ namespace Security.Tests
                 f.DialogResult = DialogResult.Cancel;
             });
         }
+
+        // Ungrouped by device, the view opens again at its start signal (the column it activates then lies beyond the grid).
+        [Fact]
+        public void ViewOpensAgainAtItsStartSignalAfterAGroupingIsRemoved()
+        {
+            ISignalInfoView view = CreateView(Authorization.Granted, new List<string>());
+            Run(view, f =>
+            {
+                ToolStripMenuItem groupBy = (ToolStripMenuItem)Find<GridGroupingControl>(f).ContextMenuStrip.Items.Cast<ToolStripItem>().Last();
+                groupBy.DropDownItems.Cast<ToolStripMenuItem>().First(i => (string)i.Tag == "DevicePosition").Checked = false;
+                f.DialogResult = DialogResult.OK;
+            });
+
+            view = SignalInfoViewFactory.CreateView();
+            view.Initialize(new[] { Signal("1", "A", SignalInfoType.Input, 1, true) }, "Test", "A");
+            Assert.Equal(DialogResult.Cancel, Run(view, f => f.DialogResult = DialogResult.Cancel));
+        }
     }
 }
