@@ -80,10 +80,10 @@ namespace Security.Tests
 
         static int Blocks(GraphicEditorControl editor) => editor.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Count(b => !b.Deleted);
 
-        // Runs the job, handing each modal form it opens to the step.
+        // Runs the job, handing each modal form it opens to the step (forms open before are left alone).
         static void OnModal(Action job, Action<Form> step)
         {
-            var seen = new HashSet<Form>();
+            var seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
             using (var timer = new Timer { Interval = 50 })
             {
                 timer.Tick += (s, e) =>
