@@ -3,7 +3,8 @@
 // native half can't run here). It answers the editor from the shipped library files (a function
 // block's description "<library path><name>.txt", its configuration ".xml" and image ".png"; the IEC
 // standard blocks in plc/ beside IECResources.dll, the libraries in plc/FW_LIB/<name>/) and from
-// the project's signals, and shows the editor's texts and requests in the host's window.
+// the project's signals (ProjectSignals.cs), and shows the editor's texts, requests and debug dialog in
+// the host's window.
 namespace Host
 {
     using System;
@@ -19,19 +20,10 @@ namespace Host
 
     public class EditorHost : IGeInfo, IPouInfo, IVarDataInfo, INetGETest
     {
-        /// <summary>The project's signals: name, address, description.</summary>
-        public static readonly string[][] ProjectSignals =
-        {
-            new[] { "EStop_1", "%IX0.0", "Emergency stop, channel 1" },
-            new[] { "EStop_2", "%IX0.1", "Emergency stop, channel 2" },
-            new[] { "Door_Closed", "%IX0.2", "Guard door closed" },
-            new[] { "Motor_Enable", "%QX0.0", "Drive enable" },
-            new[] { "Lamp_Ready", "%QX0.1", "Ready lamp" },
-        };
-
         private readonly string plcPath = Path.Combine(Path.GetDirectoryName(typeof(EditorHost).Assembly.Location), "plc") + Path.DirectorySeparatorChar;
         private readonly ICollection<string> projectLibraries;
         private readonly HashSet<string> forced = new HashSet<string>();
+        private GraphicEditorControl editor;
 
         public EditorHost(ICollection<string> projectLibraries)
         {
@@ -46,8 +38,14 @@ namespace Host
         /// <summary>The editor's request to show a signal's information.</summary>
         public event Action<string> SignalInfoRequested = s => { };
 
-        /// <summary>The editor ended itself (the worksheet must not be used on); the message.</summary>
-        public string ExitMessage { get; private set; }
+        /// <summary>The editor ended itself (its message to show the user).</summary>
+        public event Action<string> Exited = s => { };
+
+        /// <summary>
+        /// The editor ended itself (the worksheet must not be used on); the message. The host clears
+        /// it before a store, to judge the store by its own outcome.
+        /// </summary>
+        public string ExitMessage { get; set; }
 
         /// <summary>The worksheet has changes not yet stored.</summary>
         public bool WorksheetChanged { get; private set; }
@@ -61,7 +59,10 @@ namespace Host
 
         public bool MoveNetwoksOnTopForPrint { get; set; }
 
-        public bool IsWiringControlEnabled { get; set; }
+        /// <summary>The host's wiring-control setting (Editor menu), for every worksheet.</summary>
+        public static bool WiringControlEnabled { get; set; }
+
+        public bool IsWiringControlEnabled => WiringControlEnabled;
 
         public int AutoNetworkGrowingGridCount => 4;
 
@@ -73,8 +74,12 @@ namespace Host
 
         public InstanceNameVisibility InstanceNameVisibility { get; set; }
 
-        /// <summary>Creates the editor as the host's editor window does and hands it this host.</summary>
-        public GraphicEditorControl CreateEditor()
+        /// <summary>
+        /// Creates the editor as the host's editor window does, hands it this host, creates a new
+        /// worksheet or loads the one stored in the file, then logs the project on (the editor's first
+        /// switch to editing repairs the loaded worksheet's comments).
+        /// </summary>
+        public GraphicEditorControl CreateEditor(string file)
         {
             GraphicEditorControl editor = new GraphicEditorControl();
             editor.SetAppDataPath(Application.UserAppDataPath);
@@ -85,11 +90,33 @@ namespace Host
             ((IPouInfoClient)controller).PouInfoPurchaser = this;
             ((IVarDataInfoClient)controller).VarDataInfoPurchaser = this;
             ((INetGETestClient)controller).NetGETestPurchaser = this;
+            if (file == null)
+            {
+                editor.CreateNewWorkSheet();
+            }
+            else
+            {
+                editor.LoadData(file);
+            }
+
             ((IGeInfoClient)controller).LogOnProject(this.ProjectLoggedOn);
+            this.editor = editor;
             return editor;
         }
 
-        public void CallMPDebugDialog(long objNumber) => this.Status("Debug object " + objNumber);
+        /// <summary>
+        /// The host's debug dialog for a signal, opened after the editor's call returns (as the editor
+        /// window's posted message): the signal's online value, which the user may set.
+        /// </summary>
+        public void CallMPDebugDialog(long objNumber)
+        {
+            IGraphicSignal shown = this.editor.Data.GetInterfaceFromObjNumber(objNumber) as IGraphicSignal;
+            ProjectSignal signal = shown == null ? null : ProjectSignal.Find(shown.SignalName);
+            if (signal != null)
+            {
+                this.editor.BeginInvoke((Action)(() => this.ShowDebugDialog(signal)));
+            }
+        }
 
         public void CanvasHasChanged()
         {
@@ -102,29 +129,27 @@ namespace Host
         public void EmergencyExit(string message)
         {
             this.ExitMessage = message;
-            this.Status(message);
+            this.Exited(message);
         }
 
         public void ForceDiagnosticSignalReset(string signalAddress) => this.forced.Remove(signalAddress);
 
-        /// <summary>Forces a diagnostic signal TRUE on the logged-on controller.</summary>
+        /// <summary>Forces a diagnostic signal TRUE on the logged-on controller (until reset).</summary>
         public bool ForceDiagnosticSignalToTrue(string signalAddress)
         {
-            string[] signal = FindSignal(signalAddress, 1);
-            if (!this.PlcLoggedOn || signal == null)
+            if (!this.PlcLoggedOn || ProjectSignal.Find(signalAddress) == null)
             {
                 return false;
             }
 
             this.forced.Add(signalAddress);
-            this.OnlineValues[signal[0]] = "1";
             return true;
         }
 
         public string GetTooltipForSignal(string signalName)
         {
-            string[] signal = FindSignal(signalName, 0);
-            return signal == null ? signalName : signalName + " (" + signal[1] + "): " + signal[2];
+            ProjectSignal signal = ProjectSignal.Find(signalName);
+            return signal == null ? signalName : signalName + " (" + signal.Address + "): " + signal.Description;
         }
 
         public void HelpRequest(long helpId) => this.Status("Help " + helpId);
@@ -152,10 +177,10 @@ namespace Host
         {
             foreach (IGraphicSignal signal in signalDataList)
             {
-                string[] known = FindSignal(signal.SignalName, 0);
+                ProjectSignal known = ProjectSignal.Find(signal.SignalName);
                 signal.HWState = signal.LocalVariableNumber != 0 ? SignalHWState.NoHW
                     : known == null ? SignalHWState.HWStateUndefined
-                    : known[1] == signal.Address ? SignalHWState.Equal : SignalHWState.HWStateWrongAddress;
+                    : known.Address == signal.Address ? SignalHWState.Equal : SignalHWState.HWStateWrongAddress;
             }
         }
 
@@ -207,18 +232,18 @@ namespace Host
 
         public string GetSignalInfo(string signalName)
         {
-            string[] signal = FindSignal(signalName, 0);
-            return signal == null ? string.Empty : signal[2];
+            ProjectSignal signal = ProjectSignal.Find(signalName);
+            return signal == null ? string.Empty : signal.Description;
         }
 
         /// <summary>The variable at that address: its name.</summary>
         public StringCollection GetVariableData(string variableReference)
         {
             StringCollection data = new StringCollection();
-            string[] signal = FindSignal(variableReference, 1) ?? FindSignal(variableReference, 0);
+            ProjectSignal signal = ProjectSignal.Find(variableReference);
             if (signal != null)
             {
-                data.Add(signal[0]);
+                data.Add(signal.Name);
             }
 
             return data;
@@ -269,12 +294,10 @@ namespace Host
             return pages;
         }
 
-        /// <summary>The controller's values of the project's signals while logged on (name, value; BOOL as 1 or 0).</summary>
-        public Dictionary<string, string> OnlineValues { get; } = new Dictionary<string, string>();
-
         /// <summary>
         /// One cycle of the host's online monitoring: the editor names the objects it shows, the host
-        /// answers the values of their signals (a negative number marks a forced value).
+        /// answers the values of their signals from the project's signals (BOOL as 1 or 0; a negative
+        /// number marks a value forced TRUE).
         /// </summary>
         public void RefreshOnlineValues(GraphicEditorControl editor)
         {
@@ -284,20 +307,39 @@ namespace Host
             SortedList<long, string> values = new SortedList<long, string>();
             foreach (long number in visible)
             {
-                IGraphicSignal signal = editor.Data.GetInterfaceFromObjNumber(number) as IGraphicSignal;
-                string value;
-                if (signal != null && this.OnlineValues.TryGetValue(signal.SignalName, out value))
+                IGraphicSignal shown = editor.Data.GetInterfaceFromObjNumber(number) as IGraphicSignal;
+                ProjectSignal signal = shown == null ? null : ProjectSignal.Find(shown.SignalName);
+                bool value;
+                if (signal != null && this.forced.Contains(signal.Address))
                 {
-                    values[this.forced.Contains(signal.Address) ? -number : number] = value;
+                    values[-number] = "1";
+                }
+                else if (signal != null)
+                {
+                    values[number] = bool.TryParse(signal.Value, out value) ? (value ? "1" : "0") : signal.Value;
                 }
             }
 
             client.RefreshChangedOnlineValues(values);
         }
 
-        private static string[] FindSignal(string key, int column)
+        private void ShowDebugDialog(ProjectSignal signal)
         {
-            return Array.Find(ProjectSignals, s => s[column] == key);
+            using (Form dialog = new Form { Text = "Debug " + signal.Name, ClientSize = new Size(320, 96), FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, StartPosition = FormStartPosition.CenterParent })
+            {
+                TextBox value = new TextBox { Text = signal.Value, Bounds = new Rectangle(170, 12, 138, 20) };
+                Button set = new Button { Text = "Set", DialogResult = DialogResult.OK, Bounds = new Rectangle(152, 60, 75, 24) };
+                Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Bounds = new Rectangle(233, 60, 75, 24) };
+                dialog.Controls.Add(new Label { Text = signal.Name + " (" + signal.Address + ")\nOnline value: " + signal.Value, Bounds = new Rectangle(12, 12, 150, 40) });
+                dialog.Controls.AddRange(new Control[] { value, set, cancel });
+                dialog.AcceptButton = set;
+                dialog.CancelButton = cancel;
+                if (dialog.ShowDialog(this.editor) == DialogResult.OK)
+                {
+                    signal.Value = value.Text;
+                    this.RefreshOnlineValues(this.editor);
+                }
+            }
         }
 
         /// <summary>The IEC standard library in plc/ and the project's libraries in plc/FW_LIB.</summary>

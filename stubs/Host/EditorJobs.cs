@@ -69,6 +69,8 @@ namespace Host
             });
             this.AddEditorJob("Log on (online)", e => this.SetOnline(e, true));
             this.AddEditorJob("Log off", e => this.SetOnline(e, false));
+            ToolStripMenuItem wiring = null;
+            wiring = this.AddJob("Editor", "Wiring control", () => EditorHost.WiringControlEnabled = wiring.Checked = !wiring.Checked);
         }
 
         private void AddEditorJob(string text, Action<GraphicEditorControl> job)
@@ -83,20 +85,15 @@ namespace Host
             });
         }
 
-        /// <summary>Opens a worksheet window: a new worksheet, or the one stored in the file.</summary>
+        /// <summary>
+        /// Opens a worksheet window: a new worksheet, or the one stored in the file. The editor's
+        /// emergency exits are shown; a worksheet whose loading ended in one is closed again (null).
+        /// </summary>
         private GraphicEditorControl OpenWorksheet(string file)
         {
             EditorHost host = new EditorHost(this.editorLibraries);
-            GraphicEditorControl editor = host.CreateEditor();
-            if (file == null)
-            {
-                editor.CreateNewWorkSheet();
-            }
-            else
-            {
-                editor.LoadData(file);
-            }
-
+            host.Exited += message => MessageBox.Show(this, message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            GraphicEditorControl editor = host.CreateEditor(file);
             AddSignalsToToolBox();
             Form window = this.ShowDocument(file == null ? "Worksheet" : System.IO.Path.GetFileName(file), editor);
             window.Tag = host;
@@ -109,11 +106,21 @@ namespace Host
                 view?.Invoke(this, new object[] { name });
             };
             window.AccessibleDescription = file; // the worksheet's file
-            window.FormClosing += (s, e) => editor.BeforeCloseEditor();
+            window.FormClosing += (s, e) =>
+            {
+                editor.BeforeCloseEditor();
+                ((IGeInfoClient)editor.ActiveController).ClearDynamicToolBoxEntries();
+            };
+            if (host.ExitMessage != null)
+            {
+                window.Close();
+                return null;
+            }
+
             return editor;
         }
 
-        /// <summary>Stores the active worksheet; the editor refuses when its CRCs or validation fail.</summary>
+        /// <summary>Stores the active worksheet; the editor refuses (an emergency exit) when its CRCs or validation fail.</summary>
         private void StoreWorksheet(bool askFile)
         {
             Form window = this.ActiveMdiChild;
@@ -137,10 +144,10 @@ namespace Host
                 }
             }
 
+            host.ExitMessage = null;
             ((GraphicEditorControl)window.Controls[0]).StoreData(file);
             if (host.ExitMessage != null)
             {
-                MessageBox.Show(this, host.ExitMessage, "Store worksheet", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
 
@@ -151,19 +158,19 @@ namespace Host
 
         /// <summary>
         /// As the host on controller log on/off: the editor goes online and the host refreshes the
-        /// shown values each second (the project's inputs 1, outputs 0), or goes offline.
+        /// shown values each second (the project's signals' values), or goes offline from online.
         /// </summary>
         private void SetOnline(GraphicEditorControl editor, bool on)
         {
             EditorHost host = (EditorHost)this.ActiveMdiChild.Tag;
+            if (host.PlcLoggedOn == on)
+            {
+                return;
+            }
+
             host.PlcLoggedOn = on;
             if (on)
             {
-                foreach (string[] signal in EditorHost.ProjectSignals)
-                {
-                    host.OnlineValues[signal[0]] = signal[1].StartsWith("%I", StringComparison.Ordinal) ? "1" : "0";
-                }
-
                 editor.SwitchOnline();
                 Timer timer = new Timer { Interval = 1000 };
                 timer.Tick += (s, e) =>
@@ -197,11 +204,11 @@ namespace Host
             signalsInToolBox = true;
 
             box.BeginChangeEntries();
-            foreach (string[] signal in EditorHost.ProjectSignals)
+            foreach (ProjectSignal signal in ProjectSignal.Table)
             {
-                bool input = signal[1].StartsWith("%I", StringComparison.Ordinal);
-                string drag = signal[1] + "\n-\n" + signal[1] + "\nSAFEBOOL\nSAFE\n" + (input ? "INPUT" : "OUTPUT");
-                box.AddDynamicEntry("Signals", "Signals", signal[0], signal[0], string.Empty, signal[2], true, false, false, input ? InOutDirection.Input : InOutDirection.Output, true, 0, false, drag);
+                bool input = signal.Address.StartsWith("%I", StringComparison.Ordinal);
+                string drag = signal.Address + "\n-\n" + signal.Address + "\n" + signal.DataType + (signal.Safe ? "\nSAFE\n" : "\nNONSAFE\n") + (input ? "INPUT" : "OUTPUT");
+                box.AddDynamicEntry("Signals", "Signals", signal.Name, signal.Name, string.Empty, signal.Description, signal.Safe, false, false, input ? InOutDirection.Input : InOutDirection.Output, true, 0, false, drag);
             }
 
             box.EndChangeEntries();

@@ -1,7 +1,9 @@
 // Stand-in for the host's signal info entry: the managed join that 017's native half makes in
-// CSignalInfoViewController.DisplayView (017 can't run here), calling the same managed classes of 019.
+// CSignalInfoViewController.DisplayView (017 can't run here), calling the same managed classes of 019,
+// on the host's project signals (ProjectSignals.cs).
 namespace Host
 {
+    using System;
     using System.Collections.Generic;
     using System.Windows.Forms;
     using SignalInfoView;
@@ -10,17 +12,6 @@ namespace Host
 
     public partial class MainForm
     {
-        /// <summary>The host's signals (id, name, description, value, type, device position, device, safe).</summary>
-        private readonly List<object[]> signalTable = new List<object[]>
-        {
-            new object[] { "1", "EStop_1", "Emergency stop, channel 1", "TRUE", SignalInfoType.Input, 1, "Safety controller", true },
-            new object[] { "2", "EStop_2", "Emergency stop, channel 2", "TRUE", SignalInfoType.Input, 1, "Safety controller", true },
-            new object[] { "3", "Door_Closed", "Guard door closed", "FALSE", SignalInfoType.Input, 2, "Remote I/O", true },
-            new object[] { "4", "Motor_Enable", "Drive enable", "FALSE", SignalInfoType.Output, 1, "Safety controller", true },
-            new object[] { "5", "Lamp_Ready", "Ready lamp", "FALSE", SignalInfoType.Output, 2, "Remote I/O", false },
-            new object[] { "6", "Fault_Report", "Fault report to the line controller", "0", SignalInfoType.NotifyOutput, 1, "Safety controller", false },
-        };
-
         private bool signalViewOpen;
 
         partial void AddSignalInfoJobs()
@@ -29,9 +20,9 @@ namespace Host
         }
 
         /// <summary>
-        /// As DisplayView: one view at a time, filled with the signals, read-only unless the security
-        /// manager grants WriteSignalVariable; edited values are kept by signal id (ListChanged) and
-        /// written to the signals when the view is closed with OK.
+        /// As DisplayView: one view at a time, filled with the signals (id: position in the table),
+        /// read-only unless the security manager grants WriteSignalVariable; edited values are kept by
+        /// signal id (ListChanged) and written to the signals when the view is closed with OK.
         /// </summary>
         private void DisplaySignalView(string activeSignalName)
         {
@@ -41,15 +32,14 @@ namespace Host
             }
 
             List<SignalInfo> signals = new List<SignalInfo>();
-            foreach (object[] s in this.signalTable)
+            foreach (ProjectSignal s in ProjectSignal.Table)
             {
-                SignalInfoType type = (SignalInfoType)s[4];
-                bool safe = (bool)s[7];
+                SignalInfoType type = (SignalInfoType)Enum.Parse(typeof(SignalInfoType), s.Type);
                 signals.Add(new SignalInfo
                 {
-                    Id = (string)s[0], Name = (string)s[1], Description = (string)s[2], Value = (string)s[3],
-                    SignalType = type, SignalTypeName = type.ToString(), DevicePosition = (int)s[5], DeviceName = (string)s[6],
-                    IsSafeSignal = safe, SafeStandardName = safe ? "Safe signals" : "Standard signals",
+                    Id = (signals.Count + 1).ToString(), Name = s.Name, Description = s.Description, Value = s.Value,
+                    SignalType = type, SignalTypeName = type.ToString(), DevicePosition = s.DevicePosition, DeviceName = s.Device,
+                    IsSafeSignal = s.Safe, SafeStandardName = s.Safe ? "Safe signals" : "Standard signals",
                 });
             }
 
@@ -68,13 +58,9 @@ namespace Host
             {
                 if (view.Show() == DialogResult.OK)
                 {
-                    foreach (object[] s in this.signalTable)
+                    foreach (KeyValuePair<string, string> change in changedValues)
                     {
-                        string value;
-                        if (changedValues.TryGetValue((string)s[0], out value))
-                        {
-                            s[3] = value;
-                        }
+                        ProjectSignal.Table[int.Parse(change.Key) - 1].Value = change.Value;
                     }
 
                     this.StatusText = changedValues.Count + " signal value(s) changed";
