@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Host;
 using Syritia.GraphicData;
@@ -20,6 +23,18 @@ namespace Security.Tests
         // A worksheet window as the host opens it: the ToolBox docked, the editor from EditorHost in a window.
         static GraphicEditorControl Open(EditorHost host, string file = null)
         {
+            Prepare();
+            GraphicEditorControl editor = host.CreateEditor(file);
+            var form = new Form { Size = new Size(900, 700) };
+            form.Controls.Add(editor);
+            editor.Dock = DockStyle.Fill;
+            form.Show();
+            return editor;
+        }
+
+        // The ToolBox docked and IECResources.dll in plc/, as at the host's start.
+        static void Prepare()
+        {
             string plc = Path.Combine(Application.StartupPath, "plc");
             Directory.CreateDirectory(plc);
             if (!File.Exists(Path.Combine(plc, "IECResources.dll")))
@@ -30,13 +45,6 @@ namespace Security.Tests
                 box.SetUserAppDataPath(Path.GetTempPath());
                 box.Initialize();
             }
-            GraphicEditorControl editor = host.CreateEditor();
-            if (file == null) editor.CreateNewWorkSheet(); else editor.LoadData(file);
-            var form = new Form { Size = new Size(900, 700) };
-            form.Controls.Add(editor);
-            editor.Dock = DockStyle.Fill;
-            form.Show();
-            return editor;
         }
 
         static void Raise(Control c, string name, object e) =>
@@ -176,8 +184,9 @@ namespace Security.Tests
             var host = new EditorHost(new[] { "ValveMonitoring" }) { PlcLoggedOn = true };
             GraphicEditorControl editor = Filled(host);
             Assert.True(editor.SwitchOnline());
-            host.OnlineValues["EStop_1"] = "0";
+            ProjectSignal.Find("EStop_1").Value = "FALSE";
             host.RefreshOnlineValues(editor);
+            ProjectSignal.Find("EStop_1").Value = "TRUE";
             var controller = (SafeEditorController)editor.ActiveController;
             var signal = (Northwoods.Go.GoGroup)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
             Func<bool> shows = () => signal.OfType<Northwoods.Go.GoText>().Any(t => t.Text == "True");
@@ -289,6 +298,185 @@ namespace Security.Tests
             Assert.True(shown);
             Assert.True(comment.Deleted);
             Assert.Null(host.ExitMessage);
+        }
+
+        // The host's main window with its Editor menu, and one of its (private) jobs called as its menu entry does.
+        static MainForm MainWindow()
+        {
+            Prepare();
+            var main = new MainForm();
+            main.Show();
+            return main;
+        }
+
+        static object Job(MainForm main, string name, params object[] args) =>
+            typeof(MainForm).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, args);
+
+        // Runs the job, closing each modal box the host shows meanwhile; their captions.
+        static List<string> Answering(Action job)
+        {
+            var captions = new List<string>();
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                    { captions.Add(f.Text); f.Close(); }
+                };
+                timer.Start();
+                job();
+            }
+            return captions;
+        }
+
+        static string Rewrite(string file, string pattern, string replacement)
+        {
+            File.WriteAllText(file, new Regex(pattern).Replace(File.ReadAllText(file), replacement, 1), Encoding.Unicode);
+            return file;
+        }
+
+        // A worksheet whose loading ends in an emergency exit (a connection naming an object that isn't there) is reported
+        // and closed; after a refused store, the next store is judged by its own outcome.
+        [Fact]
+        public void BrokenWorksheetIsReportedAndClosedAndEachStoreIsJudgedByItself()
+        {
+            string file = Path.GetTempFileName();
+            Filled(new EditorHost(new[] { "ValveMonitoring" })).StoreData(file);
+            Rewrite(file, "<InObjects><long>\\d+", "<InObjects><long>999");
+            MainForm main = MainWindow();
+            Assert.Equal(new[] { Application.ProductName }, Answering(() => Assert.Null(Job(main, "OpenWorksheet", file))));
+            Assert.Empty(main.MdiChildren);
+
+            var editor = (GraphicEditorControl)Job(main, "OpenWorksheet", (string)null);
+            Drop(editor, "%IX0.0\n-\n%IX0.0\nSAFEBOOL\nSAFE\nINPUT", 100, 157);
+            IGraphicSignal signal = editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single();
+            string stored = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".gxf");
+            editor.FindForm().AccessibleDescription = stored;
+            signal.SignalName = "EStop_2";
+            Assert.Single(Answering(() => Job(main, "StoreWorksheet", false)));
+            Assert.False(File.Exists(stored));
+            signal.SignalName = "EStop_1";
+            Assert.Empty(Answering(() => Job(main, "StoreWorksheet", false)));
+            Assert.True(File.Exists(stored));
+            Assert.Equal("Stored " + stored, main.StatusText);
+            main.Close();
+        }
+
+        // A stored worksheet whose comment lies outside every network opens with the repair dialog; confirmed, the comment is gone.
+        [Fact]
+        public void StoredWorksheetWithAStrayCommentOpensWithTheRepairDialog()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            var controller = (SafeEditorController)editor.ActiveController;
+            ((GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber)).menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
+            string file = Path.GetTempFileName();
+            editor.StoreData(file);
+            Rewrite(file, "(GraphicComment\">.*?<Top>)\\d+", "${1}500");
+            bool shown = false;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.OfType<GraphicResources.Dialogs.CommentRepairDialog>().ToList())
+                    { shown = true; f.DialogResult = DialogResult.OK; }
+                };
+                timer.Start();
+                editor = Open(host, file);
+            }
+            Assert.True(shown);
+            Assert.True(editor.Data.ObjectsHashTable.Values.OfType<IGraphicComment>().Single().Deleted);
+            Assert.Null(host.ExitMessage);
+        }
+
+        // Log off while offline changes nothing: after Log on, Log off, Log off the worksheet is still edited.
+        [Fact]
+        public void LogOffTwiceLeavesEditingWorking()
+        {
+            MainForm main = MainWindow();
+            var editor = (GraphicEditorControl)Job(main, "OpenWorksheet", (string)null);
+            Job(main, "SetOnline", editor, true);
+            Job(main, "SetOnline", editor, false);
+            Job(main, "SetOnline", editor, false);
+            Drop(editor, "AND_S", 400, 150);
+            Assert.Equal(1, Blocks(editor));
+            main.Close();
+        }
+
+        // (A name of its own: another open worksheet pushes its variables again when it is activated.)
+        [Fact]
+        public void ClosingTheWorksheetRemovesItsVariablesFromTheToolBox()
+        {
+            MainForm main = MainWindow();
+            var editor = (GraphicEditorControl)Job(main, "OpenWorksheet", (string)null);
+            Drop(editor, "SafeVariable\n" + ToolBoxControl.Instance.PrototypePrefixForDynamics + "ClosedVar\nSafeVariable\nSAFEBOOL\nSAFE\nINOUT\nTRUE\nVariables", 100, 182);
+            string name = editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().SignalName;
+            Assert.True(ToolBoxControl.Instance.EntryExists("Variables", name));
+            editor.FindForm().Close();
+            Assert.False(ToolBoxControl.Instance.EntryExists("Variables", name));
+            main.Close();
+        }
+
+        // Online, the signal's debug dialog shows the host's value of the signal; the value set there is the one the editor shows.
+        [Fact]
+        public void DebugDialogShowsTheOnlineValueAndSetsTheOneTheEditorShows()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" }) { PlcLoggedOn = true };
+            GraphicEditorControl editor = Filled(host);
+            editor.SwitchOnline();
+            host.RefreshOnlineValues(editor);
+            var controller = (SafeEditorController)editor.ActiveController;
+            var node = (GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
+            ProjectSignal signal = ProjectSignal.Find("EStop_1");
+            string shown = null;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Text == "Debug EStop_1").ToList())
+                    {
+                        shown = f.Controls.OfType<Label>().Single().Text;
+                        f.Controls.OfType<TextBox>().Single().Text = "FALSE";
+                        f.DialogResult = DialogResult.OK;
+                    }
+                };
+                timer.Start();
+                node.DebugDialog_Command(null, EventArgs.Empty);
+                for (int i = 0; i < 500 && signal.Value != "FALSE"; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(10);
+                }
+            }
+            Assert.Contains("Online value: TRUE", shown);
+            Assert.True(node.OfType<Northwoods.Go.GoText>().Any(t => t.Text == "False"));
+            signal.Value = "TRUE";
+            editor.SwitchOffline();
+        }
+
+        // With Editor > Wiring control checked, the signal under the mouse in the online editor is forced TRUE until the mouse leaves it.
+        [Fact]
+        public void WiringControlFromTheEditorMenuForcesTheSignalUnderTheMouse()
+        {
+            MainForm main = MainWindow();
+            var editor = (GraphicEditorControl)Job(main, "OpenWorksheet", (string)null);
+            Drop(editor, "%IX0.2\n-\n%IX0.2\nSAFEBOOL\nSAFE\nINPUT", 100, 157);
+            var host = (EditorHost)editor.FindForm().Tag;
+            var node = (Northwoods.Go.GoGroup)((SafeEditorController)editor.ActiveController).GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
+            Func<string, bool> shows = text => node.OfType<Northwoods.Go.GoText>().Any(t => t.Text == text);
+            ToolStripMenuItem wiring = main.Menu("Editor").DropDownItems.OfType<ToolStripMenuItem>().Single(i => i.Text == "Wiring control");
+            wiring.PerformClick();
+            Assert.True(wiring.Checked);
+            Job(main, "SetOnline", editor, true);
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 120, 162, 0));
+            host.RefreshOnlineValues(editor);
+            Assert.True(shows("True"));
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 600, 400, 0));
+            host.RefreshOnlineValues(editor);
+            Assert.True(shows("False"));
+            wiring.PerformClick();
+            Assert.False(EditorHost.WiringControlEnabled);
+            main.Close();
         }
     }
 }

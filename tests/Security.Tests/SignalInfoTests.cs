@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using Host;
 using SignalInfoView;
 using Syncfusion.Windows.Forms.Grid;
 using Syncfusion.Windows.Forms.Grid.Grouping;
@@ -220,6 +221,34 @@ namespace Security.Tests
                 Assert.Equal(new[] { "IsSafeSignal", "SignalType" }, Find<GridGroupingControl>(f).TableDescriptor.GroupedColumns.Select(c => c.Name));
                 f.DialogResult = DialogResult.Cancel;
             });
+        }
+
+        // The host's signal info view (as 017 opens it) shows the host's project signals; a value changed there is written to them.
+        [Fact]
+        public void HostsSignalInfoViewWritesAChangedValueToItsProjectSignals()
+        {
+            rights.Answer = Authorization.Granted;
+            UtlSecurityManager.ServiceProvider = rights;
+            ProjectSignal signal = ProjectSignal.Find("EStop_2");
+            string shown = null;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(o => o is ISignalInfoView && o.Visible).ToList())
+                    {
+                        ISignalInfoView view = (ISignalInfoView)f;
+                        shown = view[1].Name + "=" + view[1].Value;
+                        view[1].Value = "FALSE";
+                        Button(f, DialogResult.OK).PerformClick();
+                    }
+                };
+                timer.Start();
+                typeof(MainForm).GetMethod("DisplaySignalView", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(new MainForm(), new object[] { "EStop_2" });
+            }
+            Assert.Equal("EStop_2=TRUE", shown);
+            Assert.Equal("FALSE", signal.Value);
+            signal.Value = "TRUE";
         }
     }
 }
