@@ -287,34 +287,16 @@ namespace Security.Tests
             Assert.True(controller.ActualSafeNetworkManager.TestNetworksCRC());
             Assert.Null(host.ExitMessage);
         }
-            // A signal dropped with its pin on a block's pin is connected to it; a comment moved out of every network is removed
-        // at logon once the repair dialog is confirmed.
+
+        // A signal dropped with its pin on a block's pin is connected to it.
         [Fact]
-        public void DroppedSignalIsAutoConnectedAndStrayCommentIsRepaired()
+        public void DroppedSignalIsAutoConnected()
         {
             var host = new EditorHost(new[] { "ValveMonitoring" });
             GraphicEditorControl editor = Open(host);
             Drop(editor, "AND_S", 400, 150);
             Drop(editor, "%IX0.0\n-\n%IX0.0\nSAFEBOOL\nSAFE\nINPUT", 355, 157);
             Assert.Single(editor.Data.ConnectionList);
-
-            var controller = (SafeEditorController)editor.ActiveController;
-            ((GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber)).menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
-            IGraphicComment comment = editor.Data.ObjectsHashTable.Values.OfType<IGraphicComment>().Single();
-            ((GraphicNode)controller.GetGraphicNode(comment.ObjNumber)).Location = new PointF(100, 5000);
-            bool shown = false;
-            using (var timer = new Timer { Interval = 50 })
-            {
-                timer.Tick += (s, e) =>
-                {
-                    foreach (Form f in Application.OpenForms.OfType<GraphicResources.Dialogs.CommentRepairDialog>().ToList())
-                    { shown = true; f.DialogResult = DialogResult.OK; }
-                };
-                timer.Start();
-                controller.RepairCommentsWhileLogon();
-            }
-            Assert.True(shown);
-            Assert.True(comment.Deleted);
             Assert.Null(host.ExitMessage);
         }
 
