@@ -17,9 +17,6 @@ namespace Host
     {
         private static bool signalsInToolBox;
 
-        /// <summary>The project's libraries (as LibraryJobs.cs's project references).</summary>
-        private readonly List<string> editorLibraries = new List<string> { "ValveMonitoring" };
-
         partial void AddEditorJobs()
         {
             this.AddJob("Editor", "New worksheet", () => this.OpenWorksheet(null));
@@ -104,7 +101,7 @@ namespace Host
         /// </summary>
         private GraphicEditorControl OpenWorksheet(string file)
         {
-            EditorHost host = new EditorHost(this.editorLibraries);
+            EditorHost host = new EditorHost(this.projectLibraries);
             host.Exited += message => MessageBox.Show(this, message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             GraphicEditorControl editor = host.CreateEditor(file);
             AddSignalsToToolBox();

@@ -4,15 +4,11 @@
 namespace Host
 {
     using System;
-    using System.Collections.Generic;
     using Syritia.ST.AFIntegration;
     using Syritia.ST.CommonServices.LibraryManager;
 
     public partial class MainForm
     {
-        /// <summary>The libraries the stand-in project references (unique names).</summary>
-        private List<string> projectLibraries = new List<string> { "ValveMonitoring" };
-
         private ILibraryManager libraryManager;
 
         partial void AddLibraryJobs()
@@ -36,7 +32,8 @@ namespace Host
 
                 this.libraryManager.ChangesApplied += (sender, e) =>
                 {
-                    this.projectLibraries = new List<string>(this.libraryManager.SelectedLibraries);
+                    this.projectLibraries.Clear();
+                    this.projectLibraries.AddRange(this.libraryManager.SelectedLibraries);
                     this.StatusText = "Project libraries: " + string.Join(", ", this.projectLibraries);
                 };
             }

@@ -2,6 +2,7 @@
 namespace Host
 {
     using System;
+    using System.Collections.Generic;
     using System.Drawing;
     using System.IO;
     using System.Reflection;
@@ -17,6 +18,12 @@ namespace Host
         private readonly MenuStrip menu = new MenuStrip();
         private readonly StatusStrip statusBar = new StatusStrip();
         private readonly ToolStripStatusLabel statusText = new ToolStripStatusLabel();
+
+        /// <summary>
+        /// The libraries the project references (unique names), one list: the library jobs change it
+        /// in place, each worksheet's editor host reads it.
+        /// </summary>
+        private readonly List<string> projectLibraries = new List<string> { "ValveMonitoring" };
 
         public MainForm()
         {
