@@ -530,6 +530,22 @@ namespace Security.Tests
             editor.SwitchOffline();
         }
 
+        // Library > Update libraries to 1.1 changes the host's one list of the project's libraries in place (LibraryJobs.cs): the
+        // open worksheet's host then finds the blocks in 1.1, and 1.1's new block is placed with its pins.
+        [Fact]
+        public void AfterALibraryUpdateTheOpenWorksheetPlacesTheNewVersionsBlockWithItsPins()
+        {
+            MainForm main = MainWindow();
+            var editor = (GraphicEditorControl)Job(main, "OpenWorksheet", (string)null);
+            var libraries = (List<string>)typeof(MainForm).GetField("projectLibraries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(main);
+            libraries[libraries.IndexOf("ValveMonitoring")] = "ValveMonitoring_V1_1";
+            Assert.EndsWith("ValveMonitoring_V1_1" + Path.DirectorySeparatorChar, ((EditorHost)editor.FindForm().Tag).GetAbsolutLibraryPath("SF_ValveGroupControl_V1_00"));
+            Drop(editor, "SF_ValveGroupControl_V1_00", 300, 150);
+            IGraphicSafeFunctionBlock block = editor.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Single();
+            Assert.Equal("VS_1 VS_2 VS_3 VS_4 USED OUT_1 OUT_2 OUT_3 OUT_4 V_OK ADIAG", string.Join(" ", block.ChildList.Select(n => ((IGraphicParameter)editor.Data.GetInterfaceFromObjNumber(n)).ParameterName)));
+            main.Close();
+        }
+
         // With Editor > Wiring control checked, the signal under the mouse in the online editor is forced TRUE until the mouse leaves it.
         [Fact]
         public void WiringControlFromTheEditorMenuForcesTheSignalUnderTheMouse()
