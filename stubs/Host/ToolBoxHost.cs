@@ -4,7 +4,8 @@
 // name, display name and help id from the library's resource DLL (IECResources.dll, 007;
 // <library>Resources.dll, 004) and the .png icon beside it, then the constants and variable
 // prototypes. When the project's libraries change (026's OnLibrarySelectionChanged) it clears the
-// ToolBox as 026's ClearToolBoxCategories does and fills it again.
+// ToolBox as 026's ClearToolBoxCategories does, builds the saved favourites again as at the start
+// (014's Initialize) and fills it again.
 namespace Host
 {
     using System.Collections.Generic;
@@ -31,6 +32,7 @@ namespace Host
                 }
 
                 box.ClearAll();
+                box.Initialize();
                 Fill(box, libraries);
             };
         }

@@ -181,10 +181,17 @@ namespace Security.Tests
         {
             var manager = NewManager(DeviceSupport.Supported, "ValveMonitoring");
             var box = new ToolBoxControl();
+            box.SetUserAppDataPath(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "tb-" + Guid.NewGuid().ToString("N"))).FullName);
+            box.Initialize();
             Host.ToolBoxHost.Follow(box, manager);
             Func<string, ListViewItem[]> items = category => box.Controls[0].Controls.OfType<ListView>().Single(v => (string)v.Tag == category).Items.Cast<ListViewItem>().ToArray();
             Assert.Equal("TON_S (timer on delay)", items("IEC").Single(i => i.Name == "TON_S").Text);
             Assert.Equal(new[] { "SF DoubleValveMonitoring V1 00 DISPLAYNAME", "SF SingleValveMonitoring V1 00 DISPLAYNAME" }, items("Valve Monitoring").Select(i => i.Text));
+
+            // Right-click the first block > Add to Favorites.
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            typeof(ToolBoxControl).GetField("nodeUnderMouseForContextMenu", flags).SetValue(box, items("Valve Monitoring")[0]);
+            typeof(ToolBoxControl).GetMethod("MenuItemAddToFavorites_Click", flags).Invoke(box, new object[] { null, EventArgs.Empty });
 
             // A locked category is unlocked and cleared too.
             Assert.True(box.LockCategory("Valve Monitoring"));
@@ -197,6 +204,7 @@ namespace Security.Tests
                 ((Button)find("buttonNext")).PerformClick();
             }, () => manager.ShowUpdateDialog(true));
             Assert.Equal(new[] { "SF_DoubleValveMonitoring_V1_00", "SF_SingleValveMonitoring_V1_00", "SF_ValveGroupControl_V1_00" }, items("Valve Monitoring").Select(i => i.Name));
+            Assert.Equal(new[] { "SF_DoubleValveMonitoring_V1_00" }, items("Favorites").Cast<ToolboxListViewItem>().Where(i => i.Enabled).Select(i => i.Name));
         }
     }
 }
