@@ -45,14 +45,19 @@ namespace Syritia.GraphicData
       List<IGraphicComment> commentList = new List<IGraphicComment>();
       List<IGraphicConnector> connectorList = new List<IGraphicConnector>();
 
+      // Clears the per-compile lists of all objects before the neighbour passes fill them again.
+      foreach (Object obj in myGraphicManager.ObjectList.Values)
+      {
+        IGraphicObject graphicObject = obj as IGraphicObject;
+        if ((graphicObject != null) && (graphicObject.Deleted == false))
+          graphicObject.InitCompileLists();
+      }
+
       foreach (Object obj in myGraphicManager.ObjectList.Values)
       {
         IGraphicObject graphicObject = obj as IGraphicObject;
         if ((graphicObject == null) || (graphicObject.Deleted == true))
           continue;
-
-        // Clears the per-compile lists before the neighbour passes fill them again.
-        graphicObject.InitCompileLists();
 
         if (graphicObject is IGraphicFunctionBlock)
         {
