@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
+using System.Runtime.Serialization;
 
 namespace Syritia.GraphicData.Internal
 {
@@ -21,7 +22,7 @@ namespace Syritia.GraphicData.Internal
         private Color commentColor;
         private Font commentFont;
         /// <summary>
-        /// Converters are rebuilt at construction rather than serialized.
+        /// Converters are rebuilt at construction and after deserialization rather than serialized.
         /// </summary>
         [NonSerialized]
         private TypeConverter tf = TypeDescriptor.GetConverter(typeof(Font));
@@ -34,6 +35,13 @@ namespace Syritia.GraphicData.Internal
         public GraphicComment()
             : base()
         {
+        }
+
+        [OnDeserialized]
+        private void RestoreConverters(StreamingContext context)
+        {
+            tf = TypeDescriptor.GetConverter(typeof(Font));
+            tc = TypeDescriptor.GetConverter(typeof(Color));
         }
 
         public string Text
