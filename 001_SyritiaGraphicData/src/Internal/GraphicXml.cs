@@ -198,8 +198,7 @@ namespace Syritia.GraphicData.Internal
     public void Write(XmlWriter writer, ArrayList items)
     {
 
-      // Any serialization error is swallowed here, so the caller gets no signal and the writer may
-      // hold partial XML.
+      // Any serialization error is passed on to the caller; the writer may then hold partial XML.
       try
       {
         // The same type list as Read is used, so anything written can be read back.
@@ -208,6 +207,7 @@ namespace Syritia.GraphicData.Internal
       }
       catch (Exception)
       {
+        throw;
       }
     }
   }
