@@ -597,6 +597,11 @@ namespace Syritia.ST.PsrErrorStateImpl.UserInterface
                         {
                             this.UpdateDeviceName(convertResult);
                             this.StoreErrorCode(convertResult);
+                            if (this.nextCommand == TsFlashCommand.Error)
+                            {
+                                break;
+                            }
+
                             actionMsg = string.Format(CultureInfo.CurrentUICulture, Strings.ID_STR_ACTION_READ_SLAVE_ADDRESSES, this.deviceName);
                             this.ShowProgress(actionMsg);
                             this.nextCommand = TsFlashCommand.ConnectSlave;
@@ -635,6 +640,10 @@ namespace Syritia.ST.PsrErrorStateImpl.UserInterface
                         }
 
                         this.StoreSlaveAddressList();
+                        if (this.nextCommand == TsFlashCommand.Error)
+                        {
+                            break;
+                        }
 
                         // Looking for all I/O devices, only if some I/Os exist
                         if (this.slavesAddressList.Count() > 0)
@@ -693,7 +702,6 @@ namespace Syritia.ST.PsrErrorStateImpl.UserInterface
                     break;
                 case TsFlashCommand.ReadInfoSlave:
                         this.updateStoredErrors = true;
-                        this.psrFlashAccess.ReadHardwareInfo();
 
                         // The counter was already checked in ConnectSlave, so this branch normally
                         // leads back to ConnectSlave, where the module is stored.
@@ -707,6 +715,8 @@ namespace Syritia.ST.PsrErrorStateImpl.UserInterface
                             this.slaveInfoCounter = -1;
                             this.nextCommand = TsFlashCommand.Undefined;
                         }
+
+                        this.psrFlashAccess.ReadHardwareInfo();
 
                     break;
                 case TsFlashCommand.ResetHardware:
