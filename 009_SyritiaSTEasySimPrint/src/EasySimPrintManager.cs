@@ -271,8 +271,8 @@ namespace Syritia.ST.EasySimPrint
         }
 
         /// <summary>
-        /// Counts whole columns and rows that fit, starting at the current cell. If even one does
-        /// not fit, the size is zero and that page prints only headers.
+        /// Counts whole columns and rows that fit, starting at the current cell. At least one
+        /// column and one row are always taken, even if they do not fit, so printing advances.
         /// </summary>
         private Rectangle GetNextCells(Size availableSize)
         {
@@ -282,7 +282,7 @@ namespace Syritia.ST.EasySimPrint
             for (column = this.currentGridCell.X; column < this.CurrentSequence.Columns.Count; column++)
             {
                 int remainingColWidth = this.CurrentSequence.GetColumnWidth(column);
-                if (remainingSize - remainingColWidth < 0)
+                if (remainingSize - remainingColWidth < 0 && availableColumns > 0)
                 {
                     break;
                 }
@@ -296,7 +296,7 @@ namespace Syritia.ST.EasySimPrint
             for (int row = this.currentGridCell.Y; row < this.CurrentSequence.Rows.Count; row++)
             {
                 int remainingRowWidth = this.CurrentSequence.GetRowHeight(row);
-                if (remainingSize - remainingRowWidth < 0)
+                if (remainingSize - remainingRowWidth < 0 && availableRows > 0)
                 {
                     break;
                 }
@@ -333,8 +333,8 @@ namespace Syritia.ST.EasySimPrint
                 rectangle.Height = this.CurrentSequence.ColumnHeadersHeight;
             }
 
-            // cell.Value must not be null; an empty cell throws here.
-            this.PrintCellCore(cell.Value.ToString(), cell.InheritedStyle, rectangle);
+            // An empty cell is printed as empty text.
+            this.PrintCellCore(cell.Value == null ? string.Empty : cell.Value.ToString(), cell.InheritedStyle, rectangle);
 
             return rectangle.Size;
         }
