@@ -836,9 +836,9 @@ internal partial class Module1
         int lineType = *(int*)((nint)self + 216);
         if (lineType == 4 || lineType == 8)
         {
-            // strncpy writes no terminator when the source is 257 bytes or longer, so the explicit
+            // strncpy writes no terminator when the source is 201 bytes or longer, so the explicit
             // zero below is what ends the string.
-            strncpy((sbyte*)((nint)self + 228), text, 257);
+            strncpy((sbyte*)((nint)self + 228), text, 201);
             *(sbyte*)((nint)self + 429) = 0;
         }
         return 0;
