@@ -654,9 +654,9 @@ internal unsafe partial class Module1
 
     internal static unsafe int HandleNotifyEvent(CGeEventReceiver* @this, __MIDL___MIDL_itf_IMwtNotifications_0000_0000_0002 cond, __MIDL___MIDL_itf_IMwtNotifications_0000_0000_0003 mode)
     {
-        // This reads offset 8, which InitEventReceiver and the Increment/Decrement methods treat
-        // as the event counter. SetEventDocument writes the document at offset 12.
-        RefreshDocument(*(GeDocument**)((byte*)@this + 8));
+        // This reads offset 12, where SetEventDocument writes the document. Offset 8 is the event
+        // counter used by InitEventReceiver and the Increment/Decrement methods.
+        RefreshDocument(*(GeDocument**)((byte*)@this + 12));
         return 0;
     }
 
