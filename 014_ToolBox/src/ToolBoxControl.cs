@@ -2,6 +2,7 @@ namespace ToolBox
 {
     using System;
     using System.Runtime.CompilerServices;
+    using System.Runtime.InteropServices;
     using System.Collections;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -564,6 +565,18 @@ namespace ToolBox
                 {
                     // ignore exception while deserializing
                 }
+                catch (XmlException)
+                {
+                    // ignore exception while deserializing
+                }
+                catch (InvalidOperationException)
+                {
+                    // ignore exception while deserializing
+                }
+                catch (IOException)
+                {
+                    // ignore exception while deserializing
+                }
             }
 
             if (favoritesConfig == null)
@@ -908,18 +921,42 @@ namespace ToolBox
             // from it at the bitmap's own size. The returned index is the position of that image,
             // i.e. Count - 1 right after the add.
             IntPtr icHandle = itemBmp.GetHicon();
-            Icon ic = Icon.FromHandle(icHandle);
-            this.imageList1.Images.Add(new Icon(ic, itemBmp.Width, itemBmp.Height));
+            try
+            {
+                using (Icon ic = Icon.FromHandle(icHandle))
+                using (Icon sizedIcon = new Icon(ic, itemBmp.Width, itemBmp.Height))
+                {
+                    this.imageList1.Images.Add(sizedIcon);
+                }
+            }
+            finally
+            {
+                DestroyIcon(icHandle);
+            }
             object imgIdx = (this.imageList1.Images.Count - 1);
             return imgIdx;
         }
+
+        [DllImport("user32.dll")]
+        [return: MarshalAs(UnmanagedType.Bool)]
+        private static extern bool DestroyIcon(IntPtr handle);
 
         [SuppressMessage("Microsoft.Security", "CA2122:DoNotIndirectlyExposeMethodsWithLinkDemands", Justification = ".Net Framework code only.")]
         private static object AddToImageList(Bitmap itemBmp, ImageList imageList)
         {
             IntPtr icHandle = itemBmp.GetHicon();
-            Icon ic = Icon.FromHandle(icHandle);
-            imageList.Images.Add(new Icon(ic, itemBmp.Width, itemBmp.Height));
+            try
+            {
+                using (Icon ic = Icon.FromHandle(icHandle))
+                using (Icon sizedIcon = new Icon(ic, itemBmp.Width, itemBmp.Height))
+                {
+                    imageList.Images.Add(sizedIcon);
+                }
+            }
+            finally
+            {
+                DestroyIcon(icHandle);
+            }
             object imgIdx = (imageList.Images.Count - 1);
             return imgIdx;
         }
@@ -2804,6 +2841,7 @@ namespace ToolBox
                 if (string.Compare(this.dragStartCategory, favoriteCategory, StringComparison.OrdinalIgnoreCase) == 0)
                 {
                     this.MoveItemWithinCategory(lView, newClientPt);
+                    this.SaveFavoritesConfig();
                 }
                 else
                 {

@@ -4,7 +4,10 @@
  *
  * The windows are those of this process, all served by its UI thread. The stand-in keeps which of
  * them is in front and which show state each was given; the window system itself is left alone.
- * GetWindowThreadProcessId gives the calling thread's id for a window, 0 for no window. */
+ * GetWindowThreadProcessId gives the calling thread's id for a window, 0 for no window.
+ * DestroyIcon frees an icon handle from Bitmap.GetHicon, which under Mono is a libgdiplus image. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <stdint.h>
 #include <string.h>
 #include <sys/syscall.h>
@@ -67,4 +70,13 @@ int ShowWindow(void *window, int command)
     wasVisible = showStates[i] != 0;
     showStates[i] = command;
     return wasVisible;
+}
+
+int DestroyIcon(void *icon)
+{
+    void *gdiplus = dlopen("libgdiplus.so.0", RTLD_LAZY | RTLD_NOLOAD);
+    int (*disposeImage)(void *) = gdiplus ? (int (*)(void *))dlsym(gdiplus, "GdipDisposeImage") : 0;
+    int done = icon && disposeImage && disposeImage(icon) == 0;
+    if (gdiplus) dlclose(gdiplus);
+    return done;
 }
