@@ -1501,7 +1501,7 @@ internal partial class Module1
 
 	internal unsafe static std.v.iterator* GetBeginIterator([In][Out] std.v* e, [Out] std.v.iterator* h)
 	{
-		InitConstIterator((std.v.const_iterator*)h, *(std.au._Node**)((nint)e + 24), e);
+		InitConstIterator((std.v.const_iterator*)h, *GetLeftNode(*(std.au._Node**)((nint)e + 24)), e);
 		return h;
 	}
 
