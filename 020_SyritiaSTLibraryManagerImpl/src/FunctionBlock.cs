@@ -144,6 +144,7 @@ namespace Syritia.ST.LibraryManagerImpl
                     g.DrawRectangle(Pens.DarkGray, 0, 0, fbIcon.Width - 2, fbIcon.Height - 2);
                     g.DrawImage(iconImage, new Rectangle(4, 4, fbIcon.Width - 8, fbIcon.Height - 8));
                 }
+                iconImage.Dispose();
             }
             else
             {
