@@ -135,12 +135,12 @@ namespace Syritia.ST.LibraryManagerImpl.UserInterface
                     if (lib.SupportByDevice == DeviceSupport.ManuallySelectableLibrary)
                     {
                         // A manually selectable library can always be ticked; any other library
-                        // stays read-only here.
+                        // stays read-only here while an update is available.
                         row.Cells[2].ReadOnly = false;
                     }
                     else
                     {
-                        row.Cells[2].ReadOnly = true;
+                        row.Cells[2].ReadOnly = lib.IsUpdateAvailable;
                     }
                 }
             }
