@@ -32,6 +32,7 @@ namespace Syritia.VirtSafeOSManagerImpl
 
             string currentDriverAssemblyName = string.Empty;
             int currentIndex = 0;
+            IPlcOnlineDriver currentDriver = null;
 
             if (this.onlineConfiguratorController != null)
             {
@@ -47,8 +48,8 @@ namespace Syritia.VirtSafeOSManagerImpl
                     driverSelectionComboBox.Items.Add(plcOnlineDriver);
                     if (plcOnlineDriver.FullDriverName.Equals(currentDriverAssemblyName))
                     {
-                        //save combo box current item index
-                        currentIndex = driverSelectionComboBox.Items.IndexOf(plcOnlineDriver);
+                        //save current driver
+                        currentDriver = plcOnlineDriver;
                     }
                 }
             }
@@ -57,6 +58,10 @@ namespace Syritia.VirtSafeOSManagerImpl
             if (driverSelectionComboBox.Items.Count > 0)
             {
                 //select current item
+                if (currentDriver != null)
+                {
+                    currentIndex = driverSelectionComboBox.Items.IndexOf(currentDriver);
+                }
                 driverSelectionComboBox.SelectedIndex = currentIndex;
                 
                 // Navigation is set up explicitly too, so a selection made before the handler can
