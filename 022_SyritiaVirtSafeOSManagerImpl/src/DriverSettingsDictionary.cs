@@ -290,7 +290,7 @@ namespace Syritia.VirtSafeOSManagerImpl
 
             foreach (KeyValuePair<string, string> dictionaryItem in this)
             {
-                if (dictionaryItem.Value.Any(c => Char.IsWhiteSpace(c)))
+                if (dictionaryItem.Value.Length == 0 || dictionaryItem.Value.Any(c => Char.IsWhiteSpace(c)))
                 {
                     result = result + String.Format(CultureInfo.InvariantCulture, quotatedSettingFormat, dictionaryItem.Key, dictionaryItem.Value);
                 }
