@@ -63,7 +63,7 @@ namespace Syritia.VirtSafeOSManagerImpl
         private string lastProjectName = null;
         private string addressBlockCrcOfPlc = null;
         private string logicBlockCrcOfPlc = null;
-        private string projectNameOfPlc = null;
+        private string projectNameOfPlc = string.Empty;
 
         // for system variables also set mapping using OnlineValueKeys
         string plcStateIdOfPlc = null;
@@ -528,7 +528,7 @@ namespace Syritia.VirtSafeOSManagerImpl
 
                     if (kvp.Key.Equals("$CurrentPlcState"))
                     {
-                        systemVariablesDictionary[kvp.Key] = plcStateIdOfPlc.ToString(CultureInfo.InvariantCulture);
+                        systemVariablesDictionary[kvp.Key] = plcStateIdOfPlc ?? "0";
                     }
                     else if (kvp.Key.Equals("$ProjectName"))
                     {
