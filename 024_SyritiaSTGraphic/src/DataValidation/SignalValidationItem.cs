@@ -29,7 +29,7 @@ namespace Syritia.ST.Graphic.DataValidation
             base.InitializeFromData();
             // SignalName and the drawn text must agree exactly, because the comparison is byte for
             // byte.
-            this.name = this.DataSource.SignalName;
+            this.name = this.DataSource.SignalName ?? string.Empty;
             switch (this.DataSource.SignalType)
             {
                 case SignalType.SoftOuput:
@@ -52,9 +52,9 @@ namespace Syritia.ST.Graphic.DataValidation
         protected override void InitializeFromGraphic()
         {
             base.InitializeFromGraphic();
-            // BinaryWriter.Write throws on a null string, so a signal with null text makes
-            // Serialize fail.
-            this.name = this.GraphicSource.Text;
+            // BinaryWriter.Write throws on a null string, so a signal with null text is given
+            // an empty name.
+            this.name = this.GraphicSource.Text ?? string.Empty;
             this.direction = this.DeduceDirectionFromGraphic();
         }
 
