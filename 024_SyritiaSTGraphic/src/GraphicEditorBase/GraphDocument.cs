@@ -389,11 +389,10 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                         {
                             CopiedObjects.Add(cpy);
                             MultiStroke mStroke = cpy as MultiStroke;
-                            if (mStroke != null)
+                            if (mStroke != null && currentController != null)
                             {
-                                // This dereferences the controller without a null check. A
-                                // non-clipboard copy without a controller would throw here on a
-                                // MultiStroke.
+                                // Strokes are recorded in the controller's list only when a
+                                // controller is present.
                                 currentController.MultiStrokeList.Add(mStroke);
                             }
                         }
