@@ -142,6 +142,7 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                       tbc.Undo();
                       tbc.ClearUndo();
                       this.ResizeTextBoxEditorControl(tbc);
+                      textDocBounds = this.GetTextDocBounds(tbc);
                     }
 
                     // Then whole trailing lines are removed until the comment fits; the flag
@@ -228,12 +229,15 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                     SizeF maxDocSize = comment.SafeController.MaxDocumentSize;
 
                     // The text must stay 100 document units smaller than the maximum document size
-                    // in each direction; if it grows past that, the last character is removed
-                    // again and the user is told.
+                    // in each direction; if it grows past that, the last edit is undone again
+                    // and the user is told.
                     if (textDocSize.Width > maxDocSize.Width - 100
                         || textDocSize.Height > maxDocSize.Height - 100)
                     {
-                        tbc.Text = tbc.Text.Remove(tbc.Text.Length - 1);
+                        lockTextChangedFlag = true;
+                        tbc.Undo();
+                        tbc.ClearUndo();
+                        lockTextChangedFlag = false;
                         var messageBoxOptions = System.Globalization.CultureInfo.CurrentUICulture.TextInfo.IsRightToLeft ? System.Windows.Forms.MessageBoxOptions.RtlReading | System.Windows.Forms.MessageBoxOptions.RightAlign : 0;
                         MessageBox.Show(this.View, comment.SafeController.ResourceService.GetString("Comment_Oversized"), comment.SafeController.GetProductName(), MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1, messageBoxOptions);
 
