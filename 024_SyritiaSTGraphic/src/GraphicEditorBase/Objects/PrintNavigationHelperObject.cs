@@ -285,8 +285,8 @@ namespace Syritia.ST.Graphic.GraphicEditorBase.Objects
                             if (direction == GraphicDirection.Rechtwinklig22)
                             {
                                 pt1 = new PointF(text.Bounds.Left + text.Bounds.Width / 2.0f, text.Bounds.Bottom + text.Bounds.Height);
-                                pt2 = new PointF((((pt1.X - text.Bounds.Left) / text.Bounds.Height) * (text.Bounds.Top - text.Bounds.Bottom)) + text.Bounds.Top, text.Bounds.Top);
-                                pt3 = new PointF((((pt1.X - text.Bounds.Right) / text.Bounds.Height) * (text.Bounds.Top - text.Bounds.Bottom)) + text.Bounds.Bottom, text.Bounds.Top);
+                                pt2 = new PointF((((pt1.X - text.Bounds.Left) / text.Bounds.Height) * (text.Bounds.Top - text.Bounds.Bottom)) + text.Bounds.Left, text.Bounds.Top);
+                                pt3 = new PointF((((pt1.X - text.Bounds.Right) / text.Bounds.Height) * (text.Bounds.Top - text.Bounds.Bottom)) + text.Bounds.Right, text.Bounds.Top);
 
                                 polygon.AddPoint(pt2);
                                 polygon.AddPoint(pt1);
@@ -309,8 +309,8 @@ namespace Syritia.ST.Graphic.GraphicEditorBase.Objects
                                     if (direction == GraphicDirection.Rechtwinklig21)
                                     {
                                         pt1 = new PointF(text.Bounds.Left + text.Bounds.Width / 2.0f, text.Bounds.Top - text.Bounds.Height);
-                                        pt2 = new PointF((((pt1.X - text.Bounds.Left) / -text.Bounds.Height) * (text.Bounds.Bottom - text.Bounds.Top)) + text.Bounds.Top, text.Bounds.Bottom);
-                                        pt3 = new PointF((((pt1.X - text.Bounds.Right) / -text.Bounds.Height) * (text.Bounds.Bottom - text.Bounds.Top)) + text.Bounds.Bottom, text.Bounds.Bottom);
+                                        pt2 = new PointF((((pt1.X - text.Bounds.Left) / -text.Bounds.Height) * (text.Bounds.Bottom - text.Bounds.Top)) + text.Bounds.Left, text.Bounds.Bottom);
+                                        pt3 = new PointF((((pt1.X - text.Bounds.Right) / -text.Bounds.Height) * (text.Bounds.Bottom - text.Bounds.Top)) + text.Bounds.Right, text.Bounds.Bottom);
 
                                         polygon.AddPoint(pt2);
                                         polygon.AddPoint(pt1);
