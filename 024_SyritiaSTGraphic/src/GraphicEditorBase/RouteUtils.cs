@@ -85,6 +85,10 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                 {
                     return -1;
                 }
+                else if (x.start && !y.start)
+                {
+                    return 1;
+                }
                 else
                 {
                     return 0;
