@@ -334,13 +334,6 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                             // existing line short before the new line so add both lines and the new line ends not with existing line
                             // begin new line
                             newSortedList.Add(bottom, val);
-                            // end new line
-                            newSortedList.Add(top, top);
-                            // show line in new list end--------|       |----
-                            if (top == key && !newSortedList.Contains(top))
-                            {
-                                newSortedList.Add(top, top);
-                            }
                         }
                         else if (top > key)
                         {
@@ -405,7 +398,7 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                     int val = (int)sortedList.GetByIndex(i);
 
                     // Returns false as soon as any free segment satisfies this test.
-                    if ((key <= top && val == 0) || ( val >= bottom ))
+                    if (key <= top && (val == 0 || val >= bottom))
                     {
                         return false;
                     }
@@ -449,7 +442,7 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                     int key = (int)sortedList.GetKey(i);
                     int val = (int)sortedList.GetByIndex(i);
 
-                    if ((key <= left && val == 0) || ( val >= right))
+                    if (key <= left && (val == 0 || val >= right))
                     {
                         return false;
                     }
