@@ -612,6 +612,8 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
             if (leftConnectionY > 0) ++left;
             if (rightConnectionY > 0) --right;
 
+            m_RoutingGrid.MarkRectangle(left, top, right, bottom);
+
             if (leftConnectionY > 0)
                 m_RoutingGrid.MarkRectangle(left - 1, leftConnectionY, left, leftConnectionY);
 
