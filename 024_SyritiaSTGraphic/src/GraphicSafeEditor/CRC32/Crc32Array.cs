@@ -58,7 +58,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor.CRC32
             while (actualLength != 0)
             {
                 // Teilblock kleiner 4Kb -> Crc32 bilden
-                if (actualLength <= 4096)
+                if (actualLength <= 4096 - this.actualByteCount)
                 {
                     // Teildaten kopieren
                     subData = new byte[data.Length - index];
@@ -75,7 +75,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor.CRC32
                 }
                 else
                 {
-                    uint blockSize = 4096;
+                    uint blockSize = 4096 - (uint)this.actualByteCount;
                     
                     // Teildaten kopieren
                     subData = new byte[blockSize];
@@ -89,6 +89,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor.CRC32
                     
 					// neuen Crc32 bilden
 					this.actualCrc.NewCrc32(0);
+                    this.actualByteCount = 0;
                     
 					// Daten-Teilblock behandelt
                     index += (int)blockSize;
