@@ -34,9 +34,9 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
             System.Drawing.PointF location;
 
             // CommentData stores grid units; position is grid units times LineGridWidth, e.g. Left
-            // 3 with width 10 gives x 30. Both axes use LineGridWidth here, while the Location
-            // setter divides Top by LineGridHeight.
-            location = new System.Drawing.PointF(CommentData.Left * EditorController.LineGridWidth, CommentData.Top * EditorController.LineGridWidth);
+            // 3 with width 10 gives x 30. The vertical axis uses LineGridHeight, matching the
+            // Location setter.
+            location = new System.Drawing.PointF(CommentData.Left * EditorController.LineGridWidth, CommentData.Top * EditorController.LineGridHeight);
             Position = location;
             // The network number comes from the vertical position, so Position must be set first.
             if (!SafeController.ActualSafeNetworkManager.DontSetNetworkNumbers)
@@ -670,6 +670,9 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
 
                     SafeController.DeleteSelection(selection);
 
+                    // Ends the transaction started in EditComment.
+                    SafeController.MyView.FinishTransaction("Edit Comment");
+
                     // change the selection again
                     foreach (GoObject go in tempList)
                     {
@@ -687,6 +690,11 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                 }
                 // Stores the untrimmed text, so leading and trailing spaces are kept.
                 CommentData.Text = text.Text;
+            }
+            else
+            {
+                // nothing changed, handle it like an aborted edit
+                SafeController.MyView.AbortTransaction();
             }
         }
         #endregion
