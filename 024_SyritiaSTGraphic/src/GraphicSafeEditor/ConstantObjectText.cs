@@ -165,8 +165,8 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                     @"^\d{1,6}$",       
                     @"^\d{1,6}\.$",                  
                     @"^\.\d{1,2}$",
-                    @"TRUE",
-                    @"FALSE",
+                    @"^TRUE$",
+                    @"^FALSE$",
                 };
                 for (int i = 0; i < regexNotations.Length; i++)
                 {                    
