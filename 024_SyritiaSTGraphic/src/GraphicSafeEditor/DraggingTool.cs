@@ -209,7 +209,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
         private float GetDraggingLimitTop(GoObject selObj)
         {
             GoObject objAbove = GetObjectAbove(selObj);
-            float limit = GetBottomGridLowerLimit(objAbove.Bottom);
+            float limit = GetBottomGridLowerLimit(objAbove != null ? objAbove.Bottom : 0);
             return limit;
         }
         private float GetBottomGridLowerLimit(float bottom)
@@ -350,6 +350,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
             if (copying)
             {
                 safeController.CopyAction = CopyAction.DragDropCopy;
+                draggingAction = DraggingAction.Default;
 
                 try
                 {
@@ -906,6 +907,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
         {
             // Transaction for making operation undoable must have no data
             TransactionResult = null; 
+            draggingAction = DraggingAction.Default;
             StopTool();
         }
     }
