@@ -144,9 +144,9 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                 channelOne.SignalData.Left = DualSignalData.Left;
                 channelOne.SignalData.Top = DualSignalData.Top;
                 channelTwo.SignalData.Left = DualSignalData.Left;
-                // Channel two sits one grid height below channel one, keeping the two channels
+                // Channel two sits four line grid units below channel one, keeping the two channels
                 // stacked.
-                channelTwo.SignalData.Top = DualSignalData.Top + SafeController.GridHeight;
+                channelTwo.SignalData.Top = DualSignalData.Top + 4;
                 
                 // set position for every goObject inside
                 base.Location = desiredLocation;
