@@ -1424,6 +1424,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
             // nothing is left over from an earlier build.
             this.lbName = new SafeObjectText();
             this.lbName.Font = SafeController.EditorProperties.EditFont;
+            this.lbName.Text = this.FunctionBlockData.FBName;
             this.lbName.Position = new PointF(Location.X + this.SafeController.LineGridWidth, Location.Y);
             this.lbName.Selectable = false;
 
@@ -1837,11 +1838,13 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                     locInParPos.Y += this.SafeController.LineGridHeight;
                     constant.Position = new PointF(locInParPos.X + SafeController.LineGridWidth, locInParPos.Y);
 
-                    // No gap is added after the last constant, so the body ends right at the top
+                    locInParPos.Y += constant.Height;
+
+                    // No gap is added after the last constant, so the body ends right at the bottom
                     // of that constant.
                     if (index != constants.Count - 1)
                     {
-                        locInParPos.Y += constant.Height + this.SafeController.LineGridHeight;
+                        locInParPos.Y += this.SafeController.LineGridHeight;
                     }
                 }
 
