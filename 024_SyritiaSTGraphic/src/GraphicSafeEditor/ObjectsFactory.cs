@@ -364,6 +364,12 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                         newIFB.OutDummyPositions = EditorUtils.ConvertToIntArray(fbConfig.OutDummyPositions, ",");
 
                         FormalParameterConfiguration formalPara = GetFormalParameterConfiguration(fbConfig, newISParameter.ParameterName);
+                        if (formalPara == null)
+                        {
+                            newISParameter.FullName = newISParameter.ParameterName;
+                            newISParameter.ShortName = newISParameter.ParameterName;
+                            continue;
+                        }
 
                         newISParameter.Constant = formalPara.Constant;
                         newISParameter.Hide = formalPara.Hide;
@@ -742,6 +748,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                                 else
                                 {
                                     //Zwischensignal ist nicht moeglich ohne Variablennummer
+                                    this.defaultViewLayer.Remove(draggingPreview);
                                     draggingPreview = null;
                                     // Clearing the preview makes this payload fall through to the
                                     // dual signal and template checks.
@@ -765,6 +772,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                                 else
                                 {
                                     //Zwischenverbinder nicht moeglich
+                                    this.defaultViewLayer.Remove(draggingPreview);
                                     draggingPreview = null;
                                     functionBlockFound = false;
                                 }
