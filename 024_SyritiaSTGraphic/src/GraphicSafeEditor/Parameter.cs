@@ -897,8 +897,8 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
         /// <returns>Returns a SafeConnectionPoint</returns>
         internal SafeConnectionPoint GetConnectionPoint(RectangleF area)
         {
-            // When a left point exists, the right point is never tested, so a parameter connected
-            // on both sides can only return its left point here.
+            // The left point is tested first; the right point is tested when the left one is
+            // missing or not hit.
             if (this.ConnectionLeft != null)
             {
                 if (EditorUtils.IntersectsRect(area, this.ConnectionLeft.Bounds))
@@ -906,7 +906,8 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                     return this.ConnectionLeft;
                 }
             }
-            else if (this.connectionRight != null)
+
+            if (this.connectionRight != null)
             {
                 if (EditorUtils.IntersectsRect(area, this.connectionRight.Bounds))
                 {
