@@ -280,7 +280,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor {
                             }
                         }
                     }
-                    else {
+                    else if (otherGraphicNode == null) {
                         isMissingReference = true;
                     }
                 }
@@ -583,7 +583,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor {
                             }//if
 
                             if (notFound) {
-                                addTestRecNo++;
+                                // addTestRecNo was already advanced when testRec was read.
                             }//if
                             else {
                                 // New candidates were appended, so the search moves on to the next
