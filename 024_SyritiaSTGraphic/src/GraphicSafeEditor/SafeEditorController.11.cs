@@ -740,7 +740,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
 					{
 						string num = fb.FunctionBlockData.InstanceName.Substring(prefix.Length);
 						int i;
-						if (Int32.TryParse(num, out i))
+						if (Int32.TryParse(num, out i) && i > 0)
 						{
 							// bubble sorting (inserting)
 							bool inserted = false;
