@@ -340,7 +340,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                         // Signal types fit when they are equal or either side is Both.
                         if ((newSignal.SignalType == oldSignal.SignalType || oldSignal.SignalType == SignalType.Both || newSignal.SignalType == SignalType.Both) && CheckRemainingConnections(i, oldSignal.SignalData.DataType, newSignal.SignalData.DataType, false))
                         {
-                            break;
+                            continue;
                         }
                     }
                 }
