@@ -163,7 +163,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                                 SafeNetwork net = newObject as SafeNetwork;
                                 if (net != null)
                                 {
-                                    net.Location = new PointF(safeNetwork.Location.X, bottomPos);
+                                    net.Location = new PointF(safeNetwork.Location.X, bottomPos - vertPos);
                                     net.ObjectNumber = safeNetwork.ObjectNumber;
                                     net.SetNetworkNumberExplicit(safeNetwork.NetworkNumber);
                                     printSafeNetworkManager.AddExistingSafeNetwork(net);
@@ -547,9 +547,10 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                 {
                     MyView.MyDocument.PrintLayer.Clear();
                     PrintLayerActive = false;
-                    // printObjectTable is only created when one of these options was active, so
-                    // the cleanup is guarded by the same condition.
-                    printObjectTable.Clear();
+                    // printObjectTable is only created when the print layer was actually filled,
+                    // so it may be missing here.
+                    if (printObjectTable != null)
+                        printObjectTable.Clear();
                     printObjectTable = null;
                     printSafeNetworkManager = null;
                     ActiveLayer = MyView.MyDocument.DefaultLayer;
