@@ -724,11 +724,11 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                             if (AreaOnHorizontalBorder(actObject.Top + correctedOffset, actObject.Bottom + correctedOffset, out checkMoveDiff))
                             {                                
                                 correctedOffset += checkMoveDiff;
-                                // Corrections keep being added while the original offset minus the
-                                // corrected one stays below one page height. As soon as that
+                                // Corrections keep being added while the corrected offset minus the
+                                // original one stays below one page height. As soon as that
                                 // difference reaches a page, the original offset is restored and
                                 // the check ends.
-                                if (originalMoveOffset - correctedOffset < PageLayoutSourceSize.Height)                                
+                                if (correctedOffset - originalMoveOffset < PageLayoutSourceSize.Height)                                
                                 {                                    
                                     everythingOnPagePosition = false;
                                     break;
