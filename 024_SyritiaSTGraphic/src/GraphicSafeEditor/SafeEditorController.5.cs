@@ -221,7 +221,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
 						int checkCounter = overviewPagesDimension;
 						// The last overview column only covers the normal columns that remain.
 						// With horiPageCount 5 and dimension 2, that is 5 % 2 = 1 column.
-						if (packetX + 1 == horiPrintOverviewPages)
+						if ((packetX + 1 == horiPrintOverviewPages) && (horiPageCount % overviewPagesDimension != 0))
 						{
 							checkCounter = horiPageCount % overviewPagesDimension;
 						}
