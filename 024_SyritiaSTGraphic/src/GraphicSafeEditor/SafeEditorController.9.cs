@@ -338,9 +338,9 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                 {
                     GraphicNode objectToPlace = null;
 
-                    for (int i = 0; i < sel.Count && placement_ok != false; i++)
+                    for (int i = 0; i < allObjectToPlace.Count && placement_ok != false; i++)
                     {
-                        objectToPlace = objects[i] as GraphicNode;
+                        objectToPlace = allObjectToPlace[i];
 
                         FunctionBlock fb = objectToPlace as FunctionBlock;
                         DualSignal    dsig = objectToPlace as DualSignal;
@@ -606,9 +606,10 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                         }
                     }
                 }
+            }
 
-                // This check and the link handling below run inside the loop, once per selected
-                // object. Bottom is the lowest edge seen up to that point.
+                // This check and the link handling below run once, after the loop. Bottom is
+                // the lowest edge of all placed objects.
                 if (!onlySafeNetworkPlaced && bottom > 0)
                 {
                     SafeNetwork net_below = this.ActualSafeNetworkManager.GetNetworkBelowVertPos(bottom);
@@ -680,7 +681,6 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                         }
                     }
                 }
-            }
 
             this.IgnoreAutoConnection = false;
             
@@ -1162,7 +1162,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                     bool LiesOnPageBorder = LiesObjectOnPageBorder(newFB, ref possibleHorMove, ref possibleVertMove);
                     PointF fbpos;
 
-                    if (LiesOnPageBorder == false)
+                    if (LiesOnPageBorder == true)
                     {
                         possibleHorMove  = 0;
                         possibleVertMove = 0;
