@@ -676,11 +676,12 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
                     this.safeController.IgnoreAutoConnection = true;
                     this.safeController.ActualSafeNetworkManager.DontSetNetworkNumbers = true;
                     // If there is no room to shift the nodes, the label goes back to the stored
-                    // name and the transaction is aborted. IgnoreAutoConnection keeps its
-                    // temporary true value on this path.
+                    // name and the transaction is aborted. IgnoreAutoConnection gets its old
+                    // value back on this path.
                     if (!this.SafeController.MoveNodesVertical(this.Location.Y + height, newSize.Height - height))
                     {
                         this.safeController.ActualSafeNetworkManager.DontSetNetworkNumbers = false;
+                        this.safeController.IgnoreAutoConnection = oldValue;
                         this.nameLabel.Text = this.SafeNetworkData.SafeNetworkName;
                         MessageBox.Show(this.SafeController.MyGraphView, this.SafeController.ResourceService.GetString("NoSpaceForDropping"), this.safeController.GetProductName(), MessageBoxButtons.OK);
                         this.SafeController.MyGraphView.AbortTransaction();
@@ -1077,10 +1078,10 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
             set
             {
                 base.Bounds = value;
-                // Both dimensions are divided by the line grid width, matching how the height is
-                // built in the background rectangle.
+                // Width is divided by the line grid width and height by the line grid height,
+                // matching how the surrounding rectangle is built.
                 this.SafeNetworkData.Width = this.surroundingRect.Width / this.SafeController.LineGridWidth;
-                this.SafeNetworkData.Height = this.surroundingRect.Height / this.SafeController.LineGridWidth;
+                this.SafeNetworkData.Height = this.surroundingRect.Height / this.SafeController.LineGridHeight;
             }
         }
 
