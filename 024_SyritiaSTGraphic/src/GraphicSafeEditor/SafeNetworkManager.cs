@@ -378,7 +378,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
           if (sNw != null)
           {
             // only considering not deleted networks
-            if (!nSNw.Deleted)
+            if (!sNw.Deleted)
             {
               sortSafeNetworkList.Add(sNw.Top, sNw);
             }
