@@ -65,7 +65,7 @@ namespace Syritia.ST.Graphic.GraphicSafeEditor
     {
       if (!safeController.PaintPaperColor(g, clipRect))
       {
-        base.PaintBackgroundDecoration(g, clipRect);
+        base.PaintPaperColor(g, clipRect);
       }
     } // protected override void PaintPaperColor(Graphics g, RectangleF clipRect)
 
