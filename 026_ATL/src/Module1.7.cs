@@ -1006,12 +1006,12 @@ internal partial class Module1
 
 	internal unsafe static uint GetTransparentColor(SECCustomToolBar* self)
 	{
-		return (uint)(*(int*)((byte*)self + 508));
+		return (uint)(*(int*)((byte*)self + 504));
 	}
 
 	/// <summary>
 	/// The color is written to offset 504 and the flag to offset 508; GetTransparentColor reads
-	/// offset 508.
+	/// offset 504.
 	/// </summary>
 	internal unsafe static void SetTransparentColor(SECCustomToolBar* self, uint clrBtnTransparent, int bUseCustomBtnTransparentColor)
 	{
