@@ -524,9 +524,9 @@ namespace Syritia.EasyClipImpl
                     string file = dlgSave.FileName;
                     string templatePath = CreateTemplatePath(templateName);
 
-                    // File.Copy without the overwrite flag throws if the target exists; that case
-                    // shows the export error.
-                    File.Copy(templatePath, file);
+                    // The save dialog has already asked before replacing an existing target, so
+                    // the copy overwrites it.
+                    File.Copy(templatePath, file, true);
                     result = true;
 
                 }
@@ -667,8 +667,9 @@ namespace Syritia.EasyClipImpl
                         }
 
                         // On rename the old file is removed so the template is not loaded twice at
-                        // the next reload.
-                        if (tempPath != templatePath)
+                        // the next reload. Where file names ignore case (Windows), a change of case
+                        // only names the same file, which is kept.
+                        if (!string.Equals(tempPath, templatePath, Path.DirectorySeparatorChar == '\\' ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal))
                         {
                             File.Delete(templatePath);
                         }
