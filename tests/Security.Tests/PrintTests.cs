@@ -36,11 +36,12 @@ namespace Security.Tests
         private string DataFile => Path.Combine(Path.ChangeExtension(project, null), "EasySimAutosave.xml");
 
         // As the host prints: BeginPrinting, then PrintOnePage on a fresh 400x300 page until the
-        // add-in has no more; each page with the area left on it.
+        // add-in has no more (at most 20 pages, so an endless print fails instead of hanging);
+        // each page with the area left on it.
         private List<Tuple<Bitmap, PrintRectangle>> Print()
         {
             var pages = new List<Tuple<Bitmap, PrintRectangle>>();
-            for (int more = 1; more != 0;)
+            for (int more = 1; more != 0 && pages.Count < 20;)
             {
                 var page = new Bitmap(400, 300);
                 var area = new PrintRectangle { Left = 10, Top = 10, Right = 390, Bottom = 290 };
@@ -94,6 +95,21 @@ namespace Security.Tests
                 Assert.Equal(260, page.Item2.Left);
                 Assert.True(Inked(page.Item1, new Rectangle(262, page.Item2.Top - 20, 96, 18))); // the value of Stop
             }
+        }
+
+        [Fact]
+        public void ASequenceWhoseCommentFillsTheFirstPageIsPrintedToItsEnd()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(DataFile));
+            string comment = string.Join(" ", System.Linq.Enumerable.Repeat("The door must stay shut while the drive runs.", 60));
+            File.WriteAllText(DataFile, "<P><IOGroup GroupID='1' Name='In'/><SIMIO GroupID='1' Name='Door'/>" +
+                "<ExpertModeConfiguration Name='Open door' Comment='" + comment + "' NumOfExpertModeColumns='1'><ExpertModeInterval Index='0' Interval='100'/>" +
+                "<ExpertModeItem Name='Door' Value0='01'/></ExpertModeConfiguration></P>");
+            UtlCLibService.Instance.ProjectPath = project;
+            ((IUtility)AFHost.GetService(typeof(IUtility))).Simulation.Start();
+            ((IMwtProjectSink)sinks[0]).ProjectOpen(CALL_CONDITION.CALLED_FROM_GUI, project);
+
+            Assert.Single(Print()); // the step's row is taken on the first page, even where it does not fit under the comment
         }
 
         [Fact]
