@@ -146,6 +146,14 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void AWorksheetThatDoesNotFitItsStreamIsNotWrittenSilently()
+        {
+            var gm = new GraphicManager();
+            Block(gm, 2, 2, FPConnection.Output);
+            Assert.ThrowsAny<Exception>(() => gm.Write(new MemoryStream(new byte[64])));
+        }
+
+        [Fact]
         public void NetworksAreNumberedTopDownAndBlocksInSignalFlow()
         {
             var gm = new GraphicManager();
