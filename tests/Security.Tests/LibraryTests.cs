@@ -147,6 +147,20 @@ namespace Security.Tests
                 ((Button)find("buttonCancel")).PerformClick();
             }, manager.ShowManagementDialog);
             Assert.Equal(new[] { "ValveMonitoring" }, manager.SelectedLibraries);
+
+            // Not referenced, the newest version is shown, and it can be ticked and taken.
+            manager = NewManager(DeviceSupport.Supported);
+            granted = Authorization.AllAuthorized;
+            OnDialog<ConfigurationDialog>((form, find) =>
+            {
+                var row = ((DataGridView)find("categoryGrid")).Rows.Cast<DataGridViewRow>().Single();
+                Assert.Equal("ValveMonitoring_V1_1", ((ILibraryData)row.DataBoundItem).UniqueName);
+                Assert.False(row.Cells[2].ReadOnly);
+                row.Cells[2].Value = true;
+                form.Refresh();
+                ((Button)find("buttonOK")).PerformClick();
+            }, manager.ShowManagementDialog);
+            Assert.Equal(new[] { "ValveMonitoring_V1_1" }, manager.SelectedLibraries);
         }
 
         [Fact]
