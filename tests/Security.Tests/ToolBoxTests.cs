@@ -135,6 +135,10 @@ namespace Security.Tests
             again.AddDynamicEntry("Constants", "Constants", "TRUE", "TRUE", "", "TRUE", true, true, false, InOutDirection.None, true, 0, false);
             Assert.True(favorite.Enabled);
             Assert.Equal("TRUE\nSAFE", favorite.Tag);
+
+            // A favourites file that is not XML is taken as absent.
+            File.WriteAllText(Path.Combine(dir, "ToolboxFavorites.xml"), "no xml");
+            Assert.Empty(Category(NewToolBox(dir), "Favorites").Items);
         }
 
         [Fact]
