@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Syritia.GraphicData;
 using Syritia.ST.Graphic;
@@ -130,6 +131,23 @@ namespace Security.Tests
             tool.AddStartPoint(new Point(3, 10), LinkDirection.right);
             tool.AddEndPoint(new Point(10, 10), LinkDirection.left);
             Assert.Throws<RouteNotFoundException>(() => tool.FindRoute(lines, junctions));
+
+            // One output wired down a column to three inputs below each other marks that column
+            // three times from the same row: it stays blocked from 5 to 16 and a route passes below.
+            tool = new RoutingTool { RightWSBorder = 30, BottomWSBorder = 20 };
+            tool.GridMarkLine(10, 6, 10, 9);
+            tool.GridMarkLine(10, 6, 10, 12);
+            tool.GridMarkLine(10, 6, 10, 15);
+            var column = (SortedList)tool.VerticalList[10];
+            Assert.Equal(new[] { "1:5", "16:0" }, column.Keys.Cast<int>().Select(k => $"{k}:{column[k]}").ToArray());
+            tool.GridMarkObject(1, 17, 3, 19);
+            tool.GridMarkObject(20, 17, 24, 19);
+            tool.AddStartPoint(new Point(3, 18), LinkDirection.right);
+            tool.AddEndPoint(new Point(20, 18), LinkDirection.left);
+            lines.Clear();
+            tool.FindRoute(lines, junctions);
+            Assert.Equal(new[] { "3,18-20,18" },
+                lines.ConvertAll(l => $"{l.StartPoint.X},{l.StartPoint.Y}-{l.EndPoint.X},{l.EndPoint.Y}").ToArray());
         }
 
         [Fact]
