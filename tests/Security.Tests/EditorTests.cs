@@ -161,6 +161,10 @@ namespace Security.Tests
 
             Find(editor, "S_OUT").SignalName = "OTHER";
             Assert.False(controller.ValidateVisualData(false));
+
+            // A signal without a name is a difference too, not an end of the validation run.
+            Find(editor, "OTHER").SignalName = null;
+            Assert.False(controller.ValidateVisualData(false));
         }
 
         [Fact]
