@@ -324,6 +324,22 @@ namespace Security.Tests
             Assert.Null(host.ExitMessage);
         }
 
+        // A comment typed with only spaces ends its edit transaction like any other comment edit.
+        [Fact]
+        public void CommentOfOnlySpacesEndsItsTransaction()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            var controller = (SafeEditorController)editor.ActiveController;
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 300, 250, 0));
+            typeof(SafeEditorController).GetMethod("menuItemComment_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { null, EventArgs.Empty });
+            TextBox box = controller.MyView.Controls.OfType<TextBox>().Single();
+            box.Text = "   ";
+            Raise(box, "OnLostFocus", EventArgs.Empty);
+            Assert.Equal(0, controller.MyView.Document.UndoManager.TransactionLevel);
+            Assert.Null(host.ExitMessage);
+        }
+
         [Fact]
         public void PrintSetupListsTheNetworksByName()
         {
