@@ -340,6 +340,22 @@ namespace Security.Tests
             Assert.Null(host.ExitMessage);
         }
 
+        // A dual signal moved as the dragging tool moves it keeps channel two four line grid rows below channel one in the data.
+        [Fact]
+        public void MovedDualSignalKeepsChannelTwoBelowChannelOne()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Open(host);
+            Drop(editor, "%IX0.0\n-\n%IX0.0\nSAFEBOOL\nSAFE\nINPUT\n%IX0.1\n-\n%IX0.1\nSAFEBOOL\nSAFE\nINPUT", 100, 200);
+            var controller = (SafeEditorController)editor.ActiveController;
+            IGraphicDualSignal dual = editor.Data.ObjectsHashTable.Values.OfType<IGraphicDualSignal>().Single();
+            var node = controller.GetGraphicNode(dual.ObjNumber);
+            node.DoMove(editor, node.Location, new PointF(100, 300));
+            IGraphicSignal[] channels = editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().OrderBy(c => c.Address).ToArray();
+            Assert.Equal(new[] { dual.Top, dual.Top + 4 }, channels.Select(c => c.Top));
+            Assert.Null(host.ExitMessage);
+        }
+
         [Fact]
         public void PrintSetupListsTheNetworksByName()
         {
