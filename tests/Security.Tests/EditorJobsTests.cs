@@ -176,6 +176,23 @@ namespace Security.Tests
             Assert.Null(host.ExitMessage);
         }
 
+        // A stored worksheet holding TON_S_0 beside TON_S_1: a block dropped into it takes the next free number, 2, not the used 1.
+        [Fact]
+        public void DroppedBlockGetsAFreeInstanceNameBesideNumberZero()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            Drag(editor, 90, 140, 470, 215);
+            editor.EditCopy();
+            editor.EditPaste();
+            string file = Path.GetTempFileName();
+            editor.StoreData(file);
+            GraphicEditorControl loaded = Open(host, Rewrite(file, "TON_S_2", "TON_S_0"));
+            Drop(loaded, "TON_S", 600, 150);
+            Assert.Null(host.ExitMessage);
+            Assert.Equal(new[] { "TON_S_0", "TON_S_1", "TON_S_2" }, loaded.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Where(b => b.FBName == "TON_S" && !b.Deleted).Select(b => b.InstanceName).OrderBy(n => n));
+        }
+
         [Fact]
         public void ZoomOverviewAndPrintShowTheWorksheet()
         {
