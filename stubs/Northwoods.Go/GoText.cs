@@ -85,6 +85,8 @@ namespace Northwoods.Go
             int a = this.Alignment;
             f.Alignment = a == TopLeft || a == MiddleLeft || a == BottomLeft ? StringAlignment.Near
                 : a == TopRight || a == MiddleRight || a == BottomRight ? StringAlignment.Far : StringAlignment.Center;
+            f.LineAlignment = a == TopLeft || a == TopCenter || a == TopRight ? StringAlignment.Near
+                : a == BottomLeft || a == BottomCenter || a == BottomRight ? StringAlignment.Far : StringAlignment.Center;
             if (!this.Wrapping)
                 f.FormatFlags |= StringFormatFlags.NoWrap;
             return f;
