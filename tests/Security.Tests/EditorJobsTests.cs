@@ -176,6 +176,23 @@ namespace Security.Tests
             Assert.Null(host.ExitMessage);
         }
 
+        // A stored worksheet holding TON_S_0 beside TON_S_1: a block dropped into it takes the next free number, 2, not the used 1.
+        [Fact]
+        public void DroppedBlockGetsAFreeInstanceNameBesideNumberZero()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            Drag(editor, 90, 140, 470, 215);
+            editor.EditCopy();
+            editor.EditPaste();
+            string file = Path.GetTempFileName();
+            editor.StoreData(file);
+            GraphicEditorControl loaded = Open(host, Rewrite(file, "TON_S_2", "TON_S_0"));
+            Drop(loaded, "TON_S", 600, 150);
+            Assert.Null(host.ExitMessage);
+            Assert.Equal(new[] { "TON_S_0", "TON_S_1", "TON_S_2" }, loaded.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Where(b => b.FBName == "TON_S" && !b.Deleted).Select(b => b.InstanceName).OrderBy(n => n));
+        }
+
         [Fact]
         public void ZoomOverviewAndPrintShowTheWorksheet()
         {
@@ -321,6 +338,38 @@ namespace Security.Tests
             ((GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber)).menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
             IGraphicComment info = editor.Data.ObjectsHashTable.Values.OfType<IGraphicComment>().Single(c => c.IsSignalDescription);
             Assert.Contains(((Northwoods.Go.GoGroup)controller.GetGraphicNode(info.ObjNumber)).OfType<Northwoods.Go.GoText>(), t => t.Text.Contains("Emergency stop, channel 1"));
+            Assert.Null(host.ExitMessage);
+        }
+
+        // A comment typed with only spaces ends its edit transaction like any other comment edit.
+        [Fact]
+        public void CommentOfOnlySpacesEndsItsTransaction()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Filled(host);
+            var controller = (SafeEditorController)editor.ActiveController;
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 300, 250, 0));
+            typeof(SafeEditorController).GetMethod("menuItemComment_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { null, EventArgs.Empty });
+            TextBox box = controller.MyView.Controls.OfType<TextBox>().Single();
+            box.Text = "   ";
+            Raise(box, "OnLostFocus", EventArgs.Empty);
+            Assert.Equal(0, controller.MyView.Document.UndoManager.TransactionLevel);
+            Assert.Null(host.ExitMessage);
+        }
+
+        // A dual signal moved as the dragging tool moves it keeps channel two four line grid rows below channel one in the data.
+        [Fact]
+        public void MovedDualSignalKeepsChannelTwoBelowChannelOne()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Open(host);
+            Drop(editor, "%IX0.0\n-\n%IX0.0\nSAFEBOOL\nSAFE\nINPUT\n%IX0.1\n-\n%IX0.1\nSAFEBOOL\nSAFE\nINPUT", 100, 200);
+            var controller = (SafeEditorController)editor.ActiveController;
+            IGraphicDualSignal dual = editor.Data.ObjectsHashTable.Values.OfType<IGraphicDualSignal>().Single();
+            var node = controller.GetGraphicNode(dual.ObjNumber);
+            node.DoMove(editor, node.Location, new PointF(100, 300));
+            IGraphicSignal[] channels = editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().OrderBy(c => c.Address).ToArray();
+            Assert.Equal(new[] { dual.Top, dual.Top + 4 }, channels.Select(c => c.Top));
             Assert.Null(host.ExitMessage);
         }
 
