@@ -44,7 +44,7 @@ namespace Security.Tests
             stream.WriteUInt16(4, (ushort)(10 + payload.Length));
             stream.WriteUInt16(10, user);
             stream.WriteUInt16(12, wrongCounter ?? counter++);
-            stream.WriteData(16, payload, payload.Length);
+            stream.WriteData(SafeOSConstants.SafeOSRequestProtocolHeaderSize, payload, payload.Length);
             stream.WriteUInt32(6, UtlCLibService.Instance.CalculateCrc(frame.Skip(10).ToArray()));
             Assert.Equal(frame.Length, manager.ReceiveData(frame));
             manager.TransmitData(out byte[] reply);
