@@ -262,7 +262,7 @@ namespace Security.Tests
             var host = new EditorHost(new[] { "ValveMonitoring" });
             GraphicEditorControl editor = Filled(host);
             var controller = (SafeEditorController)editor.ActiveController;
-            var signal = (GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
+            var signal = controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
             signal.menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
             IGraphicComment comment = editor.Data.ObjectsHashTable.Values.OfType<IGraphicComment>().Single();
             Assert.True(comment.IsSignalDescription);
@@ -270,7 +270,7 @@ namespace Security.Tests
 
             string asked = null;
             host.SignalInfoRequested += name => asked = name;
-            ((GraphicNode)controller.GetGraphicNode(comment.ObjNumber)).menuItemEditSignalInfoComment_Click(null, EventArgs.Empty);
+            controller.GetGraphicNode(comment.ObjNumber).menuItemEditSignalInfoComment_Click(null, EventArgs.Empty);
             Assert.Equal("EStop_1", asked);
             Assert.Null(host.ExitMessage);
         }
@@ -335,9 +335,9 @@ namespace Security.Tests
             editor.StoreData(file);
             Assert.Contains("<Text>Door guard check</Text>", File.ReadAllText(file));
 
-            ((GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber)).menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
+            controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber).menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
             IGraphicComment info = editor.Data.ObjectsHashTable.Values.OfType<IGraphicComment>().Single(c => c.IsSignalDescription);
-            Assert.Contains(((Northwoods.Go.GoGroup)controller.GetGraphicNode(info.ObjNumber)).OfType<Northwoods.Go.GoText>(), t => t.Text.Contains("Emergency stop, channel 1"));
+            Assert.Contains(controller.GetGraphicNode(info.ObjNumber).OfType<Northwoods.Go.GoText>(), t => t.Text.Contains("Emergency stop, channel 1"));
             Assert.Null(host.ExitMessage);
         }
 
@@ -476,7 +476,7 @@ namespace Security.Tests
             var host = new EditorHost(new[] { "ValveMonitoring" });
             GraphicEditorControl editor = Filled(host);
             var controller = (SafeEditorController)editor.ActiveController;
-            ((GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber)).menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
+            controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber).menuItemAddSignalInfoComment_Click(null, EventArgs.Empty);
             string file = Path.GetTempFileName();
             editor.StoreData(file);
             Rewrite(file, "(GraphicComment\">.*?<Top>)\\d+", "${1}500");
@@ -533,7 +533,7 @@ namespace Security.Tests
             editor.SwitchOnline();
             host.RefreshOnlineValues(editor);
             var controller = (SafeEditorController)editor.ActiveController;
-            var node = (GraphicNode)controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
+            var node = controller.GetGraphicNode(editor.Data.ObjectsHashTable.Values.OfType<IGraphicSignal>().Single().ObjNumber);
             ProjectSignal signal = ProjectSignal.Find("EStop_1");
             string shown = null;
             using (var timer = new Timer { Interval = 50 })
