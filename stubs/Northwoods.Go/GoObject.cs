@@ -195,8 +195,8 @@ namespace Northwoods.Go
                 if (old == value)
                     return;
                 this.bounds = value;
-                this.OnBoundsChanged(old);
                 this.Changed(ChangedBounds, 0, null, old, 0, null, value);
+                this.OnBoundsChanged(old);
                 if (this.parent != null)
                     this.parent.OnChildBoundsChanged(this);
             }

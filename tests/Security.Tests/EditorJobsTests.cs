@@ -150,6 +150,21 @@ namespace Security.Tests
             Assert.Null(host.ExitMessage);
         }
 
+        // A block moved with the mouse is put back by undo, with its pins' data, so the checksum agrees and the editor goes on.
+        [Fact]
+        public void MovedBlockIsPutBackByUndo()
+        {
+            var host = new EditorHost(new[] { "ValveMonitoring" });
+            GraphicEditorControl editor = Open(host);
+            Drop(editor, "TON_S", 200, 150);
+            IGraphicSafeFunctionBlock block = editor.Data.ObjectsHashTable.Values.OfType<IGraphicSafeFunctionBlock>().Single();
+            Drag(editor, 230, 185, 230, 335);
+            Assert.Equal(48, block.Top);
+            editor.Undo();
+            Assert.Equal(24, block.Top);
+            Assert.Null(host.ExitMessage);
+        }
+
         // Copied blocks and connections are pasted as new ones (own numbers and instance names) that undo takes away; cut ones are pasted back.
         [Fact]
         public void CopyPasteAndCutPasteBlocksWithTheirConnections()
