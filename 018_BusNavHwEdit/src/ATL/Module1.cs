@@ -393,7 +393,7 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static unsafe ValueType GetCyyValue()
+    internal static unsafe ValueType GetLockHandle()
     {
         if (cyy != null)
         {
@@ -404,18 +404,18 @@ internal partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static bool HasCyyHandle()
+    internal static bool HasLockObject()
     {
         return (guy() == null) ? false : true;
     }
 
     [DebuggerStepThrough]
-    internal static unsafe void EnsureCyzInitialized()
+    internal static unsafe void AddLockUser()
     {
         // The first caller creates the lock object and resets the user count. Each call adds one
-        // user, which DecrementCyzAndRelease removes; the lock is released when the count reaches
+        // user, which RemoveLockUser removes; the lock is released when the count reaches
         // zero.
-        if (!HasCyyHandle())
+        if (!HasLockObject())
         {
             object obj = new object();
             cyy = null;
@@ -429,7 +429,7 @@ internal partial class Module1
     internal static bool TryEnterLock()
     {
         bool result = false;
-        if (HasCyyHandle())
+        if (HasLockObject())
         {
             Monitor.Enter(guy());
             result = true;
@@ -441,7 +441,7 @@ internal partial class Module1
     internal static bool TryExitLock()
     {
         bool result = false;
-        if (HasCyyHandle())
+        if (HasLockObject())
         {
             Monitor.Exit(guy());
             result = true;
@@ -452,12 +452,12 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static bool EnsureAndCheckLock()
     {
-        EnsureCyzInitialized();
-        return HasCyyHandle();
+        AddLockUser();
+        return HasLockObject();
     }
 
     [DebuggerStepThrough]
-    internal static void DecrementCyzAndRelease()
+    internal static void RemoveLockUser()
     {
         cyz--;
         if (cyz == 0)
