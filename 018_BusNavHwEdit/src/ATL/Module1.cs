@@ -524,13 +524,13 @@ namespace ATL
     public struct CopyableHandle
     {
         [SpecialName]
-        public static unsafe void CopyConstructAw(CopyableHandle* target, CopyableHandle* source)
+        public static unsafe void CopyConstructString(CopyableHandle* target, CopyableHandle* source)
         {
             Module1.gvu(target, source);
         }
 
         [SpecialName]
-        public static unsafe void RunAwDestructor(CopyableHandle* target)
+        public static unsafe void RunStringDestructor(CopyableHandle* target)
         {
             Module1.gyd(target);
         }
