@@ -822,7 +822,7 @@ internal unsafe partial class Module1
     /// Rewinds the cursor at int offset 4 to the start stored at offset 2. Afterwards the next
     /// fetch begins again from the first item.
     /// </summary>
-    internal static unsafe int ResetAidEnd(ATL.aid* b)
+    internal static unsafe int ResetEnumerator(ATL.aid* b)
     {
         *((int*)b + 4) = *((int*)b + 2);
         return 0;
@@ -1440,7 +1440,7 @@ internal unsafe partial class Module1
     /// Advances the cursor at int offset 4 by up to celt 4-byte items, limited to what remains
     /// before the end at int offset 3. Zero celt returns E_INVALIDARG (-2147024809).
     /// </summary>
-    internal static unsafe int FetchAidElements(ATL.aid* b, uint celt)
+    internal static unsafe int SkipEnumElements(ATL.aid* b, uint celt)
     {
         if (celt == 0)
         {

@@ -212,7 +212,7 @@ internal partial class Module1
 		jis((CAxHostWindow*)((byte*)self + 8));
 	}
 
-	internal unsafe static px* ResetPxSlot(px* self)
+	internal unsafe static px* ResetAxWinHostWindowLicSlot(px* self)
 	{
 		*(int*)self = 0;
 		return self;
@@ -1040,7 +1040,7 @@ internal partial class Module1
 		return self;
 	}
 
-	internal unsafe static ats* GetAtrTarget(atr* self)
+	internal unsafe static ats* GetApplicationTarget(atr* self)
 	{
 		return (ats*)(*(int*)self);
 	}
@@ -1115,7 +1115,7 @@ internal partial class Module1
 		return (aua*)(*(int*)self);
 	}
 
-	internal unsafe static atr* ResetAtrSlot(atr* self)
+	internal unsafe static atr* ResetApplicationSlot(atr* self)
 	{
 		*(int*)self = 0;
 		return self;
@@ -1127,25 +1127,25 @@ internal partial class Module1
 		return *(int*)self == (nint)pT;
 	}
 
-	internal unsafe static att* ResetAttSlot(att* self)
+	internal unsafe static att* ResetInterlinkSlot(att* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static atv* ResetAtvSlot(atv* self)
+	internal unsafe static atv* ResetVarManagerSlot(atv* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static atx* ResetAtxSlot(atx* self)
+	internal unsafe static atx* ResetVarDataSlot(atx* self)
 	{
 		*(int*)self = 0;
 		return self;
 	}
 
-	internal unsafe static atz* ResetAtzSlot(atz* self)
+	internal unsafe static atz* ResetVarDataEditSlot(atz* self)
 	{
 		*(int*)self = 0;
 		return self;
