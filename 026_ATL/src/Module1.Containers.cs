@@ -503,37 +503,37 @@ internal unsafe partial class Module1
         return *((int*)b) != (int)pT;
     }
 
-    internal static unsafe void ReleaseAhh(std.ahh* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ahh* b)
     {
         delete((void*)*((int*)b));
     }
 
-    internal static unsafe void ReleaseAhn(std.ahn* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ahn* b)
     {
         delete((void*)*((int*)b));
     }
 
-    internal static unsafe void ReleaseAht(std.aht* b)
+    internal static unsafe void DestroyContainerBaseAux(std.aht* b)
     {
         delete((void*)*((int*)b));
     }
 
-    internal static unsafe void ReleaseAhu(std.ahu* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ahu* b)
     {
         delete((void*)*((int*)b));
     }
 
-    internal static unsafe void ReleaseAhv(std.ahv* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ahv* b)
     {
         delete((void*)*((int*)b));
     }
 
-    internal static unsafe void ReleaseAhw(std.ahw* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ahw* b)
     {
         delete((void*)*((int*)b));
     }
 
-    internal static unsafe void ReleaseAhx(std.ahx* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ahx* b)
     {
         delete((void*)*((int*)b));
     }
@@ -589,7 +589,7 @@ internal unsafe partial class Module1
     /// container's first field. If the allocation returns null, a null proxy is stored. The flag
     /// makes the finally block free the memory only if the assignment never completed.
     /// </summary>
-    internal static unsafe std.ahh* ConstructAhh(std.ahh* b, std.AssignStringOperand* _Al)
+    internal static unsafe std.ahh* ConstructContainerBaseAux(std.ahh* b, std.AssignStringOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -621,7 +621,7 @@ internal unsafe partial class Module1
         return b;
     }
 
-    internal static unsafe void ReleaseAhy(std.ahy* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ahy* b)
     {
         delete((void*)*((int*)b));
     }
@@ -642,7 +642,7 @@ internal unsafe partial class Module1
         *((int*)b + 5) = 0;
     }
 
-    internal static unsafe std.ahn* ConstructAhn(std.ahn* b, std.AssignWideStringOperand* _Al)
+    internal static unsafe std.ahn* ConstructContainerBaseAux(std.ahn* b, std.AssignWideStringOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -674,7 +674,7 @@ internal unsafe partial class Module1
         return b;
     }
 
-    internal static unsafe void ReleaseAhz(std.ahz* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ahz* b)
     {
         delete((void*)*((int*)b));
     }
@@ -704,7 +704,7 @@ internal unsafe partial class Module1
         return (std.aft**)(*((int*)b + 3)) + _Pos;
     }
 
-    internal static unsafe std.aht* ConstructAht(std.aht* b, std.AssignBufferOperand* _Al)
+    internal static unsafe std.aht* ConstructContainerBaseAux(std.aht* b, std.AssignBufferOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -736,7 +736,7 @@ internal unsafe partial class Module1
         return b;
     }
 
-    internal static unsafe void ReleaseAib(std.aib* b)
+    internal static unsafe void DestroyContainerBaseAux(std.aib* b)
     {
         delete((void*)*((int*)b));
     }
@@ -838,17 +838,17 @@ internal unsafe partial class Module1
         return (uint)InterlockedIncrement((int*)b + 1);
     }
 
-    internal static unsafe void ReleaseAih(std.aih* b)
+    internal static unsafe void DestroyContainerBaseAux(std.aih* b)
     {
         delete((void*)*((int*)b));
     }
 
-    internal static unsafe void ReleaseAin(std.ain* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ain* b)
     {
         delete((void*)*((int*)b));
     }
 
-    internal static unsafe void ReleaseAip(std.aip* b)
+    internal static unsafe void DestroyContainerBaseAux(std.aip* b)
     {
         delete((void*)*((int*)b));
     }
@@ -858,7 +858,7 @@ internal unsafe partial class Module1
         return b;
     }
 
-    internal static unsafe void ReleaseAiq(std.aiq* b)
+    internal static unsafe void DestroyContainerBaseAux(std.aiq* b)
     {
         delete((void*)*((int*)b));
     }
@@ -872,7 +872,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe std.ahy* ConstructAhy(std.ahy* b, std.AssignStringOperand* _Al)
+    internal static unsafe std.ahy* ConstructContainerBaseAux(std.ahy* b, std.AssignStringOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -920,7 +920,7 @@ internal unsafe partial class Module1
         return (std.ahw._Node**)((uint)_Pnode + 4u);
     }
 
-    internal static unsafe std.ahu* ConstructAhu(std.ahu* b, std.AssignWideStringOperand* _Al)
+    internal static unsafe std.ahu* ConstructContainerBaseAux(std.ahu* b, std.AssignWideStringOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -985,7 +985,7 @@ internal unsafe partial class Module1
         *((int*)b + 5) = 0;
     }
 
-    internal static unsafe std.aih* ConstructAih(std.aih* b, std.AssignStreamOperand* _Al)
+    internal static unsafe std.aih* ConstructContainerBaseAux(std.aih* b, std.AssignStreamOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -1017,7 +1017,7 @@ internal unsafe partial class Module1
         return b;
     }
 
-    internal static unsafe void ReleaseAit(std.ait* b)
+    internal static unsafe void DestroyContainerBaseAux(std.ait* b)
     {
         delete((void*)*((int*)b));
     }
@@ -1041,7 +1041,7 @@ internal unsafe partial class Module1
         *((int*)b + 5) = 0;
     }
 
-    internal static unsafe void ReleaseAiu(std.aiu* b)
+    internal static unsafe void DestroyContainerBaseAux(std.aiu* b)
     {
         delete((void*)*((int*)b));
     }
@@ -1056,7 +1056,7 @@ internal unsafe partial class Module1
         return (std.ahx._Node**)((uint)_Pnode + 4u);
     }
 
-    internal static unsafe std.ahv* ConstructAhv(std.ahv* b, std.AssignBufferOperand* _Al)
+    internal static unsafe std.ahv* ConstructContainerBaseAux(std.ahv* b, std.AssignBufferOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -1174,7 +1174,7 @@ internal unsafe partial class Module1
         return 1073741823u;
     }
 
-    internal static unsafe std.ahw* ConstructAhw(std.ahw* b, std.AssignWideStringOperand* _Al)
+    internal static unsafe std.ahw* ConstructContainerBaseAux(std.ahw* b, std.AssignWideStringOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -1258,7 +1258,7 @@ internal unsafe partial class Module1
         return _Ptr + _Count;
     }
 
-    internal static unsafe std.ait* ConstructAit(std.ait* b, std.AssignStreamOperand* _Al)
+    internal static unsafe std.ait* ConstructContainerBaseAux(std.ait* b, std.AssignStreamOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -1309,7 +1309,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe std.ahx* ConstructAhx(std.ahx* b, std.AssignBufferOperand* _Al)
+    internal static unsafe std.ahx* ConstructContainerBaseAux(std.ahx* b, std.AssignBufferOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -1354,7 +1354,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe std.ahz* ConstructAhz(std.ahz* b, std.AssignWideStringOperand* _Al)
+    internal static unsafe std.ahz* ConstructContainerBaseAux(std.ahz* b, std.AssignWideStringOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
@@ -1399,7 +1399,7 @@ internal unsafe partial class Module1
         jzq((std.ListStorage*)ptr);
     }
 
-    internal static unsafe std.aib* ConstructAib(std.aib* b, std.AssignBufferOperand* _Al)
+    internal static unsafe std.aib* ConstructContainerBaseAux(std.aib* b, std.AssignBufferOperand* _Al)
     {
         void* ptr = @new(4u);
         std._Aux_cont* ptr2;
