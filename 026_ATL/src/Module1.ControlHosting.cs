@@ -922,67 +922,67 @@ internal partial class Module1
     {
         return b;
     }
-    internal unsafe static ATL.OleObjectSlot* ClearOkHandle(ATL.OleObjectSlot* b)
+    internal unsafe static ATL.OleObjectSlot* ClearPointer(ATL.OleObjectSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.ObjectSlot* ClearKoHandle(ATL.ObjectSlot* b)
+    internal unsafe static ATL.ObjectSlot* ClearPointer(ATL.ObjectSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.MonikerSlot* ClearOmHandle(ATL.MonikerSlot* b)
+    internal unsafe static ATL.MonikerSlot* ClearPointer(ATL.MonikerSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.PointSlot* ClearKpHandle(ATL.PointSlot* b)
+    internal unsafe static ATL.PointSlot* ClearPointer(ATL.PointSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.PropertySlot* ClearOpHandle(ATL.PropertySlot* b)
+    internal unsafe static ATL.PropertySlot* ClearPointer(ATL.PropertySlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.QuerySlot* ClearKqHandle(ATL.QuerySlot* b)
+    internal unsafe static ATL.QuerySlot* ClearPointer(ATL.QuerySlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.StorageSlot* ClearOsHandle(ATL.StorageSlot* b)
+    internal unsafe static ATL.StorageSlot* ClearPointer(ATL.StorageSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.RegisterSlot* ClearKrHandle(ATL.RegisterSlot* b)
+    internal unsafe static ATL.RegisterSlot* ClearPointer(ATL.RegisterSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.UnknownHolder* ClearOuHandle(ATL.UnknownHolder* b)
+    internal unsafe static ATL.UnknownHolder* ClearPointer(ATL.UnknownHolder* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.ServiceSlot* ClearKsHandle(ATL.ServiceSlot* b)
+    internal unsafe static ATL.ServiceSlot* ClearPointer(ATL.ServiceSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.DispatchHolder* ClearMiHandle(ATL.DispatchHolder* b)
+    internal unsafe static ATL.DispatchHolder* ClearPointer(ATL.DispatchHolder* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.DispatchSlot* ClearIoHandle(ATL.DispatchSlot* b)
+    internal unsafe static ATL.DispatchSlot* ClearPointer(ATL.DispatchSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.UiHandlerHolder* ClearOwHandle(ATL.UiHandlerHolder* b)
+    internal unsafe static ATL.UiHandlerHolder* ClearPointer(ATL.UiHandlerHolder* b)
     {
         *(int*)b = 0;
         return b;
@@ -990,27 +990,27 @@ internal partial class Module1
 
 
 
-    internal unsafe static ATL.UiHandlerSlot* ClearKtHandle(ATL.UiHandlerSlot* b)
+    internal unsafe static ATL.UiHandlerSlot* ClearPointer(ATL.UiHandlerSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.ViewHolder* ClearOyHandle(ATL.ViewHolder* b)
+    internal unsafe static ATL.ViewHolder* ClearPointer(ATL.ViewHolder* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.UnknownSlot* ClearKuHandle(ATL.UnknownSlot* b)
+    internal unsafe static ATL.UnknownSlot* ClearPointer(ATL.UnknownSlot* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.OwnerHolder* ClearOzHandle(ATL.OwnerHolder* b)
+    internal unsafe static ATL.OwnerHolder* ClearPointer(ATL.OwnerHolder* b)
     {
         *(int*)b = 0;
         return b;
     }
-    internal unsafe static ATL.ViewSlot* ClearKvHandle(ATL.ViewSlot* b)
+    internal unsafe static ATL.ViewSlot* ClearPointer(ATL.ViewSlot* b)
     {
         *(int*)b = 0;
         return b;
