@@ -52,7 +52,7 @@ internal unsafe partial class Module1
     internal static extern void* abk(uint a0, uint a1);
 
     [DllImport("SignalInfo.dll")]
-    internal static extern void abr(global::ay* a0, int a1, global::SI_PRINT_ITEM a2);
+    internal static extern void abr(global::PrintItemArray* a0, int a1, global::SI_PRINT_ITEM a2);
 
     [DllImport("SignalInfo.dll")]
     internal static extern global::ATL.NativeHandle* aby(global::ATL.NativeHandle* a0, global::ATL.NativeHandle* a1, global::ATL.NativeHandle* a2, global::std.NativeCopyHelperA* a3);
@@ -82,7 +82,7 @@ internal unsafe partial class Module1
     internal static extern global::CSIParameter** afs(global::CSIParameter** a0, global::CSIParameter** a1, global::CSIParameter** a2, global::std.NativeCopyHelperB* a3);
 
     [DllImport("SignalInfo.dll")]
-    internal static extern void agu(global::ATL.dp* a0);
+    internal static extern void agu(global::ATL.VarManPtrBase* a0);
 
     [DllImport("SignalInfo.dll")]
     internal static extern void agw(global::ATL.NativeSlot* a0, global::ATL.NativeSlot* a1);

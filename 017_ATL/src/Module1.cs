@@ -50,7 +50,7 @@ internal partial class Module1
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="\u007fameSignalInfo@???0ATL@@QAE@ABV01@@Z", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static sbyte GetCharAt(ATL.ae* p0, int p1);
+	public unsafe extern static sbyte GetCharAt(ATL.CSimpleString* p0, int p1);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="? CollateSignalInfoView_C(D3SignalInfoView)@@YAJPB_WPAU _COLLATEINFO@@PB_W@Z", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -275,7 +275,7 @@ internal partial class Module1
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="\u007fget_Name@SignalInfoPrintTemplate@@IAEPBDXZ", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static void TruncateString(ATL.ae* p0, int p1);
+	public unsafe extern static void TruncateString(ATL.CSimpleString* p0, int p1);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -399,12 +399,12 @@ internal partial class Module1
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="? Length@AddedParameterInfo@SignalInfoView@@QBEHXZ", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static int GetStringLength(ATL.ae* p0);
+	public unsafe extern static int GetStringLength(ATL.CSimpleString* p0);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="? left@AddedParameterInfo@SignalInfoView@@QBEPBDH@Z", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static sbyte* GetStringBuffer(ATL.ae* p0, int p1);
+	public unsafe extern static sbyte* GetStringBuffer(ATL.CSimpleString* p0, int p1);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -419,7 +419,7 @@ internal partial class Module1
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="? Left@AddedParameterInfo@SignalInfoView@@QBEPBDXZ", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static sbyte* GetStringChars(ATL.ae* p0);
+	public unsafe extern static sbyte* GetStringChars(ATL.CSimpleString* p0);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="\u007fSet@CStringArray@@UAEXABV0@@Z", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -479,7 +479,7 @@ internal partial class Module1
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="\u007fAttachStringManager@CComBSTR@@QAEPAV2@PAVIAtlStringMgr@ATL@@@Z", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static ATL.ae* ConstructSimpleString(ATL.ae* p0, ATL.IAtlStringMgr* p1);
+	public unsafe extern static ATL.CSimpleString* ConstructSimpleString(ATL.CSimpleString* p0, ATL.IAtlStringMgr* p1);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.StdCall, SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -489,7 +489,7 @@ internal partial class Module1
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="? Reverse@CStringArray@@QAEXXZ", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static void DestroySimpleString(ATL.ae* p0);
+	public unsafe extern static void DestroySimpleString(ATL.CSimpleString* p0);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -509,7 +509,7 @@ internal partial class Module1
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.Cdecl, SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static void ConcatenateStrings(ATL.ae* p0, sbyte* p1, int p2, sbyte* p3, int p4);
+	public unsafe extern static void ConcatenateStrings(ATL.CSimpleString* p0, sbyte* p1, int p2, sbyte* p3, int p4);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="\u007f", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -625,12 +625,12 @@ internal partial class Module1
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe extern static bool IsStringEmpty(ATL.ae* p0);
+	public unsafe extern static bool IsStringEmpty(ATL.CSimpleString* p0);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="\u007fABSTRACTMETHODS_DEFINED@@CAXPBDK@Z", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static ATL.NativeHandle* AppendString(ATL.NativeHandle* p0, ATL.ae* p1);
+	public unsafe extern static ATL.NativeHandle* AppendString(ATL.NativeHandle* p0, ATL.CSimpleString* p1);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="? Lookup@CMapStringToPtr@@QBEHPBDAAPAX@Z", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -781,7 +781,7 @@ internal partial class Module1
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="\u007fUseHtml______@CStringArray@@ICEXXZ", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
 	[MethodImpl(MethodImplOptions.Unmanaged)]
-	public unsafe extern static void ReleaseStringBuffer(ATL.ae* p0);
+	public unsafe extern static void ReleaseStringBuffer(ATL.CSimpleString* p0);
 
 	[DllImport("SignalInfo.dll", CallingConvention=CallingConvention.ThisCall, EntryPoint="\u007fCException@@UAE@XZ", SetLastError=true)]
 	[SuppressUnmanagedCodeSecurity]
@@ -1078,12 +1078,12 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetCategoryName([In][Out] CSICategory* e)
 	{
-		return GetStringChars((ATL.ae*)((nint)e + 4));
+		return GetStringChars((ATL.CSimpleString*)((nint)e + 4));
 	}
 
 	internal unsafe static sbyte* GetCategoryId([In][Out] CSICategory* e)
 	{
-		return GetStringChars((ATL.ae*)((nint)e + 12));
+		return GetStringChars((ATL.CSimpleString*)((nint)e + 12));
 	}
 
 	internal unsafe static CSIGroup* GetGroupAt([In] CSICategory* e, uint ulIndex)
@@ -1093,12 +1093,12 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetGroupName([In][Out] CSIGroup* e)
 	{
-		return GetStringChars((ATL.ae*)((nint)e + 28));
+		return GetStringChars((ATL.CSimpleString*)((nint)e + 28));
 	}
 
 	internal unsafe static sbyte* GetGroupId([In][Out] CSIGroup* e)
 	{
-		return GetStringChars((ATL.ae*)((nint)e + 36));
+		return GetStringChars((ATL.CSimpleString*)((nint)e + 36));
 	}
 
 	/// <summary>
@@ -1117,12 +1117,12 @@ internal partial class Module1
 
 	internal unsafe static sbyte* GetParameterName([In][Out] CSIParameter* e)
 	{
-		return GetStringChars((ATL.ae*)((nint)e + 8));
+		return GetStringChars((ATL.CSimpleString*)((nint)e + 8));
 	}
 
 	internal unsafe static sbyte* GetParameterId([In][Out] CSIParameter* e)
 	{
-		return GetStringChars((ATL.ae*)((nint)e + 20));
+		return GetStringChars((ATL.CSimpleString*)((nint)e + 20));
 	}
 
 	/// <summary>
@@ -1243,7 +1243,7 @@ internal partial class Module1
 	internal unsafe static bool IsCategoryIncluded([In][Out] CSignalInfo* e, CSICategory* pSICategory)
 	{
 		bool result = true;
-		if (IsParameterPresent(*(CSIData**)((nint)e + 24), GetStringChars((ATL.ae*)((nint)pSICategory + 12))))
+		if (IsParameterPresent(*(CSIData**)((nint)e + 24), GetStringChars((ATL.CSimpleString*)((nint)pSICategory + 12))))
 		{
 			result = false;
 		}
@@ -1257,7 +1257,7 @@ internal partial class Module1
 	internal unsafe static bool IsParameterIncluded([In][Out] CSignalInfo* e, CSIParameter* pSIParameter)
 	{
 		bool result = true;
-		if (IsParameterPresent(*(CSIData**)((nint)e + 24), GetStringChars((ATL.ae*)((nint)pSIParameter + 20))))
+		if (IsParameterPresent(*(CSIData**)((nint)e + 24), GetStringChars((ATL.CSimpleString*)((nint)pSIParameter + 20))))
 		{
 			result = false;
 		}
@@ -1312,17 +1312,17 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static CSICategory** GetCategoryPointerAt([In][Out] ag* e, int nIndex)
+	internal unsafe static CSICategory** GetCategoryPointerAt([In][Out] CategoryArray* e, int nIndex)
 	{
 		return (CSICategory**)GetPointerArrayElement((CPtrArray*)e, nIndex);
 	}
 
-	internal unsafe static CSIGroup** GetGroupPointerAt([In][Out] ah* e, int nIndex)
+	internal unsafe static CSIGroup** GetGroupPointerAt([In][Out] GroupArray* e, int nIndex)
 	{
 		return (CSIGroup**)GetPointerArrayElement((CPtrArray*)e, nIndex);
 	}
 
-	internal unsafe static CSIParameter** GetParameterPointerAt([In][Out] ai* e, int nIndex)
+	internal unsafe static CSIParameter** GetParameterPointerAt([In][Out] ParameterArray* e, int nIndex)
 	{
 		return (CSIParameter**)GetPointerArrayElement((CPtrArray*)e, nIndex);
 	}
@@ -1737,14 +1737,14 @@ internal partial class Module1
 	/// The item is appended at the current count, and the index it gets is returned. That index
 	/// equals the count before the call.
 	/// </summary>
-	internal unsafe static int AddPrintItem([In][Out] ay* e, SI_PRINT_ITEM newElement)
+	internal unsafe static int AddPrintItem([In][Out] PrintItemArray* e, SI_PRINT_ITEM newElement)
 	{
 		int num = *(int*)((nint)e + 8);
 		abr(e, num, newElement);
 		return num;
 	}
 
-	internal unsafe static SI_PRINT_ITEM* GetPrintItemAt([In][Out] ay* e, int nIndex)
+	internal unsafe static SI_PRINT_ITEM* GetPrintItemAt([In][Out] PrintItemArray* e, int nIndex)
 	{
 		return GetPrintItemChecked(e, nIndex);
 	}
@@ -1754,7 +1754,7 @@ internal partial class Module1
 	/// written before the items. When loading, the array is resized to the stored count before the
 	/// raw items are read into it, so the buffer already exists when the read happens.
 	/// </summary>
-	internal unsafe static void SerializePrintItems([In][Out] ay* e, CArchive* h)
+	internal unsafe static void SerializePrintItems([In][Out] PrintItemArray* e, CArchive* h)
 	{
 		if ((*(int*)((nint)h + 24) & 1) == 0)
 		{
@@ -1812,7 +1812,7 @@ internal partial class Module1
 	/// A negative size throws an invalid-argument exception. A non-negative nGrowBy replaces the
 	/// stored growth step. A size of 0 frees the buffer and resets the count and capacity to zero.
 	/// </summary>
-	internal unsafe static void SetPrintItemCount([In][Out] ay* e, int nNewSize, int nGrowBy)
+	internal unsafe static void SetPrintItemCount([In][Out] PrintItemArray* e, int nNewSize, int nGrowBy)
 	{
 		if (nNewSize < 0)
 		{
@@ -1824,7 +1824,7 @@ internal partial class Module1
 		}
 		if (nNewSize == 0)
 		{
-			ay* ptr = (ay*)((nint)e + 4);
+			PrintItemArray* ptr = (PrintItemArray*)((nint)e + 4);
 			uint num = (uint)(*(int*)ptr);
 			if (num != 0)
 			{
@@ -1836,7 +1836,7 @@ internal partial class Module1
 		}
 		else
 		{
-			ay* ptr2 = (ay*)((nint)e + 4);
+			PrintItemArray* ptr2 = (PrintItemArray*)((nint)e + 4);
 			uint num2 = (uint)(*(int*)ptr2);
 			// On the first allocation, capacity is the larger of the requested size and the growth
 			// step. For example, size 3 with step 10 allocates 10 slots of 16 bytes, which is 160
@@ -1876,13 +1876,13 @@ internal partial class Module1
 			}
 			else
 			{
-				ay* ptr5 = (ay*)((nint)e + 12);
+				PrintItemArray* ptr5 = (PrintItemArray*)((nint)e + 12);
 				int num4 = *(int*)ptr5;
 				// If the new size fits in the current capacity, only the newly exposed slots are
 				// zeroed and initialised. Shrinking only lowers the count.
 				if (nNewSize <= num4)
 				{
-					ay* ptr6 = (ay*)((nint)e + 8);
+					PrintItemArray* ptr6 = (PrintItemArray*)((nint)e + 8);
 					int num5 = *(int*)ptr6;
 					if (nNewSize > num5)
 					{
@@ -1961,7 +1961,7 @@ internal partial class Module1
 					}
 					uint num9 = (uint)(num8 * 16);
 					SI_PRINT_ITEM* ptr8 = (SI_PRINT_ITEM*)AllocArray(num9);
-					ay* ptr9 = (ay*)((nint)e + 8);
+					PrintItemArray* ptr9 = (PrintItemArray*)((nint)e + 8);
 					// The existing items are copied into the new block before the old block is
 					// freed, so the items in use survive the reallocation.
 					CopyMemorySafe(ptr8, num9, (void*)(*(int*)ptr2), (uint)(*(int*)ptr9 * 16));
@@ -1998,7 +1998,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static SI_PRINT_ITEM* GetPrintItemChecked([In][Out] ay* e, int nIndex)
+	internal unsafe static SI_PRINT_ITEM* GetPrintItemChecked([In][Out] PrintItemArray* e, int nIndex)
 	{
 		if (nIndex >= 0)
 		{
@@ -2489,7 +2489,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool IsStringLess([In] ATL.NativeHandle* str1, [In] ATL.NativeHandle* str2)
 	{
-		return (StringCompare(str1, GetStringChars((ATL.ae*)str2)) < 0) ? true : false;
+		return (StringCompare(str1, GetStringChars((ATL.CSimpleString*)str2)) < 0) ? true : false;
 	}
 
 	internal unsafe static ATL.NativeHandle* GetPairKey([In][Out] std.az* _Val)
@@ -2684,14 +2684,14 @@ internal partial class Module1
 		AssignString((ATL.NativeHandle*)((nint)e + 20), szID);
 	}
 
-	internal unsafe static void DestroyGroupArray([In][Out] ah* e)
+	internal unsafe static void DestroyGroupArray([In][Out] GroupArray* e)
 	{
 		DestroyPointerArray((CPtrArray*)e);
 	}
 
-	internal unsafe static void DestroyVarManPtr([In][Out] ATL.dm* e)
+	internal unsafe static void DestroyVarManPtr([In][Out] ATL.VarManPtr* e)
 	{
-		agu((ATL.dp*)e);
+		agu((ATL.VarManPtrBase*)e);
 	}
 
 	internal unsafe static void DestroyNativeSlot([In][Out] ATL.NativeSlot* e)
@@ -2711,7 +2711,7 @@ internal partial class Module1
 			while (true)
 			{
 				CSIGroup* ptr = *(CSIGroup**)GetPointerArrayElement((CPtrArray*)((nint)e + 24), (int)num);
-				if (ptr != null && StringCompareNoCase(strId, GetStringChars((ATL.ae*)((nint)ptr + 36))) == 0)
+				if (ptr != null && StringCompareNoCase(strId, GetStringChars((ATL.CSimpleString*)((nint)ptr + 36))) == 0)
 				{
 					break;
 				}
@@ -2765,7 +2765,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsVarManPointerDifferent([In] ATL.dp* e, [In] IVarMan* pT)
+	internal unsafe static bool IsVarManPointerDifferent([In] ATL.VarManPtrBase* e, [In] IVarMan* pT)
 	{
 		return ((*(int*)e != (nint)pT) ? 1u : 0u) != 0;
 	}
@@ -2783,12 +2783,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static CArchive* WriteStringToArchive([In][Out] CArchive* e, [In] ATL.NativeHandle* str)
 	{
-		AfxWriteStringLength(e, (uint)GetStringLength((ATL.ae*)str), 0);
-		ArchiveWrite(e, GetStringChars((ATL.ae*)str), (uint)GetStringLength((ATL.ae*)str));
+		AfxWriteStringLength(e, (uint)GetStringLength((ATL.CSimpleString*)str), 0);
+		ArchiveWrite(e, GetStringChars((ATL.CSimpleString*)str), (uint)GetStringLength((ATL.CSimpleString*)str));
 		return e;
 	}
 
-	internal unsafe static void AllocCharBuffer([In][Out] ATL.ds* e, uint nBytes)
+	internal unsafe static void AllocCharBuffer([In][Out] ATL.WideTempBuffer* e, uint nBytes)
 	{
 		char* ptr = (char*)malloc(nBytes);
 		if (ptr == null)
@@ -2802,7 +2802,7 @@ internal partial class Module1
 	/// Requests of 128 bytes or less use the inline storage at e+4, and only larger ones go to the
 	/// heap. ReleaseCharBuffer depends on this by freeing only when the pointer is not e+4.
 	/// </summary>
-	internal unsafe static char* AllocCharBufferOrInline([In][Out] ATL.ds* e, uint nBytes)
+	internal unsafe static char* AllocCharBufferOrInline([In][Out] ATL.WideTempBuffer* e, uint nBytes)
 	{
 		if (nBytes > 128)
 		{
@@ -2819,12 +2819,12 @@ internal partial class Module1
 	/// The element count is doubled for 2-byte characters before the inline-or-heap decision is
 	/// made.
 	/// </summary>
-	internal unsafe static char* AllocWideBuffer([In][Out] ATL.ds* e, uint nElements)
+	internal unsafe static char* AllocWideBuffer([In][Out] ATL.WideTempBuffer* e, uint nElements)
 	{
 		return AllocCharBufferOrInline(e, ahh(nElements, 2u));
 	}
 
-	internal unsafe static void AllocByteBuffer([In][Out] ATL.dr* e, uint nBytes)
+	internal unsafe static void AllocByteBuffer([In][Out] ATL.AnsiTempBuffer* e, uint nBytes)
 	{
 		sbyte* ptr = (sbyte*)malloc(nBytes);
 		if (ptr == null)
@@ -2834,7 +2834,7 @@ internal partial class Module1
 		*(int*)e = (int)ptr;
 	}
 
-	internal unsafe static sbyte* AllocByteBufferOrInline([In][Out] ATL.dr* e, uint nBytes)
+	internal unsafe static sbyte* AllocByteBufferOrInline([In][Out] ATL.AnsiTempBuffer* e, uint nBytes)
 	{
 		if (nBytes > 128)
 		{
@@ -2862,17 +2862,17 @@ internal partial class Module1
 		return 0;
 	}
 
-	internal unsafe static sbyte* AllocAnsiBuffer([In][Out] ATL.dr* e, uint nElements)
+	internal unsafe static sbyte* AllocAnsiBuffer([In][Out] ATL.AnsiTempBuffer* e, uint nElements)
 	{
 		return AllocByteBufferOrInline(e, ahh(nElements, 1u));
 	}
 
-	internal unsafe static void FreeCharBuffer([In] ATL.ds* e)
+	internal unsafe static void FreeCharBuffer([In] ATL.WideTempBuffer* e)
 	{
 		free((void*)(*(int*)e));
 	}
 
-	internal unsafe static void ReleaseCharBuffer([In] ATL.ds* e)
+	internal unsafe static void ReleaseCharBuffer([In] ATL.WideTempBuffer* e)
 	{
 		if (*(int*)e != (nint)e + 4)
 		{
@@ -2880,12 +2880,12 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void FreeByteBuffer([In] ATL.dr* e)
+	internal unsafe static void FreeByteBuffer([In] ATL.AnsiTempBuffer* e)
 	{
 		free((void*)(*(int*)e));
 	}
 
-	internal unsafe static void ReleaseByteBuffer([In] ATL.dr* e)
+	internal unsafe static void ReleaseByteBuffer([In] ATL.AnsiTempBuffer* e)
 	{
 		if (*(int*)e != (nint)e + 4)
 		{
@@ -2918,7 +2918,7 @@ internal partial class Module1
 		AssignString((ATL.NativeHandle*)((nint)e + 12), szID);
 	}
 
-	internal unsafe static void DestroyCategoryArray([In][Out] ag* e)
+	internal unsafe static void DestroyCategoryArray([In][Out] CategoryArray* e)
 	{
 		DestroyPointerArray((CPtrArray*)e);
 	}
@@ -3096,12 +3096,12 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static void DestroyParameterArray([In][Out] ai* e)
+	internal unsafe static void DestroyParameterArray([In][Out] ParameterArray* e)
 	{
 		DestroyPointerArray((CPtrArray*)e);
 	}
 
-	internal unsafe static int AddParameter([In][Out] ai* e, [In] CSIParameter* newElement)
+	internal unsafe static int AddParameter([In][Out] ParameterArray* e, [In] CSIParameter* newElement)
 	{
 		return AddPointer((CPtrArray*)e, newElement);
 	}
@@ -3131,7 +3131,7 @@ internal partial class Module1
 			do
 			{
 				SI_LISTBOX_ENTRY* ptr3 = *(SI_LISTBOX_ENTRY**)GetPointerArrayElement((CPtrArray*)ptr2, (int)num);
-				if (StringCompareNoCase((ATL.NativeHandle*)ptr, GetStringChars((ATL.ae*)((nint)ptr3 + 4))) == 0)
+				if (StringCompareNoCase((ATL.NativeHandle*)ptr, GetStringChars((ATL.CSimpleString*)((nint)ptr3 + 4))) == 0)
 				{
 					AssignString(strLBID, (ATL.NativeHandle*)ptr3);
 					result = 0;
@@ -3351,7 +3351,7 @@ internal partial class Module1
 	/// The flag byte at offset 4 ensures that Leave runs only after a matching Enter, so extra
 	/// unlocks do nothing.
 	/// </summary>
-	internal unsafe static void UnlockCriticalSection([In][Out] ATL.fj* e)
+	internal unsafe static void UnlockCriticalSection([In][Out] ATL.CComCritSecLock* e)
 	{
 		if ((*(byte*)((nint)e + 4)) != 0)
 		{
@@ -3360,7 +3360,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static int LockCriticalSection([In][Out] ATL.fj* e)
+	internal unsafe static int LockCriticalSection([In][Out] ATL.CComCritSecLock* e)
 	{
 		EnterCriticalSection(*(_RTL_CRITICAL_SECTION**)e);
 		*(sbyte*)((nint)e + 4) = 1;
@@ -3494,9 +3494,9 @@ internal partial class Module1
 	/// The list head at e is updated, and the caller gets the address after the header. If malloc
 	/// fails, null is returned and nothing is linked.
 	/// </summary>
-	internal unsafe static void* AllocSafeBuffer([In][Out] ATL._ATL_SAFE_ALLOCA_IMPL.fp* e, uint nRequestedSize)
+	internal unsafe static void* AllocSafeBuffer([In][Out] ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager* e, uint nRequestedSize)
 	{
-		ATL._ATL_SAFE_ALLOCA_IMPL.fp.CAtlSafeAllocBufferNode* ptr = (ATL._ATL_SAFE_ALLOCA_IMPL.fp.CAtlSafeAllocBufferNode*)malloc(AddUintOrThrow(nRequestedSize, 8u));
+		ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode* ptr = (ATL._ATL_SAFE_ALLOCA_IMPL.CAtlSafeAllocBufferManager.CAtlSafeAllocBufferNode*)malloc(AddUintOrThrow(nRequestedSize, 8u));
 		if (ptr == null)
 		{
 			return null;
@@ -3661,14 +3661,14 @@ internal partial class Module1
 
 	internal unsafe static void ReportAppDomainInitFailure([In][Out] b.LanguageSupport* e)
 	{
-		SetLoadErrorMessage((fr*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		SetLoadErrorMessage((ErrorMessageRoot*)e, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
 		apz();
 	}
 
 	[DebuggerStepThrough]
 	internal unsafe static void ReportUnloadRegistrationFailure([In][Out] b.LanguageSupport* e)
 	{
-		SetLoadErrorMessage((fr*)e, "The C++ module failed to load during registration for the unload events.\n");
+		SetLoadErrorMessage((ErrorMessageRoot*)e, "The C++ module failed to load during registration for the unload events.\n");
 		RegisterModuleUninitializer(OnAppDomainUnload);
 	}
 
@@ -3749,7 +3749,7 @@ internal partial class Module1
 		RuntimeHelpers.PrepareConstrainedRegions();
 		try
 		{
-			SetLoadErrorMessage((fr*)e, "The C++ module failed to load.\n");
+			SetLoadErrorMessage((ErrorMessageRoot*)e, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
@@ -3769,7 +3769,7 @@ internal partial class Module1
 			}
 			// The stored message reflects the stage that failed, because each stage overwrites it
 			// before running.
-			ThrowModuleLoadException(GetLoadErrorMessage((fr*)e), ex);
+			ThrowModuleLoadException(GetLoadErrorMessage((ErrorMessageRoot*)e), ex);
 		}
 		catch
 		{
@@ -3777,19 +3777,19 @@ internal partial class Module1
 			{
 				OnUnloadFailure(e, null);
 			}
-			ThrowModuleLoadException(GetLoadErrorMessage((fr*)e), (Exception)null);
+			ThrowModuleLoadException(GetLoadErrorMessage((ErrorMessageRoot*)e), (Exception)null);
 		}
 	}
 
 	internal unsafe static b.LanguageSupport* InitLanguageSupport([Out] b.LanguageSupport* e)
 	{
-		AllocErrorHandle((fr*)e);
+		AllocErrorHandle((ErrorMessageRoot*)e);
 		return e;
 	}
 
 	internal unsafe static void TermLanguageSupport([In][Out] b.LanguageSupport* e)
 	{
-		FreeErrorHandle((fr*)e);
+		FreeErrorHandle((ErrorMessageRoot*)e);
 	}
 
 	/// <summary>
@@ -3797,7 +3797,7 @@ internal partial class Module1
 	/// FreeErrorHandle zeroes the slot after freeing it.
 	/// </summary>
 	[DebuggerStepThrough]
-	internal unsafe static fr* AllocErrorHandle([Out] fr* e)
+	internal unsafe static ErrorMessageRoot* AllocErrorHandle([Out] ErrorMessageRoot* e)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc((object)null);
 		*(int*)e = (int)value.ToPointer();
@@ -3805,7 +3805,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void FreeErrorHandle([In][Out] fr* e)
+	internal unsafe static void FreeErrorHandle([In][Out] ErrorMessageRoot* e)
 	{
 		IntPtr value = new IntPtr(*(void**)e);
 		GCHandle gCHandle = (GCHandle)value;
@@ -3814,7 +3814,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static fr* SetLoadErrorMessage([In][Out] fr* e, string t)
+	internal unsafe static ErrorMessageRoot* SetLoadErrorMessage([In][Out] ErrorMessageRoot* e, string t)
 	{
 		IntPtr value = new IntPtr(*(void**)e);
 		GCHandle gCHandle = (GCHandle)value;
@@ -3822,7 +3822,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static string GetLoadErrorMessage([In][Out] fr* e)
+	internal unsafe static string GetLoadErrorMessage([In][Out] ErrorMessageRoot* e)
 	{
 		IntPtr value = new IntPtr(*(void**)e);
 		GCHandle gCHandle = (GCHandle)value;

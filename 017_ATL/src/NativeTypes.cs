@@ -63,17 +63,17 @@ internal partial struct AFX_MSGMAP
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct ag
+internal partial struct CategoryArray
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct ah
+internal partial struct GroupArray
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct ai
+internal partial struct ParameterArray
 {
 }
 
@@ -83,7 +83,7 @@ internal partial struct aj
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct ay
+internal partial struct PrintItemArray
 {
 }
 
@@ -208,7 +208,7 @@ internal partial struct dq
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct fr
+internal partial struct ErrorMessageRoot
 {
 }
 
@@ -350,7 +350,7 @@ namespace ATL
     {
 
         [StructLayout(LayoutKind.Sequential, Size = 1)]
-        internal partial struct fp
+        internal partial struct CAtlSafeAllocBufferManager
         {
 
             [StructLayout(LayoutKind.Sequential, Size = 1)]
@@ -371,7 +371,7 @@ namespace ATL
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct ae
+    internal partial struct CSimpleString
     {
     }
 
@@ -441,12 +441,12 @@ namespace ATL
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct dm
+    internal partial struct VarManPtr
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct dp
+    internal partial struct VarManPtrBase
     {
     }
 
@@ -456,12 +456,12 @@ namespace ATL
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct dr
+    internal partial struct AnsiTempBuffer
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct ds
+    internal partial struct WideTempBuffer
     {
     }
 
@@ -536,7 +536,7 @@ namespace ATL
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct fj
+    internal partial struct CComCritSecLock
     {
     }
 
