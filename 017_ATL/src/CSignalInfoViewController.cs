@@ -36,7 +36,7 @@ partial class CSignalInfoViewController : IDisposable
   private static CSignalInfoViewController g_zController ;
 
   private ISignalInfoView m_zActualView ;
-  private unsafe std.m* m_pzSignals ;
+  private unsafe std.StringMap* m_pzSignals ;
   private IEnumerable<SignalInfo> m_zSignalViewModel ;
   private unsafe CSIData* m_pzData ;
 
@@ -92,7 +92,7 @@ partial class CSignalInfoViewController : IDisposable
 
   private unsafe void releaseUnusedResources ( )
   {
-    std.m* zStdMap ; 
+    std.StringMap* zStdMap ; 
 
     zStdMap = m_pzSignals ;
 

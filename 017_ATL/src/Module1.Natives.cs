@@ -40,7 +40,7 @@ internal unsafe partial class Module1
     internal static extern void aaa();
 
     [DllImport("SignalInfo.dll")]
-    internal static extern void aay(global::std.v.const_iterator* a0);
+    internal static extern void aay(global::std.StringTree.const_iterator* a0);
 
     [DllImport("SignalInfo.dll")]
     internal static extern void abf(global::ATL.NativeHandle* a0, uint a1, global::ATL.NativeHandle* a2, global::std.NativeCopyHelperA* a3);
@@ -67,13 +67,13 @@ internal unsafe partial class Module1
     internal static extern void adx(global::ATL.cw* a0);
 
     [DllImport("SignalInfo.dll")]
-    internal static extern global::std.au._Node* aes(global::std.v* a0, global::ATL.NativeHandle* a1);
+    internal static extern global::std.StringTreeNodes._Node* aes(global::std.StringTree* a0, global::ATL.NativeHandle* a1);
 
     [DllImport("SignalInfo.dll")]
     internal static extern void aex();
 
     [DllImport("SignalInfo.dll")]
-    internal static extern void afe(global::std.v.const_iterator* a0);
+    internal static extern void afe(global::std.StringTree.const_iterator* a0);
 
     [DllImport("SignalInfo.dll")]
     internal static extern CSIParameter** afn(uint a0, uint a1);
@@ -187,7 +187,7 @@ internal unsafe partial class Module1
     internal static extern void xc();
 
     [DllImport("SignalInfo.dll")]
-    internal static extern void yu(global::std.v* a0);
+    internal static extern void yu(global::std.StringTree* a0);
 
     [DllImport("SignalInfo.dll")]
     internal static extern void yw(global::ATL.al* a0);

@@ -1142,9 +1142,9 @@ internal partial class Module1
 	/// Bit 0 of h decides whether the memory is freed after the destroy call. With that bit clear,
 	/// only the contents are torn down and the caller keeps the block.
 	/// </summary>
-	internal unsafe static void* DeleteWithFlag([In][Out] std.m* e, uint h)
+	internal unsafe static void* DeleteWithFlag([In][Out] std.StringMap* e, uint h)
 	{
-		yu((std.v*)e);
+		yu((std.StringTree*)e);
 		if ((h & 1u) != 0)
 		{
 			delete(e);
@@ -1327,32 +1327,32 @@ internal partial class Module1
 		return (CSIParameter**)GetPointerArrayElement((CPtrArray*)e, nIndex);
 	}
 
-	internal unsafe static std.an* GetVectorBegin([In][Out] std.am* e, [Out] std.an* h)
+	internal unsafe static std.StringVectorIterator* GetVectorBegin([In][Out] std.StringVector* e, [Out] std.StringVectorIterator* h)
 	{
-		InitVectorIterator((std.u*)h, *(ATL.NativeHandle**)((nint)e + 12), (std._Container_base_aux*)e);
+		InitVectorIterator((std.StringVectorConstIterator*)h, *(ATL.NativeHandle**)((nint)e + 12), (std._Container_base_aux*)e);
 		return h;
 	}
 
-	internal unsafe static std.an* GetVectorEnd([In][Out] std.am* e, [Out] std.an* h)
+	internal unsafe static std.StringVectorIterator* GetVectorEnd([In][Out] std.StringVector* e, [Out] std.StringVectorIterator* h)
 	{
-		InitVectorIterator((std.u*)h, *(ATL.NativeHandle**)((nint)e + 16), (std._Container_base_aux*)e);
+		InitVectorIterator((std.StringVectorConstIterator*)h, *(ATL.NativeHandle**)((nint)e + 16), (std._Container_base_aux*)e);
 		return h;
 	}
 
-	internal unsafe static ATL.NativeHandle* DereferenceVectorIterator([In] std.an* e)
+	internal unsafe static ATL.NativeHandle* DereferenceVectorIterator([In] std.StringVectorIterator* e)
 	{
-		return GetIteratorValue((std.u*)e);
+		return GetIteratorValue((std.StringVectorConstIterator*)e);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsNotEqualIterator([In] std.u* e, std.u* _Right)
+	internal unsafe static bool IsNotEqualIterator([In] std.StringVectorConstIterator* e, std.StringVectorConstIterator* _Right)
 	{
 		return IsIteratorEqual(e, _Right) ? false : true;
 	}
 
 	internal unsafe static void DestroyVectorAux([In][Out] std.ao* e)
 	{
-		DestroyTreeAux((std.au*)e);
+		DestroyTreeAux((std.StringTreeNodes*)e);
 	}
 
 	internal unsafe static void DestroyAuxContainer([In][Out] std.aq* e)
@@ -1360,7 +1360,7 @@ internal partial class Module1
 		delete(*(void**)e);
 	}
 
-	internal unsafe static void DestroyTreeAux([In][Out] std.au* e)
+	internal unsafe static void DestroyTreeAux([In][Out] std.StringTreeNodes* e)
 	{
 		delete(*(void**)e);
 	}
@@ -1369,7 +1369,7 @@ internal partial class Module1
 	/// This is (offset 20 − first) / 4 pointer slots. AllocVectorStorage sets offset 20 to first +
 	/// capacity*4, so with capacity 5 this returns 20 / 4 = 5. It returns 0 when no storage exists.
 	/// </summary>
-	internal unsafe static uint GetVectorSize([In][Out] std.am* e)
+	internal unsafe static uint GetVectorSize([In][Out] std.StringVector* e)
 	{
 		uint num = (uint)(*(int*)((nint)e + 12));
 		int num2;
@@ -1389,7 +1389,7 @@ internal partial class Module1
 	/// returns false.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool AllocVectorStorage([In][Out] std.am* e, uint _Capacity)
+	internal unsafe static bool AllocVectorStorage([In][Out] std.StringVector* e, uint _Capacity)
 	{
 		*(int*)((nint)e + 12) = 0;
 		*(int*)((nint)e + 16) = 0;
@@ -1415,7 +1415,7 @@ internal partial class Module1
 	/// The elements are destroyed before the block is freed, because each slot owns a string. All
 	/// three pointers are then reset, so calling this twice is harmless.
 	/// </summary>
-	internal unsafe static void FreeVectorStorage([In][Out] std.am* e)
+	internal unsafe static void FreeVectorStorage([In][Out] std.StringVector* e)
 	{
 		uint num = (uint)(*(int*)((nint)e + 12));
 		if (num != 0)
@@ -1428,7 +1428,7 @@ internal partial class Module1
 		*(int*)((nint)e + 20) = 0;
 	}
 
-	internal unsafe static ATL.NativeHandle* UninitCopyRange([In][Out] std.am* e, [Out] ATL.NativeHandle* _Ptr, uint _Count, ATL.NativeHandle* _Val)
+	internal unsafe static ATL.NativeHandle* UninitCopyRange([In][Out] std.StringVector* e, [Out] ATL.NativeHandle* _Ptr, uint _Count, ATL.NativeHandle* _Val)
 	{
 		abf(_Ptr, _Count, _Val, (std.NativeCopyHelperA*)((nint)e + 8));
 		return (ATL.NativeHandle*)((int)(_Count * 4) + (nint)_Ptr);
@@ -1438,7 +1438,7 @@ internal partial class Module1
 	/// The first word is the owning container. Zero means the iterator is not attached to anything.
 	/// Dereferencing at or past the end pointer (owner offset 16) is also rejected.
 	/// </summary>
-	internal unsafe static ATL.NativeHandle* GetIteratorValue([In] std.u* e)
+	internal unsafe static ATL.NativeHandle* GetIteratorValue([In] std.StringVectorConstIterator* e)
 	{
 		int num;
 		if (*(int*)e == 0)
@@ -1465,7 +1465,7 @@ internal partial class Module1
 	/// positions are compared.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsIteratorEqual([In] std.u* e, [In] std.u* _Right)
+	internal unsafe static bool IsIteratorEqual([In] std.StringVectorConstIterator* e, [In] std.StringVectorConstIterator* _Right)
 	{
 		uint num = (uint)(*(int*)e);
 		int num2;
@@ -1484,28 +1484,28 @@ internal partial class Module1
 		return *(int*)((nint)e + 4) == *(int*)((nint)_Right + 4);
 	}
 
-	internal unsafe static std.au._Node** GetLeftNode([In] std.au._Node* _Pnode)
+	internal unsafe static std.StringTreeNodes._Node** GetLeftNode([In] std.StringTreeNodes._Node* _Pnode)
 	{
-		return (std.au._Node**)_Pnode;
+		return (std.StringTreeNodes._Node**)_Pnode;
 	}
 
-	internal unsafe static std.au._Node** GetParentNode([In] std.au._Node* _Pnode)
+	internal unsafe static std.StringTreeNodes._Node** GetParentNode([In] std.StringTreeNodes._Node* _Pnode)
 	{
-		return (std.au._Node**)((nint)_Pnode + 4);
+		return (std.StringTreeNodes._Node**)((nint)_Pnode + 4);
 	}
 
-	internal unsafe static std.au._Node** GetRightNode([In] std.au._Node* _Pnode)
+	internal unsafe static std.StringTreeNodes._Node** GetRightNode([In] std.StringTreeNodes._Node* _Pnode)
 	{
-		return (std.au._Node**)((nint)_Pnode + 8);
+		return (std.StringTreeNodes._Node**)((nint)_Pnode + 8);
 	}
 
-	internal unsafe static std.v.iterator* GetBeginIterator([In][Out] std.v* e, [Out] std.v.iterator* h)
+	internal unsafe static std.StringTree.iterator* GetBeginIterator([In][Out] std.StringTree* e, [Out] std.StringTree.iterator* h)
 	{
-		InitConstIterator((std.v.const_iterator*)h, *GetLeftNode(*(std.au._Node**)((nint)e + 24)), e);
+		InitConstIterator((std.StringTree.const_iterator*)h, *GetLeftNode(*(std.StringTreeNodes._Node**)((nint)e + 24)), e);
 		return h;
 	}
 
-	internal unsafe static void DeallocateNode([In][Out] std.ax* e, [In][Out] std.au._Node* _Ptr, uint __unnamed001)
+	internal unsafe static void DeallocateNode([In][Out] std.StringTreeNodeAllocator* e, [In][Out] std.StringTreeNodes._Node* _Ptr, uint __unnamed001)
 	{
 		delete(_Ptr);
 	}
@@ -1515,7 +1515,7 @@ internal partial class Module1
 		delete(_Ptr);
 	}
 
-	internal unsafe static void DestroyRange([In][Out] std.am* e, [In][Out] ATL.NativeHandle* _First, [In][Out] ATL.NativeHandle* _Last)
+	internal unsafe static void DestroyRange([In][Out] std.StringVector* e, [In][Out] ATL.NativeHandle* _First, [In][Out] ATL.NativeHandle* _Last)
 	{
 		DestroyElements(_First, _Last, (std.NativeCopyHelperA*)((nint)e + 8));
 	}
@@ -1553,7 +1553,7 @@ internal partial class Module1
 	/// _Ptr must lie between the vector's first (offset 12) and last (offset 16) pointers,
 	/// inclusive, so an end iterator is allowed.
 	/// </summary>
-	internal unsafe static std.u* InitVectorIterator([Out] std.u* e, ATL.NativeHandle* _Ptr, std._Container_base_aux* _Pvector)
+	internal unsafe static std.StringVectorConstIterator* InitVectorIterator([Out] std.StringVectorConstIterator* e, ATL.NativeHandle* _Ptr, std._Container_base_aux* _Pvector)
 	{
 		*(int*)e = 0;
 		if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (nuint)(nint)_Ptr || !((nuint)(nint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16))))
@@ -1565,7 +1565,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static std.u* IncrementVectorIterator([In][Out] std.u* e)
+	internal unsafe static std.StringVectorConstIterator* IncrementVectorIterator([In][Out] std.StringVectorConstIterator* e)
 	{
 		int num;
 		if (*(int*)e == 0)
@@ -1588,7 +1588,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static int GetIteratorDistance([In][Out] std.u* e, [In] std.u* _Right)
+	internal unsafe static int GetIteratorDistance([In][Out] std.StringVectorConstIterator* e, [In] std.StringVectorConstIterator* _Right)
 	{
 		uint num = (uint)(*(int*)e);
 		int num2;
@@ -1609,14 +1609,14 @@ internal partial class Module1
 		return *(int*)((nint)e + 4) - *(int*)((nint)_Right + 4) >> 2;
 	}
 
-	internal unsafe static std.v.iterator* InitTreeIterator([Out] std.v.iterator* e, [In] std.au._Node* _Pnode, std.v* _Plist)
+	internal unsafe static std.StringTree.iterator* InitTreeIterator([Out] std.StringTree.iterator* e, [In] std.StringTreeNodes._Node* _Pnode, std.StringTree* _Plist)
 	{
-		InitConstIterator((std.v.const_iterator*)e, _Pnode, _Plist);
+		InitConstIterator((std.StringTree.const_iterator*)e, _Pnode, _Plist);
 		return e;
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsConstIteratorEqual([In] std.v.const_iterator* e, [In] std.v.const_iterator* _Right)
+	internal unsafe static bool IsConstIteratorEqual([In] std.StringTree.const_iterator* e, [In] std.StringTree.const_iterator* _Right)
 	{
 		uint num = (uint)(*(int*)e);
 		int num2;
@@ -1636,17 +1636,17 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsConstIteratorNotEqual([In] std.v.const_iterator* e, [In] std.v.const_iterator* _Right)
+	internal unsafe static bool IsConstIteratorNotEqual([In] std.StringTree.const_iterator* e, [In] std.StringTree.const_iterator* _Right)
 	{
 		return IsConstIteratorEqual(e, _Right) ? false : true;
 	}
 
-	internal unsafe static sbyte* GetNodeColor([In] std.au._Node* _Pnode)
+	internal unsafe static sbyte* GetNodeColor([In] std.StringTreeNodes._Node* _Pnode)
 	{
 		return (sbyte*)((nint)_Pnode + 20);
 	}
 
-	internal unsafe static sbyte* GetNodeIsNil([In] std.au._Node* _Pnode)
+	internal unsafe static sbyte* GetNodeIsNil([In] std.StringTreeNodes._Node* _Pnode)
 	{
 		return (sbyte*)((nint)_Pnode + 21);
 	}
@@ -1656,15 +1656,15 @@ internal partial class Module1
 	/// loop, which keeps the recursion depth at the tree height. The byte at offset 21 marks the
 	/// nil sentinel, which is never freed.
 	/// </summary>
-	internal unsafe static void DestroyTreeNodes([In][Out] std.v* e, [In][Out] std.au._Node* _Rootnode)
+	internal unsafe static void DestroyTreeNodes([In][Out] std.StringTree* e, [In][Out] std.StringTreeNodes._Node* _Rootnode)
 	{
-		std.au._Node* ptr = _Rootnode;
+		std.StringTreeNodes._Node* ptr = _Rootnode;
 		if (*(sbyte*)((nint)_Rootnode + 21) == 0)
 		{
 			do
 			{
-				DestroyTreeNodes(e, *(std.au._Node**)((nint)ptr + 8));
-				ptr = *(std.au._Node**)ptr;
+				DestroyTreeNodes(e, *(std.StringTreeNodes._Node**)((nint)ptr + 8));
+				ptr = *(std.StringTreeNodes._Node**)ptr;
 				DestroyNodeString(_Rootnode);
 				delete(_Rootnode);
 				_Rootnode = ptr;
@@ -1673,17 +1673,17 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static std.au._Node** GetRootNode([In] std.v* e)
+	internal unsafe static std.StringTreeNodes._Node** GetRootNode([In] std.StringTree* e)
 	{
-		return (std.au._Node**)(*(int*)((nint)e + 24) + 4);
+		return (std.StringTreeNodes._Node**)(*(int*)((nint)e + 24) + 4);
 	}
 
-	internal unsafe static void DestroyNodeValue([In][Out] std.ax* e, [In][Out] std.au._Node* _Ptr)
+	internal unsafe static void DestroyNodeValue([In][Out] std.StringTreeNodeAllocator* e, [In][Out] std.StringTreeNodes._Node* _Ptr)
 	{
 		DestroyNodeString(_Ptr);
 	}
 
-	internal unsafe static std.u* AdvanceIterator([In][Out] std.u* e, int _Off)
+	internal unsafe static std.StringVectorConstIterator* AdvanceIterator([In][Out] std.StringVectorConstIterator* e, int _Off)
 	{
 		int num;
 		if (*(int*)e == 0)
@@ -1710,7 +1710,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static std.v.const_iterator* InitConstIterator([Out] std.v.const_iterator* e, [In] std.au._Node* _Pnode, [In] std.v* _Plist)
+	internal unsafe static std.StringTree.const_iterator* InitConstIterator([Out] std.StringTree.const_iterator* e, [In] std.StringTreeNodes._Node* _Pnode, [In] std.StringTree* _Plist)
 	{
 		*(int*)e = 0;
 		*(int*)((nint)e + 4) = (int)_Pnode;
@@ -1722,15 +1722,15 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static std.v.const_iterator* IncrementConstIterator([In][Out] std.v.const_iterator* e)
+	internal unsafe static std.StringTree.const_iterator* IncrementConstIterator([In][Out] std.StringTree.const_iterator* e)
 	{
 		aay(e);
 		return e;
 	}
 
-	internal unsafe static std.au._Node* GetIteratorNode([In] std.v.const_iterator* e)
+	internal unsafe static std.StringTreeNodes._Node* GetIteratorNode([In] std.StringTree.const_iterator* e)
 	{
-		return *(std.au._Node**)((nint)e + 4);
+		return *(std.StringTreeNodes._Node**)((nint)e + 4);
 	}
 
 	/// <summary>
@@ -1782,7 +1782,7 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static ATL.NativeHandle* UninitCopyStrings([In][Out] std.am* e, ATL.NativeHandle* _First, [In][Out] ATL.NativeHandle* _Last, ATL.NativeHandle* _Ptr)
+	internal unsafe static ATL.NativeHandle* UninitCopyStrings([In][Out] std.StringVector* e, ATL.NativeHandle* _First, [In][Out] ATL.NativeHandle* _Last, ATL.NativeHandle* _Ptr)
 	{
 		return aby(_First, _Last, _Ptr, (std.NativeCopyHelperA*)((nint)e + 8));
 	}
@@ -1797,13 +1797,13 @@ internal partial class Module1
 		}
 	}
 
-	internal unsafe static void DestroyNodeString([In] std.au._Node* e)
+	internal unsafe static void DestroyNodeString([In] std.StringTreeNodes._Node* e)
 	{
-		std.az* ptr = (std.az*)((nint)e + 12);
+		std.StringMapPair* ptr = (std.StringMapPair*)((nint)e + 12);
 		DestroyString((ATL.NativeHandle*)ptr);
 	}
 
-	internal unsafe static void DestroyPairString([In] std.az* e)
+	internal unsafe static void DestroyPairString([In] std.StringMapPair* e)
 	{
 		DestroyString((ATL.NativeHandle*)e);
 	}
@@ -2287,7 +2287,7 @@ internal partial class Module1
 		adx((ATL.cw*)e);
 	}
 
-	internal unsafe static CSIParameter** GetParameterIteratorValue([In][Out] std.ct* e)
+	internal unsafe static CSIParameter** GetParameterIteratorValue([In][Out] std.ParameterVectorConstIterator* e)
 	{
 		int num;
 		if (*(int*)e == 0)
@@ -2310,7 +2310,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsParameterIteratorNotEqual([In] std.ct* e, [In] std.ct* _Right)
+	internal unsafe static bool IsParameterIteratorNotEqual([In] std.ParameterVectorConstIterator* e, [In] std.ParameterVectorConstIterator* _Right)
 	{
 		return IsParameterIteratorEqual(e, _Right) ? false : true;
 	}
@@ -2320,7 +2320,7 @@ internal partial class Module1
 		delete(*(void**)e);
 	}
 
-	internal unsafe static ATL.NativeHandle* GetNodeKey([In] std.au._Node* _Pnode)
+	internal unsafe static ATL.NativeHandle* GetNodeKey([In] std.StringTreeNodes._Node* _Pnode)
 	{
 		return (ATL.NativeHandle*)((nint)_Pnode + 12);
 	}
@@ -2329,10 +2329,10 @@ internal partial class Module1
 	/// If the key is not found, the returned iterator holds whatever node the native lookup gives
 	/// back. Callers compare it against the end iterator.
 	/// </summary>
-	internal unsafe static std.v.iterator* FindTreeNode([In][Out] std.v* e, [Out] std.v.iterator* h, [In] ATL.NativeHandle* _Keyval)
+	internal unsafe static std.StringTree.iterator* FindTreeNode([In][Out] std.StringTree* e, [Out] std.StringTree.iterator* h, [In] ATL.NativeHandle* _Keyval)
 	{
-		std.au._Node* ptr = aes(e, _Keyval);
-		InitConstIterator((std.v.const_iterator*)h, ptr, e);
+		std.StringTreeNodes._Node* ptr = aes(e, _Keyval);
+		InitConstIterator((std.StringTree.const_iterator*)h, ptr, e);
 		return h;
 	}
 
@@ -2346,7 +2346,7 @@ internal partial class Module1
 		return IsStringLess(_Left, _Right);
 	}
 
-	internal unsafe static uint GetParameterVectorCapacity([In][Out] std.n* e)
+	internal unsafe static uint GetParameterVectorCapacity([In][Out] std.ParameterVector* e)
 	{
 		uint num = (uint)(*(int*)((nint)e + 12));
 		int num2;
@@ -2366,7 +2366,7 @@ internal partial class Module1
 	/// pointers, and anything over 1073741823 takes the error path.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool AllocParameterStorage([In][Out] std.n* e, uint _Capacity)
+	internal unsafe static bool AllocParameterStorage([In][Out] std.ParameterVector* e, uint _Capacity)
 	{
 		*(int*)((nint)e + 12) = 0;
 		*(int*)((nint)e + 16) = 0;
@@ -2389,7 +2389,7 @@ internal partial class Module1
 	/// <summary>
 	/// Only the pointer array is freed. The parameters the slots point to are left alone.
 	/// </summary>
-	internal unsafe static void FreeParameterStorage([In][Out] std.n* e)
+	internal unsafe static void FreeParameterStorage([In][Out] std.ParameterVector* e)
 	{
 		uint num = (uint)(*(int*)((nint)e + 12));
 		if (num != 0)
@@ -2401,13 +2401,13 @@ internal partial class Module1
 		*(int*)((nint)e + 20) = 0;
 	}
 
-	internal unsafe static CSIParameter** FillParameterRange([In][Out] std.n* e, [Out] CSIParameter** _Ptr, uint _Count, CSIParameter** _Val)
+	internal unsafe static CSIParameter** FillParameterRange([In][Out] std.ParameterVector* e, [Out] CSIParameter** _Ptr, uint _Count, CSIParameter** _Val)
 	{
 		FillParameterPointersN(_Ptr, _Count, _Val);
 		return (CSIParameter**)((int)(_Count * 4) + (nint)_Ptr);
 	}
 
-	internal unsafe static std.ct* InitParameterIterator([Out] std.ct* e, [In] CSIParameter** _Ptr, [In] std._Container_base_aux* _Pvector)
+	internal unsafe static std.ParameterVectorConstIterator* InitParameterIterator([Out] std.ParameterVectorConstIterator* e, [In] CSIParameter** _Ptr, [In] std._Container_base_aux* _Pvector)
 	{
 		*(int*)e = 0;
 		if (_Pvector == null || (uint)(*(int*)((nint)_Pvector + 12)) > (nuint)(nint)_Ptr || !((nuint)(nint)_Ptr <= (uint)(*(int*)((nint)_Pvector + 16))))
@@ -2419,7 +2419,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static std.ct* IncrementParameterIterator([In][Out] std.ct* e)
+	internal unsafe static std.ParameterVectorConstIterator* IncrementParameterIterator([In][Out] std.ParameterVectorConstIterator* e)
 	{
 		int num;
 		if (*(int*)e == 0)
@@ -2443,7 +2443,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool IsParameterIteratorEqual([In] std.ct* e, [In] std.ct* _Right)
+	internal unsafe static bool IsParameterIteratorEqual([In] std.ParameterVectorConstIterator* e, [In] std.ParameterVectorConstIterator* _Right)
 	{
 		uint num = (uint)(*(int*)e);
 		int num2;
@@ -2462,7 +2462,7 @@ internal partial class Module1
 		return *(int*)((nint)e + 4) == *(int*)((nint)_Right + 4);
 	}
 
-	internal unsafe static std.az* GetConstIteratorValue([In] std.v.const_iterator* e)
+	internal unsafe static std.StringMapPair* GetConstIteratorValue([In] std.StringTree.const_iterator* e)
 	{
 		int num;
 		if (*(int*)e == 0)
@@ -2483,7 +2483,7 @@ internal partial class Module1
 		{
 			_invalid_parameter_noinfo();
 		}
-		return (std.az*)(*(int*)((nint)e + 4) + 12);
+		return (std.StringMapPair*)(*(int*)((nint)e + 4) + 12);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -2492,14 +2492,14 @@ internal partial class Module1
 		return (StringCompare(str1, GetStringChars((ATL.CSimpleString*)str2)) < 0) ? true : false;
 	}
 
-	internal unsafe static ATL.NativeHandle* GetPairKey([In][Out] std.az* _Val)
+	internal unsafe static ATL.NativeHandle* GetPairKey([In][Out] std.StringMapPair* _Val)
 	{
 		return (ATL.NativeHandle*)_Val;
 	}
 
-	internal unsafe static std.da* GetParameterBegin([In] std.n* e, [Out] std.da* h)
+	internal unsafe static std.ParameterVectorIterator* GetParameterBegin([In] std.ParameterVector* e, [Out] std.ParameterVectorIterator* h)
 	{
-		InitParameterIterator((std.ct*)h, *(CSIParameter***)((nint)e + 12), (std._Container_base_aux*)e);
+		InitParameterIterator((std.ParameterVectorConstIterator*)h, *(CSIParameter***)((nint)e + 12), (std._Container_base_aux*)e);
 		return h;
 	}
 
@@ -2533,7 +2533,7 @@ internal partial class Module1
 		delete(_Ptr);
 	}
 
-	internal unsafe static int GetParameterIteratorDistance([In] std.ct* e, [In] std.ct* _Right)
+	internal unsafe static int GetParameterIteratorDistance([In] std.ParameterVectorConstIterator* e, [In] std.ParameterVectorConstIterator* _Right)
 	{
 		uint num = (uint)(*(int*)e);
 		int num2;
@@ -2552,13 +2552,13 @@ internal partial class Module1
 		return *(int*)((nint)e + 4) - *(int*)((nint)_Right + 4) >> 2;
 	}
 
-	internal unsafe static std.v.const_iterator* DecrementConstIterator([In][Out] std.v.const_iterator* e)
+	internal unsafe static std.StringTree.const_iterator* DecrementConstIterator([In][Out] std.StringTree.const_iterator* e)
 	{
 		afe(e);
 		return e;
 	}
 
-	internal unsafe static std.ct* AdvanceParameterIterator([In][Out] std.ct* e, int _Off)
+	internal unsafe static std.ParameterVectorConstIterator* AdvanceParameterIterator([In][Out] std.ParameterVectorConstIterator* e, int _Off)
 	{
 		int num;
 		if (*(int*)e == 0)
@@ -2608,7 +2608,7 @@ internal partial class Module1
 		return e;
 	}
 
-	internal unsafe static CSIParameter** CopyParameterRange([In][Out] std.n* e, [In][Out] CSIParameter** _First, [In][Out] CSIParameter** _Last, CSIParameter** _Ptr)
+	internal unsafe static CSIParameter** CopyParameterRange([In][Out] std.ParameterVector* e, [In][Out] CSIParameter** _First, [In][Out] CSIParameter** _Last, CSIParameter** _Ptr)
 	{
 		return afs(_First, _Last, _Ptr, (std.NativeCopyHelperB*)((nint)e + 8));
 	}

@@ -609,12 +609,12 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct am
+    internal partial struct StringVector
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct an
+    internal partial struct StringVectorIterator
     {
     }
 
@@ -629,7 +629,7 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct au
+    internal partial struct StringTreeNodes
     {
 
         [StructLayout(LayoutKind.Sequential, Size = 1)]
@@ -649,17 +649,17 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct ax
+    internal partial struct StringTreeNodeAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct az
+    internal partial struct StringMapPair
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct ct
+    internal partial struct ParameterVectorConstIterator
     {
     }
 
@@ -674,7 +674,7 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct da
+    internal partial struct ParameterVectorIterator
     {
     }
 
@@ -699,12 +699,12 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct m
+    internal partial struct StringMap
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct n
+    internal partial struct ParameterVector
     {
     }
 
@@ -714,12 +714,12 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct u
+    internal partial struct StringVectorConstIterator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct v
+    internal partial struct StringTree
     {
 
         [StructLayout(LayoutKind.Sequential, Size = 1)]
