@@ -5,12 +5,12 @@ using System.Runtime.InteropServices;
 internal partial class Module1
 {
 
-  internal static unsafe void bql( CPrmTreeBase* h, int hLib )
+  internal static unsafe void PrmTreeSetLibHandle( CPrmTreeBase* h, int hLib )
   {
     *(int*)( (nint)h + 372 ) = hLib;
   }
 
-  internal static unsafe byte bqm( CPrmTreeBase* h )
+  internal static unsafe byte PrmTreeState( CPrmTreeBase* h )
   {
     byte uchRet;
 
@@ -42,12 +42,12 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe void bqu( CPrmEditorManager* h, IMwtUnknown* pEditor )
+  internal static unsafe void EditorManagerSetEditor( CPrmEditorManager* h, IMwtUnknown* pEditor )
   {
     *(IMwtUnknown**)( (nint)h + 32 ) = pEditor;
   }
 
-  internal static unsafe IMwtUnknown* bqv( CPrmEditorManager* h )
+  internal static unsafe IMwtUnknown* EditorManagerGetEditor( CPrmEditorManager* h )
   {
     return *(IMwtUnknown**)( (nint)h + 32 );
   }
@@ -67,7 +67,7 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe void brd( ATL.CComAutoDeleteCriticalSection* h )
+  internal static unsafe void AutoDeleteCriticalSectionDestroy( ATL.CComAutoDeleteCriticalSection* h )
   {
     byte* initialized = (byte*)( (nint)h + 24 );
     // The flag at +24 is cleared before DeleteCriticalSection, so a repeated call skips the delete
@@ -93,7 +93,7 @@ internal partial class Module1
   }
 
   [return: MarshalAs( UnmanagedType.U1 )]
-  internal static unsafe bool brg( CTemplatesFolder* h )
+  internal static unsafe bool TemplatesFolderIsEmpty( CTemplatesFolder* h )
   {
     int isEmpty;
 
@@ -124,7 +124,7 @@ internal partial class Module1
   }
 
   [return: MarshalAs( UnmanagedType.U1 )]
-  internal static unsafe bool brj( CTemplatesDlg* h )
+  internal static unsafe bool TemplatesDlgFolderIsNotEmpty( CTemplatesDlg* h )
   {
     int isEmpty;
 
@@ -199,7 +199,7 @@ internal partial class Module1
   /// holder and 1 when one was already held; releasing returns 1 while holders remain and 0 for the
   /// last. Example: two takes return 0 then 1, and two releases return 1 then 0.
   /// </summary>
-  internal static unsafe int btd( CPrmTree* h, [MarshalAs( UnmanagedType.U1 )] bool preventCompile )
+  internal static unsafe int PrmTreePreventCompile( CPrmTree* h, [MarshalAs( UnmanagedType.U1 )] bool preventCompile )
   {
     int iRet;
     uint preventCount;
@@ -249,7 +249,7 @@ internal partial class Module1
     return iRet;
   }
 
-  internal static unsafe int btf( CPrmTree* h, IMwtProperties** ppIProperties )
+  internal static unsafe int PrmTreeGetProjectProperties( CPrmTree* h, IMwtProperties** ppIProperties )
   {
     return GetProjectProperties( ppIProperties, 0 );
   }
@@ -415,7 +415,7 @@ internal partial class Module1
     return hRes;
   }
 
-  internal static unsafe sbyte* buc( CPrmTree* h, IMwtUnknown* p )
+  internal static unsafe sbyte* PrmTreeGetLibName( CPrmTree* h, IMwtUnknown* p )
   {
     return prjLibName( (uint)cpo( *(int*)( (nint)h + 128 ), p ) );
   }
@@ -569,7 +569,7 @@ internal partial class Module1
     return 0u;
   }
 
-  internal static unsafe uint buj( CPrmTree* h, IMwtUnknown* pInterface )
+  internal static unsafe uint PrmTreeGetLibHandle( CPrmTree* h, IMwtUnknown* pInterface )
   {
     uint projectHandle;
     uint libraryHandle;
@@ -661,7 +661,7 @@ internal partial class Module1
   /// Member-wise copy. The eight 4-byte entries from 0 to 28, plus those at 40 and 44, go through
   /// cgn, while the ints at 32 and 36 are copied directly. Returns h so assignments can chain.
   /// </summary>
-  internal static unsafe DebugServerOnlineData* bvd( DebugServerOnlineData* h, DebugServerOnlineData* other )
+  internal static unsafe DebugServerOnlineData* CopyDebugServerOnlineData( DebugServerOnlineData* h, DebugServerOnlineData* other )
   {
     for ( int offset = 0; offset < 32; offset += 4 )
     {
@@ -814,7 +814,7 @@ internal partial class Module1
     return ctw( *(int*)( (nint)h + 568 ) );
   }
 
-  internal static unsafe int bxl( CPrmTree* h, uint libHandle, IPrmTree** ppTree )
+  internal static unsafe int PrmTreeGetLibTree( CPrmTree* h, uint libHandle, IPrmTree** ppTree )
   {
     int notFound;
     int iVar2;
@@ -855,7 +855,7 @@ internal partial class Module1
     return 0;
   }
 
-  internal static unsafe int bxs( CPrmTree* h, IPrmNotify** pNotify )
+  internal static unsafe int PrmTreeGetNotify( CPrmTree* h, IPrmNotify** pNotify )
   {
     CPrmNotifyManager* pPVar1;
     int hRes;
@@ -886,7 +886,7 @@ internal partial class Module1
     return hRes;
   }
 
-  internal static unsafe int bxv( CPrmTree* h, IPrmNode** ppPouNode )
+  internal static unsafe int PrmTreeGetPouNode( CPrmTree* h, IPrmNode** ppPouNode )
   {
     IPrmNode* pIVar1;
     int iVar2;
@@ -943,7 +943,7 @@ internal partial class Module1
     return iVar1;
   }
 
-  internal static unsafe int byd( CPrmTree* h, int lProcessId )
+  internal static unsafe int PrmTreeRegisterProcess( CPrmTree* h, int lProcessId )
   {
     int iVar1;
 
@@ -958,7 +958,7 @@ internal partial class Module1
     return iVar1;
   }
 
-  internal static unsafe int bye( CPrmTree* h, int lProcessId )
+  internal static unsafe int PrmTreeUnregisterProcess( CPrmTree* h, int lProcessId )
   {
     int iVar1;
 
@@ -1008,7 +1008,7 @@ internal partial class Module1
 
     m_csResCritSect = (ATL.CComAutoDeleteCriticalSection*)( (nint)h + 4 );
     initialized = (byte*)( (nint)m_csResCritSect + 24 );
-    // Same guard as brd, applied to the critical section 4 bytes into h.
+    // Same guard as AutoDeleteCriticalSectionDestroy, applied to the critical section 4 bytes into h.
     if ( *initialized != 0 )
     {
       *initialized = 0;
