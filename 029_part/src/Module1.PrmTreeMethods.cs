@@ -973,20 +973,20 @@ internal partial class Module1
     return iVar1;
   }
 
-  internal static unsafe ATL._ATL_SAFE_ALLOCA_IMPL.dt* byi( ATL._ATL_SAFE_ALLOCA_IMPL.dt* h )
+  internal static unsafe ATL._ATL_SAFE_ALLOCA_IMPL.dt* ConstructSafeAllocBufferManager( ATL._ATL_SAFE_ALLOCA_IMPL.dt* h )
   {
     *(int*)h = 0;
     return h;
   }
 
   [return: MarshalAs( UnmanagedType.U1 )]
-  internal static unsafe bool byk( ATL.ba* str1, ATL.ba* str2 )
+  internal static unsafe bool StringEquals( ATL.ba* str1, ATL.ba* str2 )
   {
     return cjy( str1, cgf( (ATL.ed*)str2 ) ) == 0;
   }
 
   [return: MarshalAs( UnmanagedType.U1 )]
-  internal static unsafe bool byl( ATL.ba* str1, sbyte* psz2 )
+  internal static unsafe bool StringNotEquals( ATL.ba* str1, sbyte* psz2 )
   {
     int iVar1;
 
@@ -1048,12 +1048,12 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe IAxCEditor** byx( ATL.xq* h )
+  internal static unsafe IAxCEditor** ComPtrAddress( ATL.xq* h )
   {
     return (IAxCEditor**)h;
   }
 
-  internal static unsafe ATL.xr* byy( ATL.xq* h )
+  internal static unsafe ATL.xr* ComPtrMember( ATL.xq* h )
   {
     return *(ATL.xr**)h;
   }
@@ -1064,7 +1064,7 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe ATL.xt* bzb( ATL.xs* h )
+  internal static unsafe ATL.xt* ComPtrMember( ATL.xs* h )
   {
     return *(ATL.xt**)h;
   }
@@ -1075,32 +1075,32 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe ISDIOData** bze( ATL.xu* h )
+  internal static unsafe ISDIOData** ComPtrAddress( ATL.xu* h )
   {
     return (ISDIOData**)h;
   }
 
-  internal static unsafe ATL.xv* bzf( ATL.xu* h )
+  internal static unsafe ATL.xv* ComPtrMember( ATL.xu* h )
   {
     return *(ATL.xv**)h;
   }
 
   [return: MarshalAs( UnmanagedType.U1 )]
-  internal static unsafe bool bzg( ATL.xu* h, ISDIOData* pT )
+  internal static unsafe bool ComPtrNotEquals( ATL.xu* h, ISDIOData* pT )
   {
     return *(ISDIOData**)h != pT;
   }
 
   /// <summary>
-  /// This increment is atomic. The plain increments in bzm and bzu are not, so their callers must
-  /// not race.
+  /// This increment is atomic. The plain increments in the other ComObjectAddRef overloads are not,
+  /// so their callers must not race.
   /// </summary>
-  internal static unsafe uint bzi( ATL.xx* h )
+  internal static unsafe uint ComObjectAddRef( ATL.xx* h )
   {
     return (uint)InterlockedIncrement( (int*)( (nint)h + 8 ) );
   }
 
-  internal static unsafe uint bzm( ATL.xy* h )
+  internal static unsafe uint ComObjectAddRef( ATL.xy* h )
   {
     *(int*)( (nint)h + 12 ) = *(int*)( (nint)h + 12 ) + 1;
     return (uint)( *(int*)( (nint)h + 12 ) );
@@ -1112,12 +1112,12 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe IPrmGlobalReplaceTest* bzs( ATL.xz* h )
+  internal static unsafe IPrmGlobalReplaceTest* ComPtrValue( ATL.xz* h )
   {
     return *(IPrmGlobalReplaceTest**)h;
   }
 
-  internal static unsafe uint bzu( ATL.ya* h )
+  internal static unsafe uint ComObjectAddRef( ATL.ya* h )
   {
     *(int*)( (nint)h + 456 ) = *(int*)( (nint)h + 456 ) + 1;
     return (uint)( *(int*)( (nint)h + 456 ) );
@@ -1194,26 +1194,26 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe ATL.xq* cao( ATL.xq* h )
+  internal static unsafe ATL.xq* ConstructComPtr( ATL.xq* h )
   {
     *(int*)h = 0;
     return h;
   }
 
-  internal static unsafe ATL.xs* cap( ATL.xs* h )
+  internal static unsafe ATL.xs* ConstructComPtr( ATL.xs* h )
   {
     *(int*)h = 0;
     return h;
   }
 
-  internal static unsafe ATL.xu* caq( ATL.xu* h )
+  internal static unsafe ATL.xu* ConstructComPtr( ATL.xu* h )
   {
     *(int*)h = 0;
     return h;
   }
 
   [return: MarshalAs( UnmanagedType.U1 )]
-  internal static unsafe bool car( ATL.xu* h, ISDIOData* pT )
+  internal static unsafe bool ComPtrEquals( ATL.xu* h, ISDIOData* pT )
   {
     return *(ISDIOData**)h == pT;
   }
@@ -1294,7 +1294,7 @@ internal partial class Module1
     delete( (void*)_Ptr );
   }
 
-  internal static unsafe ATL.xz* cbd( ATL.xz* h )
+  internal static unsafe ATL.xz* ConstructComPtr( ATL.xz* h )
   {
     *(int*)h = 0;
     return h;
