@@ -1016,12 +1016,12 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe uint byn( std.xk* h )
+  internal static unsafe uint VectorSize( std.xk* h )
   {
     return (uint)( *(int*)( (nint)h + 16 ) - *(int*)( (nint)h + 12 ) >> 2 );
   }
 
-  internal static unsafe uint byo( std.xl* h )
+  internal static unsafe uint VectorSize( std.xl* h )
   {
     return (uint)( *(int*)( (nint)h + 16 ) - *(int*)( (nint)h + 12 ) >> 2 );
   }
@@ -1128,17 +1128,17 @@ internal partial class Module1
     delete( *(int*)h );
   }
 
-  internal static unsafe void cae( std.yz* h )
+  internal static unsafe void ContainerBaseAuxAllocDestroy( std.yz* h )
   {
     delete( *(int*)h );
   }
 
-  internal static unsafe void caf( std.zb* h )
+  internal static unsafe void ContainerBaseAuxAllocDestroy( std.zb* h )
   {
     delete( *(int*)h );
   }
 
-  internal static unsafe void cag( std.zd* h )
+  internal static unsafe void ContainerBaseAuxAllocDestroy( std.zd* h )
   {
     delete( *(int*)h );
   }
@@ -1161,7 +1161,7 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe void cak( std.xm* h )
+  internal static unsafe void VectorTidy( std.xm* h )
   {
     uint elements;
 
@@ -1224,14 +1224,14 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe std.wd.wf* cat( std.wd* h, std.wd.wf* iterator )
+  internal static unsafe std.wd.wf* ListEnd( std.wd* h, std.wd.wf* iterator )
   {
     *(int*)( (nint)iterator + 4 ) = *(int*)( (nint)h + 20 );
     *(int*)iterator = *(int*)h;
     return iterator;
   }
 
-  internal static unsafe std.yz* cax( std.yz* h, std.yu* _Al )
+  internal static unsafe std.yz* ConstructContainerBaseAuxAlloc( std.yz* h, std.yu* _Al )
   {
     // Allocates a 4-byte proxy that points back to the container and stores it in the container's
     // first word. A null allocation leaves a null proxy. The finally block frees the memory only
@@ -1269,27 +1269,27 @@ internal partial class Module1
     delete( *(int*)h );
   }
 
-  internal static unsafe std.yu* caz( std.yu* h )
+  internal static unsafe std.yu* ConstructAllocator( std.yu* h )
   {
     return h;
   }
 
   [SpecialName]
-  internal static unsafe std.yu* caz( std.yu* h, std.yu* other )
+  internal static unsafe std.yu* ConstructAllocator( std.yu* h, std.yu* other )
   {
     return h;
   }
 
-  internal static unsafe void cba( std.jf* h, std._Aux_cont* _Ptr, uint count )
+  internal static unsafe void AllocatorDeallocate( std.jf* h, std._Aux_cont* _Ptr, uint count )
   {
     delete( (void*)_Ptr );
   }
 
-  internal static unsafe void cbb( std.xm* h, CTemplatesDlg.CItem* _First, CTemplatesDlg.CItem* _Last )
+  internal static unsafe void VectorDestroyRange( std.xm* h, CTemplatesDlg.CItem* _First, CTemplatesDlg.CItem* _Last )
   {
   }
 
-  internal static unsafe void cbc( std.zn* h, CTemplatesDlg.CItem* _Ptr, uint count )
+  internal static unsafe void AllocatorDeallocate( std.zn* h, CTemplatesDlg.CItem* _Ptr, uint count )
   {
     delete( (void*)_Ptr );
   }
@@ -1300,19 +1300,19 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe std.zd._Node** cbe( std.zd._Node* _Pnode )
+  internal static unsafe std.zd._Node** GetNextNode( std.zd._Node* _Pnode )
   {
     return (std.zd._Node**)_Pnode;
   }
 
-  internal static unsafe std.zd._Node** cbf( std.zd._Node* _Pnode )
+  internal static unsafe std.zd._Node** GetPrevNode( std.zd._Node* _Pnode )
   {
     return (std.zd._Node**)( (nint)_Pnode + 4 );
   }
 
-  internal static unsafe std.zb* cbi( std.zb* h, std.yu* _Al )
+  internal static unsafe std.zb* ConstructContainerBaseAuxAlloc( std.zb* h, std.yu* _Al )
   {
-    // Same proxy setup as cax.
+    // Same proxy setup as the yz overload.
     void* memory = @new( 4u );
     std._Aux_cont* proxy;
     bool constructed = false;
@@ -1341,12 +1341,12 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe void cbj( std.zq* h, std.zd._Node* _Ptr, uint count )
+  internal static unsafe void AllocatorDeallocate( std.zq* h, std.zd._Node* _Ptr, uint count )
   {
     delete( (void*)_Ptr );
   }
 
-  internal static unsafe void cbl( std.zr* h, std.zd._Node** _Ptr, std.zd._Node** _Val )
+  internal static unsafe void AllocatorConstruct( std.zr* h, std.zd._Node** _Ptr, std.zd._Node** _Val )
   {
     // A null destination means nothing is written.
     if ( _Ptr != null )
@@ -1355,11 +1355,11 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void cbm( std.zr* h, std.zd._Node** _Ptr )
+  internal static unsafe void AllocatorDestroy( std.zr* h, std.zd._Node** _Ptr )
   {
   }
 
-  internal static unsafe std.wd.wf* cbn( std.wd.wf* h, std.zd._Node* _Pnode, std.wd* _Plist )
+  internal static unsafe std.wd.wf* ConstructListIterator( std.wd.wf* h, std.zd._Node* _Pnode, std.wd* _Plist )
   {
     *(int*)h = 0;
     *(std.zd._Node**)( (nint)h + 4 ) = _Pnode;
@@ -1372,24 +1372,24 @@ internal partial class Module1
     return h;
   }
 
-  internal static unsafe std.zd._Node* cbo( std.wd.we* h )
+  internal static unsafe std.zd._Node* GetIteratorNode( std.wd.we* h )
   {
     return *(std.zd._Node**)( (nint)h + 4 );
   }
 
-  internal static unsafe CPrmNode** cbq( std.zd._Node* _Pnode )
+  internal static unsafe CPrmNode** GetNodeValue( std.zd._Node* _Pnode )
   {
     return (CPrmNode**)( (nint)_Pnode + 8 );
   }
 
-  internal static unsafe uint cbr( std.wd* h )
+  internal static unsafe uint ListMaxSize( std.wd* h )
   {
     return 1073741823u;
   }
 
-  internal static unsafe std.zd* cbs( std.zd* h, std.yu* _Al )
+  internal static unsafe std.zd* ConstructContainerBaseAuxAlloc( std.zd* h, std.yu* _Al )
   {
-    // Same proxy setup as cax.
+    // Same proxy setup as the yz overload.
     void* memory = @new( 4u );
     std._Aux_cont* proxy;
     bool constructed = false;
