@@ -367,7 +367,7 @@ internal unsafe partial class Module1
     return (int) *(int*) pointer == (int) other;
   }
 
-  internal unsafe static void SerializeRectangles(bw* array, CArchive* archive)
+  internal unsafe static void SerializeRectangles(RectangleArray* array, CArchive* archive)
   {
     // Bit 1 of the word at offset 24 clear means storing (see IsStoring). Storing writes the
     // element count first; loading reads the count first, so both sides keep that order.
@@ -388,18 +388,18 @@ internal unsafe partial class Module1
     Module1.SerializeRectangleElements(archive, (UiRectangle*) (*(int*) ((byte*) array + 4)), *(int*) ((byte*) array + 8));
   }
 
-  internal unsafe static int GetLineCount(kl* array)
+  internal unsafe static int GetLineCount(LineCoorArray* array)
   {
     return *(int*) ((byte*) array + 8);
   }
 
-  internal unsafe static int GetLineUpperBound(kl* array)
+  internal unsafe static int GetLineUpperBound(LineCoorArray* array)
   {
     // Returns -1 for an empty array.
     return *(int*) ((byte*) array + 8) - 1;
   }
 
-  internal unsafe static int AddLine(kl* array, e.__l5.LineCoor* newElement)
+  internal unsafe static int AddLine(LineCoorArray* array, e.__l5.LineCoor* newElement)
   {
     // The old size is the index the new element receives; it is returned so callers can address
     // it.
@@ -408,7 +408,7 @@ internal unsafe partial class Module1
     return size;
   }
 
-  internal unsafe static e.__l5.LineCoor** GetLineAt(kl* array, int index)
+  internal unsafe static e.__l5.LineCoor** GetLineAt(LineCoorArray* array, int index)
   {
     // Indices outside [0, count) raise an invalid-argument exception instead of returning a
     // pointer past the buffer.
@@ -418,7 +418,7 @@ internal unsafe partial class Module1
     return (e.__l5.LineCoor**) 0;
   }
 
-  internal unsafe static void SerializeLines(kl* array, CArchive* archive)
+  internal unsafe static void SerializeLines(LineCoorArray* array, CArchive* archive)
   {
     if ((*(int*) ((byte*) archive + 24) & 1) == 0)
     {
@@ -432,19 +432,19 @@ internal unsafe partial class Module1
     Module1.SerializeLineElements(archive, (e.__l5.LineCoor**) (*(int*) ((byte*) array + 4)), *(int*) ((byte*) array + 8));
   }
 
-  internal unsafe static int GetLongUpperBound(km* array)
+  internal unsafe static int GetLongUpperBound(LongArray* array)
   {
     return *(int*) ((byte*) array + 8) - 1;
   }
 
-  internal unsafe static int AddLong(km* array, long newElement)
+  internal unsafe static int AddLong(LongArray* array, long newElement)
   {
     int size = *(int*) ((byte*) array + 8);
     Module1.cwj(array, size, newElement);
     return size;
   }
 
-  internal unsafe static long* GetLongAt(km* array, int index)
+  internal unsafe static long* GetLongAt(LongArray* array, int index)
   {
     if (index >= 0 && index < *(int*) ((byte*) array + 8))
       return (long*) (*(int*) ((byte*) array + 4) + index * 8);
@@ -452,7 +452,7 @@ internal unsafe partial class Module1
     return (long*) 0;
   }
 
-  internal unsafe static void SerializeLongs(km* array, CArchive* archive)
+  internal unsafe static void SerializeLongs(LongArray* array, CArchive* archive)
   {
     if ((*(int*) ((byte*) archive + 24) & 1) == 0)
     {
@@ -466,7 +466,7 @@ internal unsafe partial class Module1
     Module1.SerializeLongElements(archive, (long*) (*(int*) ((byte*) array + 4)), *(int*) ((byte*) array + 8));
   }
 
-  internal unsafe static void SerializeMessages(kn* array, CArchive* archive)
+  internal unsafe static void SerializeMessages(MessageArray* array, CArchive* archive)
   {
     if ((*(int*) ((byte*) archive + 24) & 1) == 0)
     {
@@ -524,7 +524,7 @@ internal unsafe partial class Module1
     }
   }
 
-  internal unsafe static e.__l5.LineCoor** GetLineElementAt(kl* array, int index)
+  internal unsafe static e.__l5.LineCoor** GetLineElementAt(LineCoorArray* array, int index)
   {
     if (index >= 0 && index < *(int*) ((byte*) array + 8))
       return (e.__l5.LineCoor**) (*(int*) ((byte*) array + 4) + index * 4);
@@ -570,7 +570,7 @@ internal unsafe partial class Module1
     }
   }
 
-  internal unsafe static long* GetLongElementAt(km* array, int index)
+  internal unsafe static long* GetLongElementAt(LongArray* array, int index)
   {
     if (index >= 0 && index < *(int*) ((byte*) array + 8))
       return (long*) (*(int*) ((byte*) array + 4) + index * 8);

@@ -45,7 +45,7 @@ internal unsafe partial class Module1
     internal static extern global::IPld* cmk(int a0);
 
     [DllImport("012_part.dll")]
-    internal static extern void cmy(global::bw* a0, int a1, int a2);
+    internal static extern void cmy(global::RectangleArray* a0, int a1, int a2);
 
     [DllImport("012_part.dll")]
     internal static extern global::GE_WRAPPER.GeSplitter* cnz(global::GE_WRAPPER.GeSplitter* a0);
@@ -78,19 +78,19 @@ internal unsafe partial class Module1
     internal static extern void* CreateRectRgn(int a0, int a1, int a2, int a3);
 
     [DllImport("012_part.dll")]
-    internal static extern void cwd(global::kl* a0, int a1, int a2);
+    internal static extern void cwd(global::LineCoorArray* a0, int a1, int a2);
 
     [DllImport("012_part.dll")]
-    internal static extern void cwf(global::kl* a0, int a1, global::e.__l5.LineCoor* a2);
+    internal static extern void cwf(global::LineCoorArray* a0, int a1, global::e.__l5.LineCoor* a2);
 
     [DllImport("012_part.dll")]
-    internal static extern void cwh(global::km* a0, int a1, int a2);
+    internal static extern void cwh(global::LongArray* a0, int a1, int a2);
 
     [DllImport("012_part.dll")]
-    internal static extern void cwj(global::km* a0, int a1, long a2);
+    internal static extern void cwj(global::LongArray* a0, int a1, long a2);
 
     [DllImport("012_part.dll")]
-    internal static extern void cwl(global::kn* a0, int a1, int a2);
+    internal static extern void cwl(global::MessageArray* a0, int a1, int a2);
 
     [DllImport("012_part.dll")]
     internal static extern int cya(global::CDialog* a0, ushort a1, global::Window* a2);

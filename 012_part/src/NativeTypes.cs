@@ -58,7 +58,7 @@ internal partial struct AtlFileHandle
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct bw
+internal partial struct RectangleArray
 {
 }
 
@@ -463,17 +463,17 @@ internal partial struct kk
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct kl
+internal partial struct LineCoorArray
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct km
+internal partial struct LongArray
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct kn
+internal partial struct MessageArray
 {
 }
 
