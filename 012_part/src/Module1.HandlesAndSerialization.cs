@@ -238,58 +238,58 @@ internal unsafe partial class Module1
     return pointer;
   }
 
-  internal unsafe static IVarDataEdit** GetVarDataEditAddress(ATL.kh* pointer)
+  internal unsafe static IVarDataEdit** GetVarDataEditAddress(ATL.VarDataEditPtr* pointer)
   {
     // The wrapper's first field is the interface pointer, so the wrapper's address also serves as
     // the address of that pointer.
     return (IVarDataEdit**) pointer;
   }
 
-  internal unsafe static ATL.ki* GetVarDataEditMember(ATL.kh* pointer)
+  internal unsafe static ATL.VarDataEditRef* GetVarDataEditMember(ATL.VarDataEditPtr* pointer)
   {
     // Returns the stored interface pointer itself, not the address of the wrapper.
-    return (ATL.ki*) (*(int*) pointer);
+    return (ATL.VarDataEditRef*) (*(int*) pointer);
   }
 
-  internal unsafe static bool IsNotVarDataEdit(ATL.kh* pointer, IVarDataEdit* other)
+  internal unsafe static bool IsNotVarDataEdit(ATL.VarDataEditPtr* pointer, IVarDataEdit* other)
   {
     return (int) *(int*) pointer != (int) other;
   }
 
-  internal unsafe static kj* InitPouClientHandle(kj* handle, Syritia.ST.Graphic.GraphicSafeEditor.IPouInfoClient target)
+  internal unsafe static PouClientHandle* InitPouClientHandle(PouClientHandle* handle, Syritia.ST.Graphic.GraphicSafeEditor.IPouInfoClient target)
   {
     *(int*) handle = (int) GCHandle.ToIntPtr(GCHandle.Alloc((object) target));
     return handle;
   }
 
   [DebuggerStepThrough]
-  internal unsafe static void FreePouClientHandle(kj* handle)
+  internal unsafe static void FreePouClientHandle(PouClientHandle* handle)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr(*(int*) handle);
     gcHandle.Free();
     *(int*) handle = 0;
   }
 
-  internal unsafe static Syritia.ST.Graphic.GraphicSafeEditor.IPouInfoClient GetPouInfoClient(kj* handle)
+  internal unsafe static Syritia.ST.Graphic.GraphicSafeEditor.IPouInfoClient GetPouInfoClient(PouClientHandle* handle)
   {
     return (Syritia.ST.Graphic.GraphicSafeEditor.IPouInfoClient) ((GCHandle) new IntPtr(*(int*) handle)).Target;
   }
 
-  internal unsafe static kk* InitVarDataClientHandle(kk* handle, Syritia.ST.Graphic.GraphicSafeEditor.IVarDataInfoClient target)
+  internal unsafe static VarDataClientHandle* InitVarDataClientHandle(VarDataClientHandle* handle, Syritia.ST.Graphic.GraphicSafeEditor.IVarDataInfoClient target)
   {
     *(int*) handle = (int) GCHandle.ToIntPtr(GCHandle.Alloc((object) target));
     return handle;
   }
 
   [DebuggerStepThrough]
-  internal unsafe static void FreeVarDataClientHandle(kk* handle)
+  internal unsafe static void FreeVarDataClientHandle(VarDataClientHandle* handle)
   {
     GCHandle gcHandle = (GCHandle) new IntPtr(*(int*) handle);
     gcHandle.Free();
     *(int*) handle = 0;
   }
 
-  internal unsafe static Syritia.ST.Graphic.GraphicSafeEditor.IVarDataInfoClient GetVarDataInfoClient(kk* handle)
+  internal unsafe static Syritia.ST.Graphic.GraphicSafeEditor.IVarDataInfoClient GetVarDataInfoClient(VarDataClientHandle* handle)
   {
     return (Syritia.ST.Graphic.GraphicSafeEditor.IVarDataInfoClient) ((GCHandle) new IntPtr(*(int*) handle)).Target;
   }
@@ -309,18 +309,18 @@ internal unsafe partial class Module1
     return (Syritia.ST.Graphic.GraphicSafeEditor.INetGETestClient) ((GCHandle) new IntPtr(*(int*) handle)).Target;
   }
 
-  internal unsafe static ATL.jr* ClearSignalInfoPtr(ATL.jr* pointer)
+  internal unsafe static ATL.SignalInfoPtr* ClearSignalInfoPtr(ATL.SignalInfoPtr* pointer)
   {
     *(int*) pointer = 0;
     return pointer;
   }
 
-  internal unsafe static ISignalInfo* GetSignalInfo(ATL.jr* pointer)
+  internal unsafe static ISignalInfo* GetSignalInfo(ATL.SignalInfoPtr* pointer)
   {
     return (ISignalInfo*) (*(int*) pointer);
   }
 
-  internal unsafe static bool IsNotSignalInfo(ATL.jr* pointer, ISignalInfo* other)
+  internal unsafe static bool IsNotSignalInfo(ATL.SignalInfoPtr* pointer, ISignalInfo* other)
   {
     return (int) *(int*) pointer != (int) other;
   }
@@ -341,18 +341,18 @@ internal unsafe partial class Module1
     return (int) *(int*) pointer == (int) other;
   }
 
-  internal unsafe static ATL.kh* ClearVarDataEditPtr(ATL.kh* pointer)
+  internal unsafe static ATL.VarDataEditPtr* ClearVarDataEditPtr(ATL.VarDataEditPtr* pointer)
   {
     *(int*) pointer = 0;
     return pointer;
   }
 
-  internal unsafe static IVarDataEdit* GetVarDataEdit(ATL.kh* pointer)
+  internal unsafe static IVarDataEdit* GetVarDataEdit(ATL.VarDataEditPtr* pointer)
   {
     return (IVarDataEdit*) (*(int*) pointer);
   }
 
-  internal unsafe static bool IsVarDataEdit(ATL.kh* pointer, IVarDataEdit* other)
+  internal unsafe static bool IsVarDataEdit(ATL.VarDataEditPtr* pointer, IVarDataEdit* other)
   {
     return (int) *(int*) pointer == (int) other;
   }
@@ -362,7 +362,7 @@ internal unsafe partial class Module1
     return (int) *(int*) pointer == (int) other;
   }
 
-  internal unsafe static bool IsSignalInfo(ATL.jr* pointer, ISignalInfo* other)
+  internal unsafe static bool IsSignalInfo(ATL.SignalInfoPtr* pointer, ISignalInfo* other)
   {
     return (int) *(int*) pointer == (int) other;
   }

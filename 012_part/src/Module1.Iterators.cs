@@ -492,16 +492,16 @@ internal partial class Module1
         *(int*)self = 0;
         return self;
     }
-    internal static unsafe IBusNavProp** AsBusNavPropPtr(ATL.io* self)
+    internal static unsafe IBusNavProp** AsBusNavPropPtr(ATL.BusNavPropPtr* self)
     {
         return (IBusNavProp**)self;
     }
-    internal static unsafe ATL.ip* GetIoValue(ATL.io* self)
+    internal static unsafe ATL.BusNavPropRef* GetBusNavPropPointer(ATL.BusNavPropPtr* self)
     {
-        return *(ATL.ip**)self;
+        return *(ATL.BusNavPropRef**)self;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNotBusNavProp(ATL.io* self, IBusNavProp* pT)
+    internal static unsafe bool IsNotBusNavProp(ATL.BusNavPropPtr* self, IBusNavProp* pT)
     {
         return *(int*)self != (nint)pT;
     }
@@ -510,36 +510,36 @@ internal partial class Module1
         *(int*)self = 0;
         return self;
     }
-    internal static unsafe IBusNavTTIO** AsBusNavTTIOPtr(ATL.iq* self)
+    internal static unsafe IBusNavTTIO** AsBusNavTTIOPtr(ATL.BusNavTTIOPtr* self)
     {
         return (IBusNavTTIO**)self;
     }
-    internal static unsafe ATL.ir* GetIqValue(ATL.iq* self)
+    internal static unsafe ATL.BusNavTTIORef* GetBusNavTTIOPointer(ATL.BusNavTTIOPtr* self)
     {
-        return *(ATL.ir**)self;
+        return *(ATL.BusNavTTIORef**)self;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsNotBusNavTTIO(ATL.iq* self, IBusNavTTIO* pT)
+    internal static unsafe bool IsNotBusNavTTIO(ATL.BusNavTTIOPtr* self, IBusNavTTIO* pT)
     {
         return *(int*)self != (nint)pT;
     }
-    internal static unsafe ATL.io* ClearIo(ATL.io* self, int nNull)
+    internal static unsafe ATL.BusNavPropPtr* InitBusNavPropPtr(ATL.BusNavPropPtr* self, int nNull)
     {
         *(int*)self = 0;
         return self;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsBusNavProp(ATL.io* self, IBusNavProp* pT)
+    internal static unsafe bool IsBusNavProp(ATL.BusNavPropPtr* self, IBusNavProp* pT)
     {
         return *(int*)self == (nint)pT;
     }
-    internal static unsafe ATL.iq* ClearIq(ATL.iq* self, int nNull)
+    internal static unsafe ATL.BusNavTTIOPtr* InitBusNavTTIOPtr(ATL.BusNavTTIOPtr* self, int nNull)
     {
         *(int*)self = 0;
         return self;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsBusNavTTIO(ATL.iq* self, IBusNavTTIO* pT)
+    internal static unsafe bool IsBusNavTTIO(ATL.BusNavTTIOPtr* self, IBusNavTTIO* pT)
     {
         return *(int*)self == (nint)pT;
     }

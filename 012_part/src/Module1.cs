@@ -708,7 +708,7 @@ internal unsafe partial class Module1
         return @this;
     }
 
-    internal static unsafe ATL.InterfacePtr* ClearGiPointer(ATL.InterfacePtr* @this)
+    internal static unsafe ATL.InterfacePtr* ClearInterfacePointer(ATL.InterfacePtr* @this)
     {
         *(int*)@this = 0;
         return @this;

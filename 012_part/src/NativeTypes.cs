@@ -453,12 +453,12 @@ internal partial struct ji
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct kj
+internal partial struct PouClientHandle
 {
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct kk
+internal partial struct VarDataClientHandle
 {
 }
 
@@ -655,22 +655,22 @@ namespace ATL
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct io
+    internal partial struct BusNavPropPtr
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct ip
+    internal partial struct BusNavPropRef
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct iq
+    internal partial struct BusNavTTIOPtr
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct ir
+    internal partial struct BusNavTTIORef
     {
     }
 
@@ -685,7 +685,7 @@ namespace ATL
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct jr
+    internal partial struct SignalInfoPtr
     {
     }
 
@@ -705,12 +705,12 @@ namespace ATL
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct kh
+    internal partial struct VarDataEditPtr
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct ki
+    internal partial struct VarDataEditRef
     {
     }
 
