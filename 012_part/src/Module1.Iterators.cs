@@ -52,7 +52,7 @@ internal partial class Module1
         return self;
     }
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool IsLessThan(std.gr* self, uint* _Left, uint* _Right)
+    internal static unsafe bool IsLessThan(std.UintLess* self, uint* _Left, uint* _Right)
     {
         return *_Left < *_Right;
     }
@@ -162,18 +162,18 @@ internal partial class Module1
         return 268435455;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Pair* AssignHg(Pair* self, Pair* other)
+    internal static unsafe Pair* AssignAllocator(Pair* self, Pair* other)
     {
         return self;
     }
-    internal static unsafe void DeallocateTreeNode(std.hx* self, std.hc._Node* _Ptr, uint count)
+    internal static unsafe void DeallocateTreeNode(std.TreeNodeAllocator* self, std.hc._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
-    internal static unsafe void DestroyTreeNode(std.hx* self, std.hc._Node* _Ptr)
+    internal static unsafe void DestroyTreeNode(std.TreeNodeAllocator* self, std.hc._Node* _Ptr)
     {
     }
-    internal static unsafe void DestroyTreeNodePtr(std.hy* self, std.hc._Node** _Ptr)
+    internal static unsafe void DestroyTreeNodePtr(std.TreeNodePointerAllocator* self, std.hc._Node** _Ptr)
     {
     }
     internal static unsafe sbyte* GetListNodeIsNil(std.hd._Node* _Pnode)
@@ -193,18 +193,18 @@ internal partial class Module1
         return 268435455;
     }
     [System.Runtime.CompilerServices.SpecialName]
-    internal static unsafe Cursor* AssignHo(Cursor* self, Cursor* other)
+    internal static unsafe Cursor* AssignAllocator(Cursor* self, Cursor* other)
     {
         return self;
     }
-    internal static unsafe void DeallocateListNode(std.hz* self, std.hd._Node* _Ptr, uint count)
+    internal static unsafe void DeallocateListNode(std.ListNodeAllocator* self, std.hd._Node* _Ptr, uint count)
     {
         delete((void*)_Ptr);
     }
-    internal static unsafe void DestroyListNode(std.hz* self, std.hd._Node* _Ptr)
+    internal static unsafe void DestroyListNode(std.ListNodeAllocator* self, std.hd._Node* _Ptr)
     {
     }
-    internal static unsafe void DestroyListNodePtr(std.ia* self, std.hd._Node** _Ptr)
+    internal static unsafe void DestroyListNodePtr(std.ListNodePointerAllocator* self, std.hd._Node** _Ptr)
     {
     }
     internal static unsafe std.gn.const_iterator* InitTreeConstIterator(std.gn.const_iterator* self, std.hc._Node* _Pnode, std.gn* _Plist)
@@ -264,11 +264,11 @@ internal partial class Module1
         *(int*)self = 0;
         return self;
     }
-    internal static unsafe uint GetHgMaxSize(Pair* self)
+    internal static unsafe uint GetAllocatorMaxSize(Pair* self)
     {
         return 268435455;
     }
-    internal static unsafe uint GetHoMaxSize(Cursor* self)
+    internal static unsafe uint GetAllocatorMaxSize(Cursor* self)
     {
         return 268435455;
     }
@@ -289,14 +289,14 @@ internal partial class Module1
         *(std._Aux_cont**)self = auxContainer;
         return self;
     }
-    internal static unsafe void AssignTreeNodePtrIfSet(std.hy* self, std.hc._Node** _Ptr, std.hc._Node** _Val)
+    internal static unsafe void AssignTreeNodePtrIfSet(std.TreeNodePointerAllocator* self, std.hc._Node** _Ptr, std.hc._Node** _Val)
     {
         if (_Ptr != null)
         {
             *_Ptr = *_Val;
         }
     }
-    internal static unsafe std.hd* AllocateListAux(std.hd* self, std.gr* _Parg, Cursor* _Al)
+    internal static unsafe std.hd* AllocateListAux(std.hd* self, std.UintLess* _Parg, Cursor* _Al)
     {
         void* memory = @new(4);
         std._Aux_cont* auxContainer;
@@ -312,7 +312,7 @@ internal partial class Module1
         *(std._Aux_cont**)self = auxContainer;
         return self;
     }
-    internal static unsafe void AssignListNodePtrIfSet(std.ia* self, std.hd._Node** _Ptr, std.hd._Node** _Val)
+    internal static unsafe void AssignListNodePtrIfSet(std.ListNodePointerAllocator* self, std.hd._Node** _Ptr, std.hd._Node** _Val)
     {
         if (_Ptr != null)
         {
@@ -340,7 +340,7 @@ internal partial class Module1
         *(std._Aux_cont**)self = auxContainer;
         return self;
     }
-    internal static unsafe std.hf* AllocateHfAux(std.hf* self, std.gr _Parg, Cursor* _Al)
+    internal static unsafe std.hf* AllocateHfAux(std.hf* self, std.UintLess _Parg, Cursor* _Al)
     {
         void* memory = @new(4);
         std._Aux_cont* auxContainer;
@@ -411,15 +411,15 @@ internal partial class Module1
             *_Right = _Tmp;
         }
     }
-    internal static unsafe std.hy* ReturnSelfHy(std.hy* self, Pair* source)
+    internal static unsafe std.TreeNodePointerAllocator* InitTreeNodePointerAllocator(std.TreeNodePointerAllocator* self, Pair* source)
     {
         return self;
     }
-    internal static unsafe std.ia* ReturnSelfIa(std.ia* self, Cursor* source)
+    internal static unsafe std.ListNodePointerAllocator* InitListNodePointerAllocator(std.ListNodePointerAllocator* self, Cursor* source)
     {
         return self;
     }
-    internal static unsafe std.hx* ReturnSelfHx(std.hx* self, Pair* source)
+    internal static unsafe std.TreeNodeAllocator* InitTreeNodeAllocator(std.TreeNodeAllocator* self, Pair* source)
     {
         return self;
     }
@@ -430,7 +430,7 @@ internal partial class Module1
             *_Ptr = *_Val;
         }
     }
-    internal static unsafe std.hz* ReturnSelfHz(std.hz* self, Cursor* source)
+    internal static unsafe std.ListNodeAllocator* InitListNodeAllocator(std.ListNodeAllocator* self, Cursor* source)
     {
         return self;
     }

@@ -422,7 +422,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static unsafe std.AuxAllocator* GetBxAllocator(std.AuxAllocator* @this, std.Buffer* other)
+    internal static unsafe std.AuxAllocator* GetAuxAllocator(std.AuxAllocator* @this, std.Buffer* other)
     {
         return @this;
     }
@@ -1135,42 +1135,42 @@ internal unsafe partial class Module1
         return *(void**)((byte*)@this + 4) != *(void**)((byte*)_Right + 4);
     }
 
-    internal static unsafe void FreeGyHead(std.LongTreeStorage* @this)
+    internal static unsafe void FreeLongTreeStorageAux(std.LongTreeStorage* @this)
     {
         @delete(*(void**)@this);
     }
 
-    internal static unsafe void FreeGzHead(std.UintTreeStorage* @this)
+    internal static unsafe void FreeUintTreeStorageAux(std.UintTreeStorage* @this)
     {
         @delete(*(void**)@this);
     }
 
-    internal static unsafe void FreeHaHead(std.LongTreeAux* @this)
+    internal static unsafe void FreeLongTreeAux(std.LongTreeAux* @this)
     {
         @delete(*(void**)@this);
     }
 
-    internal static unsafe void FreeHbHead(std.UintTreeAux* @this)
+    internal static unsafe void FreeUintTreeAux(std.UintTreeAux* @this)
     {
         @delete(*(void**)@this);
     }
 
-    internal static unsafe void FreeHcHead(std.LongTreeNodes* @this)
+    internal static unsafe void FreeLongTreeNodesAux(std.LongTreeNodes* @this)
     {
         @delete(*(void**)@this);
     }
 
-    internal static unsafe void FreeHdHead(std.UintTreeNodes* @this)
+    internal static unsafe void FreeUintTreeNodesAux(std.UintTreeNodes* @this)
     {
         @delete(*(void**)@this);
     }
 
-    internal static unsafe void FreeHeHead(std.LongTreeHead* @this)
+    internal static unsafe void FreeLongTreeHeadAux(std.LongTreeHead* @this)
     {
         @delete(*(void**)@this);
     }
 
-    internal static unsafe void FreeHfHead(std.UintTreeHead* @this)
+    internal static unsafe void FreeUintTreeHeadAux(std.UintTreeHead* @this)
     {
         @delete(*(void**)@this);
     }
@@ -1255,7 +1255,7 @@ internal unsafe partial class Module1
         return (long*)_Val;
     }
 
-    internal static unsafe void FreeHnHead(std.PairStorage* @this)
+    internal static unsafe void FreePairStorageAux(std.PairStorage* @this)
     {
         @delete(*(void**)@this);
     }

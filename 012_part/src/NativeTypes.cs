@@ -906,7 +906,7 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct gr
+    internal partial struct UintLess
     {
     }
 
@@ -966,22 +966,22 @@ namespace std
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct hx
+    internal partial struct TreeNodeAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct hy
+    internal partial struct TreeNodePointerAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct hz
+    internal partial struct ListNodeAllocator
     {
     }
 
     [StructLayout(LayoutKind.Sequential, Size = 1)]
-    internal partial struct ia
+    internal partial struct ListNodePointerAllocator
     {
     }
 
