@@ -1093,7 +1093,7 @@ internal unsafe partial class Module1
         Syritia.SecurityManager.UserData pData;
         CUserListCtrl* pList = (CUserListCtrl*)((nint)h + 180);
         wa((bw*)pList);
-        pData = vw((bv*)((nint)h + 176));
+        pData = ToUserData((UserDataRoot*)((nint)h + 176));
         if ((object)pData != null)
         {
             NumberOfUsers = pData.GetCountOfUser();
@@ -1113,13 +1113,13 @@ internal unsafe partial class Module1
 
     internal static T_SORTSTRUCT* vi(T_SORTSTRUCT* h)
     {
-        vs((bv*)((nint)h + 4));
+        InitUserDataRoot((UserDataRoot*)((nint)h + 4));
         return h;
     }
 
     internal static void vj(T_SORTSTRUCT* h)
     {
-        vu((bv*)((nint)h + 4));
+        FreeUserDataRoot((UserDataRoot*)((nint)h + 4));
     }
 
     internal static void vl(CUserListCtrl* h, tagNMHDR* pNMHDR, int* pResult)
@@ -1148,11 +1148,11 @@ internal unsafe partial class Module1
         int num2 = -1;
         string strUserName = new string(szUserName);
         pList = (CUserListCtrl*)((nint)h + 176);
-        num = vx((bv*)pList).GetCountOfUser();
+        num = GetUserData((UserDataRoot*)pList).GetCountOfUser();
         i = 0;
         if (0 < num)
         {
-            while (string.Compare(vx((bv*)pList).GetUserAt(i).name, strUserName, ignoreCase: true) != 0)
+            while (string.Compare(GetUserData((UserDataRoot*)pList).GetUserAt(i).name, strUserName, ignoreCase: true) != 0)
             {
                 i++;
                 if (i >= num)
@@ -1170,8 +1170,8 @@ internal unsafe partial class Module1
         if (pUser != (Syritia.SecurityManager.User)null)
         {
             CUserListCtrl* pList = (CUserListCtrl*)((nint)h + 176);
-            vx((bv*)pList).AddUser(pUser);
-            int nIndex = vx((bv*)pList).GetCountOfUser() - 1;
+            GetUserData((UserDataRoot*)pList).AddUser(pUser);
+            int nIndex = GetUserData((UserDataRoot*)pList).GetCountOfUser() - 1;
             vz((bw*)((nint)h + 180), nIndex);
         }
     }
@@ -1188,7 +1188,7 @@ internal unsafe partial class Module1
             if (ListPos != null)
             {
                 int iUserIndex = *(int*)((nint)ListPos + 8);
-                result = vx((bv*)((nint)h + 176)).GetUserAt(iUserIndex);
+                result = GetUserData((UserDataRoot*)((nint)h + 176)).GetUserAt(iUserIndex);
             }
         }
         return result;
@@ -1205,21 +1205,21 @@ internal unsafe partial class Module1
             if (ListPos != null)
             {
                 int iUserIndex = *(int*)((nint)ListPos + 8);
-                vx((bv*)((nint)h + 176)).RemoveUserAt(iUserIndex);
+                GetUserData((UserDataRoot*)((nint)h + 176)).RemoveUserAt(iUserIndex);
                 wb((bw*)((nint)h + 180), ListPos);
             }
         }
     }
 
     [DebuggerStepThrough]
-    internal static bv* vs(bv* h)
+    internal static UserDataRoot* InitUserDataRoot(UserDataRoot* h)
     {
         IntPtr value = (nint)GCHandle.Alloc(null);
         *(int*)h = (int)value.ToPointer();
         return h;
     }
 
-    internal static bv* vs(bv* h, Syritia.SecurityManager.UserData t)
+    internal static UserDataRoot* InitUserDataRoot(UserDataRoot* h, Syritia.SecurityManager.UserData t)
     {
         IntPtr value = (nint)GCHandle.Alloc(t);
         *(int*)h = (int)value.ToPointer();
@@ -1227,7 +1227,7 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static void vu(bv* h)
+    internal static void FreeUserDataRoot(UserDataRoot* h)
     {
         nint value = new IntPtr(*(int*)h);
         GCHandle gCHandle = (GCHandle)value;
@@ -1235,24 +1235,24 @@ internal unsafe partial class Module1
         *(int*)h = 0;
     }
 
-    internal static bv* vv(bv* h, bv* r)
+    internal static UserDataRoot* AssignUserDataRoot(UserDataRoot* h, UserDataRoot* r)
     {
         nint value;
-        Syritia.SecurityManager.UserData userData = vw(r);
+        Syritia.SecurityManager.UserData userData = ToUserData(r);
         value = new IntPtr(*(int*)h);
         GCHandle gCHandle = (GCHandle)value;
         gCHandle.Target = userData;
         return h;
     }
 
-    internal static Syritia.SecurityManager.UserData vw(bv* h)
+    internal static Syritia.SecurityManager.UserData ToUserData(UserDataRoot* h)
     {
         nint value = new IntPtr(*(int*)h);
         GCHandle gCHandle = (GCHandle)value;
         return (Syritia.SecurityManager.UserData)gCHandle.Target;
     }
 
-    internal static Syritia.SecurityManager.UserData vx(bv* h)
+    internal static Syritia.SecurityManager.UserData GetUserData(UserDataRoot* h)
     {
         nint value = new IntPtr(*(int*)h);
         GCHandle gCHandle = (GCHandle)value;
@@ -1515,7 +1515,7 @@ internal unsafe partial class Module1
         return ahy((CWnd*)h, pHelpInfo);
     }
 
-    internal static cj* yn(cj* h, Syritia.SecurityManager.User t)
+    internal static UserRoot* InitUserRoot(UserRoot* h, Syritia.SecurityManager.User t)
     {
         IntPtr value = (nint)GCHandle.Alloc(t);
         *(int*)h = (int)value.ToPointer();
@@ -1523,7 +1523,7 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static void yo(cj* h)
+    internal static void FreeUserRoot(UserRoot* h)
     {
         nint value = new IntPtr(*(int*)h);
         GCHandle gCHandle = (GCHandle)value;
@@ -1531,14 +1531,14 @@ internal unsafe partial class Module1
         *(int*)h = 0;
     }
 
-    internal static Syritia.SecurityManager.User yp(cj* h)
+    internal static Syritia.SecurityManager.User ToUser(UserRoot* h)
     {
         nint value = new IntPtr(*(int*)h);
         GCHandle gCHandle = (GCHandle)value;
         return (Syritia.SecurityManager.User)gCHandle.Target;
     }
 
-    internal static Syritia.SecurityManager.User yq(cj* h)
+    internal static Syritia.SecurityManager.User GetUser(UserRoot* h)
     {
         nint value = new IntPtr(*(int*)h);
         GCHandle gCHandle = (GCHandle)value;
@@ -1622,7 +1622,7 @@ internal unsafe partial class Module1
         System.Collections.IEnumerator pPos;
         bool result = false;
         string strToCheck = new string(szUserName);
-        pPos = vx((bv*)((nint)h + 120)).GetEnumerator();
+        pPos = GetUserData((UserDataRoot*)((nint)h + 120)).GetEnumerator();
         if (pPos.MoveNext())
         {
             while (string.Compare(((Syritia.SecurityManager.User)pPos.Current).name, strToCheck, ignoreCase: true) != 0)
@@ -1652,7 +1652,7 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static cj* yn(cj* h)
+    internal static UserRoot* InitUserRoot(UserRoot* h)
     {
         IntPtr value = (nint)GCHandle.Alloc(null);
         *(int*)h = (int)value.ToPointer();
@@ -1660,7 +1660,7 @@ internal unsafe partial class Module1
     }
 
     [DebuggerStepThrough]
-    internal static cj* zk(cj* h, Syritia.SecurityManager.User t)
+    internal static UserRoot* AssignUserRoot(UserRoot* h, Syritia.SecurityManager.User t)
     {
         nint value = new IntPtr(*(int*)h);
         GCHandle gCHandle = (GCHandle)value;

@@ -57,7 +57,7 @@ internal partial struct AFX_MSGMAP
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct bv
+internal partial struct UserDataRoot
 {
 }
 
@@ -147,7 +147,7 @@ internal partial struct CHeaderCtrl
 }
 
 [StructLayout(LayoutKind.Sequential, Size = 1)]
-internal partial struct cj
+internal partial struct UserRoot
 {
 }
 

@@ -33,7 +33,7 @@ namespace Security.Tests
             data.AddUser(new User { name = "anna", group = User.USER_DEVELOPMENT });
             data.AddUser(new User { name = "Ben", group = User.USER_MAINTENANCE });
             byte* control = stackalloc byte[256];
-            UserMan::Module1.vs((UserMan::bv*)(control + 176), data);
+            UserMan::Module1.InitUserDataRoot((UserMan::UserDataRoot*)(control + 176), data);
             fixed (byte* name = System.Text.Encoding.ASCII.GetBytes("ben\0"))
             {
                 Assert.Equal(1, UserMan::Module1.vo((UserMan::CUserListCtrl*)control, (sbyte*)name));
@@ -42,7 +42,7 @@ namespace Security.Tests
             {
                 Assert.Equal(-1, UserMan::Module1.vo((UserMan::CUserListCtrl*)control, (sbyte*)name));
             }
-            UserMan::Module1.vu((UserMan::bv*)(control + 176));
+            UserMan::Module1.FreeUserDataRoot((UserMan::UserDataRoot*)(control + 176));
         }
 
         [Fact]
