@@ -1077,7 +1077,7 @@ internal unsafe partial class Module1
         return vb();
     }
 
-    internal static void vf(CUserListCtrl* h)
+    internal static void SubclassHeaderCtrl(CUserListCtrl* h)
     {
         HWND__* hWnd = GetDlgItem((HWND__*)*(int*)((nint)h + 32), 0);
         if (hWnd != null)
@@ -1086,13 +1086,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int vg(CUserListCtrl* h)
+    internal static int FillUserIndexList(CUserListCtrl* h)
     {
         int NumberOfUsers;
         int index;
         Syritia.SecurityManager.UserData pData;
         CUserListCtrl* pList = (CUserListCtrl*)((nint)h + 180);
-        wa((bw*)pList);
+        RemoveAll((bw*)pList);
         pData = ToUserData((UserDataRoot*)((nint)h + 176));
         if ((object)pData != null)
         {
@@ -1111,18 +1111,18 @@ internal unsafe partial class Module1
         return *(int*)((nint)h + 192);
     }
 
-    internal static T_SORTSTRUCT* vi(T_SORTSTRUCT* h)
+    internal static T_SORTSTRUCT* InitSortStruct(T_SORTSTRUCT* h)
     {
         InitUserDataRoot((UserDataRoot*)((nint)h + 4));
         return h;
     }
 
-    internal static void vj(T_SORTSTRUCT* h)
+    internal static void FreeSortStruct(T_SORTSTRUCT* h)
     {
         FreeUserDataRoot((UserDataRoot*)((nint)h + 4));
     }
 
-    internal static void vl(CUserListCtrl* h, tagNMHDR* pNMHDR, int* pResult)
+    internal static void OnHeaderItemClick(CUserListCtrl* h, tagNMHDR* pNMHDR, int* pResult)
     {
         if (*(int*)((nint)pNMHDR + 16) == 0)
         {
@@ -1140,7 +1140,7 @@ internal unsafe partial class Module1
         vh(h);
     }
 
-    internal static int vo(CUserListCtrl* h, sbyte* szUserName)
+    internal static int FindUser(CUserListCtrl* h, sbyte* szUserName)
     {
         int num;
         CUserListCtrl* pList;
@@ -1165,7 +1165,7 @@ internal unsafe partial class Module1
         return num2;
     }
 
-    internal static void vp(CUserListCtrl* h, Syritia.SecurityManager.User pUser)
+    internal static void AddUser(CUserListCtrl* h, Syritia.SecurityManager.User pUser)
     {
         if (pUser != (Syritia.SecurityManager.User)null)
         {
@@ -1176,7 +1176,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static Syritia.SecurityManager.User vq(CUserListCtrl* h)
+    internal static Syritia.SecurityManager.User GetSelectedUser(CUserListCtrl* h)
     {
         __POSITION* ListPos;
         int iItem;
@@ -1194,7 +1194,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static void vr(CUserListCtrl* h)
+    internal static void RemoveSelectedUser(CUserListCtrl* h)
     {
         __POSITION* ListPos;
         int iItem;
@@ -1259,7 +1259,7 @@ internal unsafe partial class Module1
         return (Syritia.SecurityManager.UserData)gCHandle.Target;
     }
 
-    internal static void wa(bw* h)
+    internal static void RemoveAll(bw* h)
     {
         bw.CNode* _this;
         _this = (bw.CNode*)(*(int*)((nint)h + 4));
@@ -1279,14 +1279,14 @@ internal unsafe partial class Module1
         *(int*)((nint)h + 20) = 0;
     }
 
-    internal static void wg(bw* h, bw.CNode* p)
+    internal static void FreeNode(bw* h, bw.CNode* p)
     {
         *(int*)p = *(int*)((nint)h + 16);
         *(int*)((nint)h + 16) = (int)p;
         *(int*)((nint)h + 12) = *(int*)((nint)h + 12) + -1;
         if (*(int*)((nint)h + 12) == 0)
         {
-            wa(h);
+            RemoveAll(h);
         }
     }
 
@@ -1617,7 +1617,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool zg(CUserPropertiesDlg* h, sbyte* szUserName)
+    internal static bool UserNameExists(CUserPropertiesDlg* h, sbyte* szUserName)
     {
         System.Collections.IEnumerator pPos;
         bool result = false;

@@ -36,11 +36,11 @@ namespace Security.Tests
             UserMan::Module1.InitUserDataRoot((UserMan::UserDataRoot*)(control + 176), data);
             fixed (byte* name = System.Text.Encoding.ASCII.GetBytes("ben\0"))
             {
-                Assert.Equal(1, UserMan::Module1.vo((UserMan::CUserListCtrl*)control, (sbyte*)name));
+                Assert.Equal(1, UserMan::Module1.FindUser((UserMan::CUserListCtrl*)control, (sbyte*)name));
             }
             fixed (byte* name = System.Text.Encoding.ASCII.GetBytes("carl\0"))
             {
-                Assert.Equal(-1, UserMan::Module1.vo((UserMan::CUserListCtrl*)control, (sbyte*)name));
+                Assert.Equal(-1, UserMan::Module1.FindUser((UserMan::CUserListCtrl*)control, (sbyte*)name));
             }
             UserMan::Module1.FreeUserDataRoot((UserMan::UserDataRoot*)(control + 176));
         }
