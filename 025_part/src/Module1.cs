@@ -942,7 +942,7 @@ internal unsafe partial class Module1
     [SuppressUnmanagedCodeSecurity]
     public static extern void* _encoded_null();
 
-    internal static void td(CUserDataBaseDlg* h, CDataExchange* pDX)
+    internal static void DoDataExchange(CUserDataBaseDlg* h, CDataExchange* pDX)
     {
         DDX_Control(pDX, 257, (CWnd*)((nint)h + 120));
         DDX_Control(pDX, 243, (CWnd*)((nint)h + 204));
@@ -951,12 +951,12 @@ internal unsafe partial class Module1
         DDX_Text(pDX, 243, (ATL.v*)((nint)h + 456));
     }
 
-    internal static AFX_MSGMAP* te(CUserDataBaseDlg* h)
+    internal static AFX_MSGMAP* GetMessageMap(CUserDataBaseDlg* h)
     {
         return tf();
     }
 
-    internal static int tg(CUserDataBaseDlg* h)
+    internal static int OnInitDialog(CUserDataBaseDlg* h)
     {
         aip((CDialog*)h);
         if (ahr((ATL.w*)((nint)h + 456)))
@@ -996,7 +996,7 @@ internal unsafe partial class Module1
         _ = ain((CWnd*)((nint)h + 120), 1);
     }
 
-    internal static int tl(CUserDataBaseDlg* h, tagHELPINFO* pHelpInfo)
+    internal static int OnHelpInfo(CUserDataBaseDlg* h, tagHELPINFO* pHelpInfo)
     {
         UtlHelpRequest((HWND__*)*(int*)((nint)AfxGetMainWnd() + 32), 12001u);
         return ahy((CWnd*)h, pHelpInfo);
@@ -1029,7 +1029,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static void ty(CWnd* h, CDataExchange* pDX)
+    internal static void DoDataExchange(CWnd* h, CDataExchange* pDX)
     {
     }
 
@@ -1043,7 +1043,7 @@ internal unsafe partial class Module1
         _ = EnableWindow((HWND__*)*(int*)((nint)h + 32), 1);
     }
 
-    internal static AFX_MSGMAP* uf(CUserHeaderCtrl* h)
+    internal static AFX_MSGMAP* GetMessageMap(CUserHeaderCtrl* h)
     {
         return ug();
     }
@@ -1072,7 +1072,7 @@ internal unsafe partial class Module1
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4611u, unchecked((uint)nPos), (int)pHeaderItem);
     }
 
-    internal static AFX_MSGMAP* va(CUserListCtrl* h)
+    internal static AFX_MSGMAP* GetMessageMap(CUserListCtrl* h)
     {
         return vb();
     }
@@ -1478,12 +1478,12 @@ internal unsafe partial class Module1
         return GetObjectA((void*)*(int*)((nint)h + 4), 12, pLogBrush);
     }
 
-    internal static void xz(CUserManagerDlg* h, CDataExchange* pDX)
+    internal static void DoDataExchange(CUserManagerDlg* h, CDataExchange* pDX)
     {
         DDX_Control(pDX, 229, (CWnd*)((nint)h + 128));
     }
 
-    internal static AFX_MSGMAP* ya(CUserManagerDlg* h)
+    internal static AFX_MSGMAP* GetMessageMap(CUserManagerDlg* h)
     {
         return yb();
     }
@@ -1509,7 +1509,7 @@ internal unsafe partial class Module1
         *pResult = 0;
     }
 
-    internal static int ym(CUserManagerDlg* h, tagHELPINFO* pHelpInfo)
+    internal static int OnHelpInfo(CUserManagerDlg* h, tagHELPINFO* pHelpInfo)
     {
         UtlHelpRequest((HWND__*)*(int*)((nint)AfxGetMainWnd() + 32), 12000u);
         return ahy((CWnd*)h, pHelpInfo);
@@ -1570,7 +1570,7 @@ internal unsafe partial class Module1
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4100u, 0u, 0);
     }
 
-    internal static void yy(CUserPropertiesDlg* h, CDataExchange* pDX)
+    internal static void DoDataExchange(CUserPropertiesDlg* h, CDataExchange* pDX)
     {
         CUserPropertiesDlg* pfUserActive;
         CUserPropertiesDlg* pConfirmPass;
@@ -1594,7 +1594,7 @@ internal unsafe partial class Module1
         DDX_CBString(pDX, 238, (ATL.v*)((nint)h + 132));
     }
 
-    internal static AFX_MSGMAP* yz(CUserPropertiesDlg* h)
+    internal static AFX_MSGMAP* GetMessageMap(CUserPropertiesDlg* h)
     {
         return za();
     }
@@ -1638,7 +1638,7 @@ internal unsafe partial class Module1
         return result;
     }
 
-    internal static int zi(CUserPropertiesDlg* h, tagHELPINFO* pHelpInfo)
+    internal static int OnHelpInfo(CUserPropertiesDlg* h, tagHELPINFO* pHelpInfo)
     {
         if (*(byte*)((nint)h + 116) != 0)
         {
@@ -1724,7 +1724,7 @@ internal unsafe partial class Module1
         return (HKEY__*)result;
     }
 
-    internal static AFX_MSGMAP* aae(CUserManApp* h)
+    internal static AFX_MSGMAP* GetMessageMap(CUserManApp* h)
     {
         return aaf();
     }
