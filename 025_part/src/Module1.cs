@@ -1007,12 +1007,12 @@ internal unsafe partial class Module1
         return tn(h, unchecked((ushort)nIDTemplate), pParentWnd);
     }
 
-    internal static int to(CButton* h)
+    internal static int GetCheck(CButton* h)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 240u, 0u, 0);
     }
 
-    internal static void tp(CButton* h, int nCheck)
+    internal static void SetCheck(CButton* h, int nCheck)
     {
         _ = SendMessageA((HWND__*)*(int*)((nint)h + 32), 241u, unchecked((uint)nCheck), 0);
     }
@@ -1033,12 +1033,12 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static void tz(CWnd* h)
+    internal static void BeginModalState(CWnd* h)
     {
         _ = EnableWindow((HWND__*)*(int*)((nint)h + 32), 0);
     }
 
-    internal static void ua(CWnd* h)
+    internal static void EndModalState(CWnd* h)
     {
         _ = EnableWindow((HWND__*)*(int*)((nint)h + 32), 1);
     }
@@ -1048,7 +1048,7 @@ internal unsafe partial class Module1
         return ug();
     }
 
-    internal static void* un(CGdiObject* h)
+    internal static void* GetSafeHandle(CGdiObject* h)
     {
         if (h == null)
         {
@@ -1059,7 +1059,7 @@ internal unsafe partial class Module1
 
     internal static void uo(CDC* h, tagRECT* lpRect, CBrush* pBrush)
     {
-        _ = FillRect((HDC__*)*(int*)((nint)h + 4), lpRect, (HBRUSH__*)un((CGdiObject*)pBrush));
+        _ = FillRect((HDC__*)*(int*)((nint)h + 4), lpRect, (HBRUSH__*)GetSafeHandle((CGdiObject*)pBrush));
     }
 
     internal static int uw(CHeaderCtrl* h, int nPos, _HD_ITEMA* pHeaderItem)
@@ -1181,7 +1181,7 @@ internal unsafe partial class Module1
         __POSITION* ListPos;
         int iItem;
         Syritia.SecurityManager.User result = null;
-        iItem = wj((CListCtrl*)h, -1, 2);
+        iItem = GetNextItem((CListCtrl*)h, -1, 2);
         if (iItem != -1)
         {
             ListPos = (__POSITION*)ajx((CListCtrl*)h, iItem);
@@ -1198,7 +1198,7 @@ internal unsafe partial class Module1
     {
         __POSITION* ListPos;
         int iItem;
-        iItem = wj((CListCtrl*)h, -1, 2);
+        iItem = GetNextItem((CListCtrl*)h, -1, 2);
         if (iItem != -1)
         {
             ListPos = (__POSITION*)ajx((CListCtrl*)h, iItem);
@@ -1290,7 +1290,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void wh(CArchive* ar, int* pElements, int nCount)
+    internal static void SerializeElements(CArchive* ar, int* pElements, int nCount)
     {
         if (nCount != 0 && pElements == null)
         {
@@ -1339,7 +1339,7 @@ internal unsafe partial class Module1
                         new_uint = 536870911;
                     }
                     uint nCount_ = new_uint * 4u;
-                    wi(ar, (void*)p, nCount_);
+                    EnsureRead(ar, (void*)p, nCount_);
                     i -= new_uint;
                     p = (int*)((nint)p + (nint)nCount_);
                 }
@@ -1348,7 +1348,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void wi(CArchive* h, void* lpBuf, uint nCount)
+    internal static void EnsureRead(CArchive* h, void* lpBuf, uint nCount)
     {
         if (ajr(h, lpBuf, nCount) != nCount)
         {
@@ -1356,7 +1356,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static int wj(CListCtrl* h, int nItem, int nFlags)
+    internal static int GetNextItem(CListCtrl* h, int nItem, int nFlags)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4108u, unchecked((uint)nItem), unchecked((ushort)nFlags));
     }
@@ -1366,17 +1366,17 @@ internal unsafe partial class Module1
         return 0;
     }
 
-    internal static int wl(CListCtrl* h, tagLVITEMA* pItem)
+    internal static int InsertItem(CListCtrl* h, tagLVITEMA* pItem)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4103u, 0u, (int)pItem);
     }
 
-    internal static void wm(CListCtrl* h, int nItems)
+    internal static void SetItemCount(CListCtrl* h, int nItems)
     {
         _ = SendMessageA((HWND__*)*(int*)((nint)h + 32), 4143u, unchecked((uint)nItems), 0);
     }
 
-    internal static int wn(CListCtrl* h)
+    internal static int DeleteAllItems(CListCtrl* h)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4105u, 0u, 0);
     }
@@ -1490,7 +1490,7 @@ internal unsafe partial class Module1
 
     internal static void yi(CUserManagerDlg* h, tagNMHDR* pNMHDR, int* pResult)
     {
-        if (yr((CListCtrl*)((nint)h + 128)) != null)
+        if (GetFirstSelectedItemPosition((CListCtrl*)((nint)h + 128)) != null)
         {
             yg(h);
         }
@@ -1545,27 +1545,27 @@ internal unsafe partial class Module1
         return (Syritia.SecurityManager.User)gCHandle.Target;
     }
 
-    internal static __POSITION* yr(CListCtrl* h)
+    internal static __POSITION* GetFirstSelectedItemPosition(CListCtrl* h)
     {
-        return (__POSITION*)(wj(h, -1, 2) + 1);
+        return (__POSITION*)(GetNextItem(h, -1, 2) + 1);
     }
 
-    internal static uint ys(CListCtrl* h, uint dwNewStyle)
+    internal static uint SetExtendedStyle(CListCtrl* h, uint dwNewStyle)
     {
         return unchecked((uint)SendMessageA((HWND__*)*(int*)((nint)h + 32), 4150u, 0u, unchecked((int)dwNewStyle)));
     }
 
-    internal static uint yt(CListCtrl* h)
+    internal static uint GetExtendedStyle(CListCtrl* h)
     {
         return unchecked((uint)SendMessageA((HWND__*)*(int*)((nint)h + 32), 4151u, 0u, 0));
     }
 
-    internal static int yu(CListCtrl* h, int nCol, int cx)
+    internal static int SetColumnWidth(CListCtrl* h, int nCol, int cx)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4126u, unchecked((uint)nCol), unchecked((ushort)cx));
     }
 
-    internal static int yv(CListCtrl* h)
+    internal static int GetItemCount(CListCtrl* h)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 4100u, 0u, 0);
     }
@@ -1603,12 +1603,12 @@ internal unsafe partial class Module1
     {
         int nIndex;
         CComboBox* pcbIDApp = (CComboBox*)aio((CWnd*)h, 238);
-        nIndex = zo(pcbIDApp, -1, aig((ATL.w*)((nint)h + 132)));
+        nIndex = FindStringExact(pcbIDApp, -1, aig((ATL.w*)((nint)h + 132)));
         if (nIndex == -1)
         {
             nIndex = 0;
         }
-        _ = zn(pcbIDApp, nIndex);
+        _ = SetCurSel(pcbIDApp, nIndex);
     }
 
     internal static void ze(CUserPropertiesDlg* h)
@@ -1677,27 +1677,27 @@ internal unsafe partial class Module1
         zl(h, left, top, *(int*)((nint)lpRect + 8) - left, *(int*)((nint)lpRect + 12) - top, bRepaint);
     }
 
-    internal static int zm(CEdit* h, int bReadOnly)
+    internal static int SetReadOnly(CEdit* h, int bReadOnly)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 207u, unchecked((uint)bReadOnly), 0);
     }
 
-    internal static int zn(CComboBox* h, int nSelect)
+    internal static int SetCurSel(CComboBox* h, int nSelect)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 334u, unchecked((uint)nSelect), 0);
     }
 
-    internal static int zo(CComboBox* h, int nIndexStart, sbyte* lpszFind)
+    internal static int FindStringExact(CComboBox* h, int nIndexStart, sbyte* lpszFind)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 344u, unchecked((uint)nIndexStart), (int)lpszFind);
     }
 
-    internal static int zp(CComboBox* h, sbyte* lpszString)
+    internal static int AddString(CComboBox* h, sbyte* lpszString)
     {
         return SendMessageA((HWND__*)*(int*)((nint)h + 32), 323u, 0u, (int)lpszString);
     }
 
-    internal static void zq(int hr)
+    internal static void AtlThrow(int hr)
     {
         if (hr == -2147024882)
         {
@@ -2159,7 +2159,7 @@ internal unsafe partial class Module1
         sbyte* result = (sbyte*)malloc(nBytes);
         if (result == null)
         {
-            zq(-2147024882);
+            AtlThrow(-2147024882);
         }
         *(int*)h = (int)result;
     }
@@ -2303,7 +2303,7 @@ internal unsafe partial class Module1
         sbyte* result = (sbyte*)malloc(nBytes);
         if (result == null)
         {
-            zq(-2147024882);
+            AtlThrow(-2147024882);
         }
         *(int*)h = (int)result;
     }
@@ -2375,7 +2375,7 @@ internal unsafe partial class Module1
         }
         else
         {
-            zq(-2147024809);
+            AtlThrow(-2147024809);
         }
         return result;
     }
@@ -2411,7 +2411,7 @@ internal unsafe partial class Module1
         byte* result = (byte*)malloc(nBytes);
         if (result == null)
         {
-            zq(-2147024882);
+            AtlThrow(-2147024882);
         }
         *(int*)h = (int)result;
     }
