@@ -1021,7 +1021,7 @@ internal partial class Module1
         GCHandle printHandle = (GCHandle)new IntPtr(handleValue);
         return ((IGraphicEditorPrint)printHandle.Target);
     }
-    internal static unsafe void PrintAll(RectangleArray* self)
+    internal static unsafe void RemoveAll(RectangleArray* self)
     {
         cmy(self, 0, -1);
     }
