@@ -332,6 +332,18 @@ namespace Security.Tests
             Assert.Null(host.ExitMessage);
         }
 
+        // Adds a comment from the worksheet's menu, types the text into it and takes the focus away.
+        static SafeEditorController TypeComment(GraphicEditorControl editor, string text)
+        {
+            var controller = (SafeEditorController)editor.ActiveController;
+            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 300, 250, 0));
+            typeof(SafeEditorController).GetMethod("menuItemComment_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { null, EventArgs.Empty });
+            TextBox box = controller.MyView.Controls.OfType<TextBox>().Single();
+            box.Text = text;
+            Raise(box, "OnLostFocus", EventArgs.Empty);
+            return controller;
+        }
+
         // A comment added from the worksheet's menu and typed ends its edit when the text box loses the focus and is stored;
         // a signal's info comment is drawn with its text.
         [Fact]
@@ -339,12 +351,7 @@ namespace Security.Tests
         {
             var host = new EditorHost(new[] { "ValveMonitoring" });
             GraphicEditorControl editor = Filled(host);
-            var controller = (SafeEditorController)editor.ActiveController;
-            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 300, 250, 0));
-            typeof(SafeEditorController).GetMethod("menuItemComment_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { null, EventArgs.Empty });
-            TextBox box = controller.MyView.Controls.OfType<TextBox>().Single();
-            box.Text = "Door guard check";
-            Raise(box, "OnLostFocus", EventArgs.Empty);
+            SafeEditorController controller = TypeComment(editor, "Door guard check");
             Assert.Equal(0, controller.MyView.Document.UndoManager.TransactionLevel);
             string file = Path.GetTempFileName();
             editor.StoreData(file);
@@ -362,12 +369,7 @@ namespace Security.Tests
         {
             var host = new EditorHost(new[] { "ValveMonitoring" });
             GraphicEditorControl editor = Filled(host);
-            var controller = (SafeEditorController)editor.ActiveController;
-            Raise(editor, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 300, 250, 0));
-            typeof(SafeEditorController).GetMethod("menuItemComment_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(controller, new object[] { null, EventArgs.Empty });
-            TextBox box = controller.MyView.Controls.OfType<TextBox>().Single();
-            box.Text = "   ";
-            Raise(box, "OnLostFocus", EventArgs.Empty);
+            SafeEditorController controller = TypeComment(editor, "   ");
             Assert.Equal(0, controller.MyView.Document.UndoManager.TransactionLevel);
             Assert.Null(host.ExitMessage);
         }
