@@ -920,21 +920,7 @@ namespace ToolBox
             // GetHicon creates an unmanaged icon handle. The image list stores a new Icon built
             // from it at the bitmap's own size. The returned index is the position of that image,
             // i.e. Count - 1 right after the add.
-            IntPtr icHandle = itemBmp.GetHicon();
-            try
-            {
-                using (Icon ic = Icon.FromHandle(icHandle))
-                using (Icon sizedIcon = new Icon(ic, itemBmp.Width, itemBmp.Height))
-                {
-                    this.imageList1.Images.Add(sizedIcon);
-                }
-            }
-            finally
-            {
-                DestroyIcon(icHandle);
-            }
-            object imgIdx = (this.imageList1.Images.Count - 1);
-            return imgIdx;
+            return AddToImageList(itemBmp, this.imageList1);
         }
 
         [DllImport("user32.dll")]
