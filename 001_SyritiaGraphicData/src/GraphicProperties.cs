@@ -607,7 +607,7 @@ namespace Syritia.GraphicData
 
         /// <summary>
         /// This setter writes the private name field directly, not through a property. The name
-        /// still reaches XML only through a public member, and none is shown for it.
+        /// reaches XML through ConnectionsHightLightColorName below.
         /// </summary>
         Color connectionsHightLightColor;
 		[XmlIgnoreAttribute]
@@ -632,20 +632,16 @@ namespace Syritia.GraphicData
 			}
 		}
 
-        /// <summary>
-        /// Despite its name, this internal member reads and writes the cached Color field, not the
-        /// stored name string.
-        /// </summary>
         [Browsable(false)]
-        internal Color ConnectionsHightLightColorName
+        public string ConnectionsHightLightColorName
         {
             get
             {
-                return connectionsHightLightColor;
+                return connectionsHightLightColorName;
             }
             set
             {
-                connectionsHightLightColor = value;
+                connectionsHightLightColorName = value;
             }
         }
 

@@ -103,6 +103,7 @@ namespace Security.Tests
             p.ParameterFrame = true;
             Assert.Equal(1, repaint);
             Assert.Equal(1, refurbish);
+            p.ConnectionsHightLightColor = Color.Red;
 
             var ser = new XmlSerializer(typeof(GraphicSafeProperties));
             var sw = new StringWriter();
@@ -111,6 +112,7 @@ namespace Security.Tests
             var loaded = (GraphicSafeProperties)ser.Deserialize(new StringReader(sw.ToString()));
             Assert.Equal(Color.Red.ToArgb(), loaded.NonSafeSignalColor.ToArgb());
             Assert.True(loaded.ParameterFrame);
+            Assert.Equal(Color.Red.ToArgb(), loaded.ConnectionsHightLightColor.ToArgb());
         }
 
         [Fact]
