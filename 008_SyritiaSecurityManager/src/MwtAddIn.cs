@@ -82,23 +82,20 @@ namespace Syritia.SecurityManager
     [SuppressMessage("Microsoft.Naming", "CA1725:ParameterNamesShouldMatchBaseDeclaration", MessageId = "2#")]
     public void OnConnection(object application, mwt_ConnectMode connectMode, int addInId)
     {
-      // Setup happens only in load mode. In other connect modes the fields stay unset, and
-      // OnStartupComplete then does nothing because componentManagement is null.
-      if (connectMode == mwt_ConnectMode.mwt_CM_Load)
-      {
-				componentManagement = application as MULTIPROG.IComponentManagement;
-        contextMenuExtensions = new List<IContextMenuExtension>();
+      // Setup happens in every connect mode. In load mode OnStartupComplete is not called, so the
+      // project sink and the context menu are advised only in the other modes.
+			componentManagement = application as MULTIPROG.IComponentManagement;
+      contextMenuExtensions = new List<IContextMenuExtension>();
 
-				// The static provider points at this instance until OnDisconnection clears it.
-				UtlSecurityManager.ServiceProvider = this;
+			// The static provider points at this instance until OnDisconnection clears it.
+			UtlSecurityManager.ServiceProvider = this;
 
-        string applicationDataPath = string.Format(
-          CultureInfo.InvariantCulture,
-          "{0}\\{1}",
-          System.Windows.Forms.Application.StartupPath,
-          "SecurityManager.ini");
-        this.LoadConfiguration(applicationDataPath);
-      }
+      string applicationDataPath = string.Format(
+        CultureInfo.InvariantCulture,
+        "{0}\\{1}",
+        System.Windows.Forms.Application.StartupPath,
+        "SecurityManager.ini");
+      this.LoadConfiguration(applicationDataPath);
     }
 
     /// <summary>
@@ -523,8 +520,8 @@ namespace Syritia.SecurityManager
 			// own answers.
 			if ((this.VerifyCertification(callingCondition, projectName) == 0) && (this.VerifyAccessManager(callingCondition, projectName) == 0))
 			{
-				// With no access components loaded, result stays 1 and the project is not opened,
-				// even though both verifications passed. The status bar is still updated.
+				// With no access components loaded, the project is opened. The status bar is
+				// updated either way.
 				if ((this.accessComponents != null) && (this.accessComponents.Count > 0))
 				{
 					bool error = true;
@@ -551,6 +548,10 @@ namespace Syritia.SecurityManager
 					{
 						result = 0;
 					}
+				}
+				else
+				{
+					result = 0;
 				}
 
         this.SetStatusBarText();
@@ -792,7 +793,7 @@ namespace Syritia.SecurityManager
 				bool projectCertified = false;
 				// Only the first CertificationManager in the list is used. The type match is
 				// exact, so subclasses are not found here.
-				for (int index = 0; index < this.accessComponents.Count; index++)
+				for (int index = 0; (this.accessComponents != null) && (index < this.accessComponents.Count); index++)
 				{
 					if (this.accessComponents[index].GetType() == typeof(CertificationManager))
 					{

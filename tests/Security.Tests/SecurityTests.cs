@@ -84,6 +84,12 @@ namespace Security.Tests
             Assert.Null(UtlSecurityManager.ServiceProvider);
             Assert.Equal(new object[] { null }, sinks);
             Assert.Empty(menuContexts);
+
+            // A connect mode other than load sets up as well, so startup-complete advises.
+            addIn.OnConnection(this, (mwt_ConnectMode)1, 1);
+            addIn.OnStartupComplete();
+            Assert.Same(addIn, UtlSecurityManager.ServiceProvider);
+            Assert.Equal(new[] { 1, 4 }, menuContexts);
         }
 
         [Fact]
@@ -189,6 +195,31 @@ namespace Security.Tests
             Assert.Equal(0, addIn.ProjectClose(CALL_CONDITION.CALLED_FROM_GUI));
             Assert.Equal(AccessLevel.NoAccessLevel, Level());
             UtlCLibService.Instance.EventHandler = null;
+
+            // A configuration that enables no access component lets the project open.
+            string none = Path.Combine(folder, "NoAccessManagement.ini");
+            File.WriteAllText(none, "[AccessManagement]\n");
+            Assert.Equal(HRESULTs.S_OK, addIn.LoadAuthorizationConfiguration(FromStartup(none)));
+            File.Delete(Path.ChangeExtension(project, ".cert"));
+            Assert.Equal(0, addIn.ProjectOpen(CALL_CONDITION.CALLED_FROM_GUI, project));
+        }
+
+        // With verification switched off by application property 1020000 and no configuration loaded, there is no access level and no failure.
+        [Fact]
+        public void VerificationSwitchedOffWithoutAConfigurationGivesNoAccessLevel()
+        {
+            addIn.OnConnection(this, mwt_ConnectMode.mwt_CM_Load, 1);
+            UtlCLibService.Instance.SetApplicationPropertyLong(1020000u, 1);
+            try
+            {
+                Assert.Equal(HRESULTs.S_OK, addIn.VerifyConfiguration());
+                Assert.Equal(HRESULTs.E_FAIL, addIn.GetCurrentAccessLevel(out AccessLevel level));
+                Assert.Equal(AccessLevel.NoAccessLevel, level);
+            }
+            finally
+            {
+                UtlCLibService.Instance.SetApplicationPropertyLong(1020000u, 0);
+            }
         }
     }
 }
