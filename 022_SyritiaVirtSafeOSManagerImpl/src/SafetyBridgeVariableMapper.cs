@@ -843,9 +843,9 @@ namespace Syritia.VirtSafeOSManagerImpl
                         controlCodeId = SafetyBridgeVariableMapper.MarkerControlCodeId;
                         controlCodeId += SysMonBlockNum;
 
-                        // Only the low 8 bits of the cell address fit into the code, so cells in
-                        // different marker blocks can share a byte address and differ only by ID.
-                        controlCodeByteAddress = (byte)(plcOnlineVariable.PhysicalAddress / 2);
+                        // The byte address is the cell's place within its block. Example: cell
+                        // 300 gives 45.
+                        controlCodeByteAddress = (byte)(byteAddress % 255);
 
                         break;
 

@@ -118,6 +118,11 @@ namespace Security.Tests
                 Enumerable.Range(0, 4).Select(i => Word(reply, Body + 2 * i)));
             Assert.True(manager.ClosePlcConnection());
             UtlCLibService.Instance.ProjectProperties = null;
+
+            // A marker cell in the second block of 255 (cell 300): ID 43 + 1 with the cell's place 45 in that block.
+            var marker = new PcosVariable();
+            Assert.True(marker.ParseVariableData(Variable(1048576 + 600 - 32, 1, 'M', 0)));
+            Assert.Equal(0x2C00002D.ToString(), SafetyBridgeVariableMapper.GetControlCode(marker));
         }
 
         [Fact]
