@@ -80,7 +80,7 @@ namespace Security.Tests
 
         // A new worksheet from the editor, with an input signal wired to an output signal in its
         // first network added through the data model, loaded back into a fresh editor.
-        static GraphicEditorControl LoadSmallWorksheet(Host host)
+        static GraphicEditorControl LoadSmallWorksheet(Host host, bool connectorsOnly = false)
         {
             string file = Path.GetTempFileName();
             GraphicEditorControl first = Editor(host);
@@ -93,7 +93,8 @@ namespace Security.Tests
             IGraphicConnection c = gm.CreateConnections(true);
             c.OutObjects.Add(a.ObjNumber); c.OutObjectsDir.Add(LinkDirection.right);
             c.InObjects.Add(b.ObjNumber); c.InObjectsDir.Add(LinkDirection.left);
-            c.Lines.Add(new Point(8, 2)); c.Lines.Add(new Point(32, 2));
+            if (connectorsOnly) c.WithConnectors = true;
+            else { c.Lines.Add(new Point(8, 2)); c.Lines.Add(new Point(32, 2)); }
             a.SuccessorList.Add(b.ObjNumber); b.PredecessorList.Add(a.ObjNumber);
             gm.Write(file);
             GraphicEditorControl editor = Editor(host);
@@ -165,6 +166,28 @@ namespace Security.Tests
             // A signal without a name is a difference too, not an end of the validation run.
             Find(editor, "OTHER").SignalName = null;
             Assert.False(controller.ValidateVisualData(false));
+        }
+
+        // A connection of connectors only is loaded with the connector at the output opening to its right and the one at the input to its left, as it is drawn when made.
+        [Fact]
+        public void ConnectorOnlyConnectionIsLoadedWithItsConnectorsFacingItsPins()
+        {
+            GraphicEditorControl editor = LoadSmallWorksheet(new Host(), true);
+            var connectors = ((SafeEditorController)editor.ActiveController).DefaultLayer.OfType<MultiStroke>().SelectMany(m => m.OfType<AutoConnector>()).OrderBy(a => a.AnchorPoint.X);
+            Assert.Equal(new[] { false, true }, connectors.Select(a => a.RightConnected));
+        }
+
+        // The editor's settings are written when it closes, also where no settings file is there yet.
+        [Fact]
+        public void ClosedEditorWritesItsSettingsWhereNoneWereYet()
+        {
+            GraphicEditorControl editor = Editor(new Host());
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            editor.SetAppDataPath(folder);
+            editor.Dispose();
+            Assert.True(File.Exists(Path.Combine(folder, "GraphicProperties.xml")));
+            Directory.Delete(folder, true);
         }
 
         [Fact]

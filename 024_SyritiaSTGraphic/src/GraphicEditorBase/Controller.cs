@@ -1256,6 +1256,7 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
 
                 // link the objects
                 this.AddObjectConnections(somoList, eomoList);
+                this.MyView.FinishTransaction("Connect");
 
                 return;
             }
@@ -2417,12 +2418,11 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
 
                     // On explicit disposal the editor settings are written to
                     // EditorPropertiesPath. The serializer is built from the runtime type, so
-                    // members of a derived properties class are written too. FileMode.Truncate
-                    // opens and empties an existing file and throws if the file does not exist;
-                    // the exception then leaves Dispose with isDisposed still false.
+                    // members of a derived properties class are written too. FileMode.Create
+                    // empties an existing file and creates a missing one.
                     var serializer = new XmlSerializer(this.EditorProperties.GetType());
                     using (var writer =
-                        new FileStream(this.EditorPropertiesPath, FileMode.Truncate))
+                        new FileStream(this.EditorPropertiesPath, FileMode.Create))
                     {
                         serializer.Serialize(writer, this.EditorProperties);
                     }

@@ -666,7 +666,7 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                     PointF pf;
                     if (this.EditorController.GetObjectsConnectionDocPointF(iConnection.OutObjects[strokeIndex], iConnection.OutObjectsDir[strokeIndex], out pf, out type))
                     {
-                        AutoConnector sObj = new AutoConnector(pf, true, actNumber, this.useConnectors);
+                        AutoConnector sObj = new AutoConnector(pf, false, actNumber, this.useConnectors);
                         sObj.Init();
                         this.Add(sObj);
                     }
@@ -677,7 +677,7 @@ namespace Syritia.ST.Graphic.GraphicEditorBase
                     PointF pf;
                     if (this.EditorController.GetObjectsConnectionDocPointF(iConnection.InObjects[strokeIndex], iConnection.InObjectsDir[strokeIndex], out pf, out type))
                     {
-                        AutoConnector sObj = new AutoConnector(pf, false, actNumber, this.useConnectors);
+                        AutoConnector sObj = new AutoConnector(pf, true, actNumber, this.useConnectors);
                         sObj.Init();
                         this.Add(sObj);
                     }
