@@ -25,17 +25,17 @@ internal partial class Module1
             } while (*(sbyte*)((nint)node + 33) == 0);
         }
     }
-    internal static unsafe std.hd._Node** HeadNodeRef(std.go* self)
+    internal static unsafe std.hd._Node** LeftmostNodeRef(std.go* self)
     {
-        // Offset 24 holds the head pointer. The root is found at head plus 8 and the sentinel at
-        // head plus 4.
+        // Offset 24 holds the head pointer. The leftmost node is found at head plus 0, the
+        // rightmost at head plus 8 and the root at head plus 4.
         return (std.hd._Node**)*(int*)((nint)self + 24);
     }
-    internal static unsafe std.hd._Node** RootNodeRef(std.go* self)
+    internal static unsafe std.hd._Node** RightmostNodeRef(std.go* self)
     {
         return (std.hd._Node**)(*(int*)((nint)self + 24) + 8);
     }
-    internal static unsafe std.hd._Node** SentinelNodeRef(std.go* self)
+    internal static unsafe std.hd._Node** RootNodeRef(std.go* self)
     {
         return (std.hd._Node**)(*(int*)((nint)self + 24) + 4);
     }

@@ -1080,14 +1080,15 @@ internal unsafe partial class Module1
 
     internal static unsafe std.LongIndexTree.iterator* GetBeginIterator(std.LongIndexTree* @this, std.LongIndexTree.iterator* result)
     {
-        *(void**)((byte*)result + 4) = *(void**)((byte*)@this + 24);
+        // The first element is the head's leftmost link, at offset 0 of the head.
+        *(void**)((byte*)result + 4) = **(void***)((byte*)@this + 24);
         *(void**)result = *(void**)@this;
         return result;
     }
 
     internal static unsafe std.UintIndexTree.iterator* GetBeginIteratorOrdered(std.UintIndexTree* @this, std.UintIndexTree.iterator* result)
     {
-        *(void**)((byte*)result + 4) = *(void**)((byte*)@this + 24);
+        *(void**)((byte*)result + 4) = **(void***)((byte*)@this + 24);
         *(void**)result = *(void**)@this;
         return result;
     }
@@ -1230,21 +1231,21 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static unsafe std.LongTreeNodes._Node** GetRootLinkPtr(std.LongIndexTree* @this)
+    internal static unsafe std.LongTreeNodes._Node** GetLeftmostLinkPtr(std.LongIndexTree* @this)
     {
-        // The head node pointer lives at offset 24. The root is the head's first link, the tail
-        // the link at 4, and the head link the one at 8.
+        // The head node pointer lives at offset 24. The head's left link (0) holds the leftmost
+        // node, its parent link (4) the root and its right link (8) the rightmost node.
         byte* head = *(byte**)((byte*)@this + 24);
         return (std.LongTreeNodes._Node**)head;
     }
 
-    internal static unsafe std.LongTreeNodes._Node** GetHeadLinkPtr(std.LongIndexTree* @this)
+    internal static unsafe std.LongTreeNodes._Node** GetRightmostLinkPtr(std.LongIndexTree* @this)
     {
         byte* head = *(byte**)((byte*)@this + 24);
         return (std.LongTreeNodes._Node**)(head + 8);
     }
 
-    internal static unsafe std.LongTreeNodes._Node** GetTailLinkPtr(std.LongIndexTree* @this)
+    internal static unsafe std.LongTreeNodes._Node** GetRootLinkPtr(std.LongIndexTree* @this)
     {
         byte* head = *(byte**)((byte*)@this + 24);
         return (std.LongTreeNodes._Node**)(head + 4);

@@ -663,7 +663,8 @@ internal partial class Module1
     internal static unsafe ListIteratorValue* BeginIterator(NodeList* b, ListIteratorValue* e)
     {
         ListHeader* list = (ListHeader*)((byte*)b + 8);
-        MakeIterator((ListIterator*)e, *(std.ListNodes._Node**)((byte*)list + 20), list);
+        // The first element is the head node's next link, at offset 0 of the head.
+        MakeIterator((ListIterator*)e, **(std.ListNodes._Node***)((byte*)list + 20), list);
         return e;
     }
 

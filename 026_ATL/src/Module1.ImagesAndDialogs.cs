@@ -59,11 +59,11 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Bit 18 of a GDI+ pixel format marks a canonical format. The result is 0 or 1.
+	/// Bit 21 of a GDI+ pixel format marks a canonical format. The result is 0 or 1.
 	/// </summary>
 	internal static int IsCanonicalPixelFormat(int pixfmt)
 	{
-		return pixfmt >> 18 & 1;
+		return pixfmt >> 21 & 1;
 	}
 
 	/// <summary>
@@ -1098,7 +1098,7 @@ internal partial class Module1
 
     internal static unsafe int GetRectWidth(CRect *b)
     {
-        return *(int*)((int)b + 12) - *(int*)((int)b + 4);
+        return *(int*)((int)b + 8) - *(int*)((int)b + 0);
     }
 
     /// <summary>
@@ -1120,7 +1120,7 @@ internal partial class Module1
 
     internal static unsafe int GetRectHeight(CRect *b)
     {
-        return *(int*)((int)b + 8) - *(int*)((int)b + 0);
+        return *(int*)((int)b + 12) - *(int*)((int)b + 4);
     }
 
     internal static unsafe void GetClientRectValue(CWnd *b, tagRECT *lpRect)

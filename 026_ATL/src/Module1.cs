@@ -272,12 +272,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// Shares the source's data block instead of copying it. The reference count at +8 of the block
-	/// is raised atomically. A null block is shared as null with no count change. The previous
-	/// block held by self is not released here.
+	/// The copy constructor: shares the source's data block instead of copying it. The reference
+	/// count at +8 of the block is raised atomically. A null block is shared as null with no count
+	/// change. Self is new and holds no block yet.
 	/// </summary>
 	[SpecialName]
-	internal unsafe static _bstr_t* AssignBstr(_bstr_t* self, _bstr_t* s)
+	internal unsafe static _bstr_t* ConstructBstrTCopy(_bstr_t* self, _bstr_t* s)
 	{
 		var data = *(int*)s;
 		*(int*)self = data;
@@ -309,11 +309,12 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// VariantInit runs first so VariantCopy never tries to clear whatever bytes self held. A
-	/// failing HRESULT throws through _com_issue_error, so the method only returns on success.
+	/// The copy constructor. VariantInit runs first so VariantCopy never tries to clear whatever
+	/// bytes the new self held. A failing HRESULT throws through _com_issue_error, so the method
+	/// only returns on success.
 	/// </summary>
 	[SpecialName]
-	internal unsafe static _variant_t* AssignVariant(_variant_t* self, _variant_t* varSrc)
+	internal unsafe static _variant_t* ConstructVariantTCopy(_variant_t* self, _variant_t* varSrc)
 	{
 		VariantInit((tagVARIANT*)self);
 		var hr = VariantCopy((tagVARIANT*)self, (tagVARIANT*)varSrc);
